@@ -3,11 +3,9 @@
 namespace CMSApp {
 	
 	
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		public partial class Styleable {
 			
-			public static int[] ActionBar;
 			
 			public const int ActionBar_background = 10;
 			
@@ -63,17 +61,14 @@ namespace CMSApp {
 			
 			public const int ActionBar_titleTextStyle = 5;
 			
-			public static int[] ActionBarLayout;
 			
 			public const int ActionBarLayout_android_layout_gravity = 0;
 			
-			public static int[] ActionMenuItemView;
 			
 			public const int ActionMenuItemView_android_minWidth = 0;
 			
 			public static int[] ActionMenuView;
 			
-			public static int[] ActionMode;
 			
 			public const int ActionMode_background = 3;
 			
@@ -87,13 +82,11 @@ namespace CMSApp {
 			
 			public const int ActionMode_titleTextStyle = 1;
 			
-			public static int[] ActivityChooserView;
 			
 			public const int ActivityChooserView_expandActivityOverflowButtonDrawable = 1;
 			
 			public const int ActivityChooserView_initialActivityCount = 0;
 			
-			public static int[] AlertDialog;
 			
 			public const int AlertDialog_android_layout = 0;
 			
@@ -107,7 +100,6 @@ namespace CMSApp {
 			
 			public const int AlertDialog_singleChoiceItemLayout = 4;
 			
-			public static int[] AppBarLayout;
 			
 			public const int AppBarLayout_android_background = 0;
 			
@@ -115,25 +107,21 @@ namespace CMSApp {
 			
 			public const int AppBarLayout_expanded = 1;
 			
-			public static int[] AppBarLayout_LayoutParams;
 			
 			public const int AppBarLayout_LayoutParams_layout_scrollFlags = 0;
 			
 			public const int AppBarLayout_LayoutParams_layout_scrollInterpolator = 1;
 			
-			public static int[] AppCompatImageView;
 			
 			public const int AppCompatImageView_android_src = 0;
 			
 			public const int AppCompatImageView_srcCompat = 1;
 			
-			public static int[] AppCompatTextView;
 			
 			public const int AppCompatTextView_android_textAppearance = 0;
 			
 			public const int AppCompatTextView_textAllCaps = 1;
 			
-			public static int[] AppCompatTheme;
 			
 			public const int AppCompatTheme_actionBarDivider = 23;
 			
@@ -359,17 +347,14 @@ namespace CMSApp {
 			
 			public const int AppCompatTheme_windowNoTitle = 3;
 			
-			public static int[] BottomSheetBehavior_Params;
 			
 			public const int BottomSheetBehavior_Params_behavior_hideable = 1;
 			
 			public const int BottomSheetBehavior_Params_behavior_peekHeight = 0;
 			
-			public static int[] ButtonBarLayout;
 			
 			public const int ButtonBarLayout_allowStacking = 0;
 			
-			public static int[] CardView;
 			
 			public const int CardView_android_minHeight = 1;
 			
@@ -397,13 +382,11 @@ namespace CMSApp {
 			
 			public const int CardView_contentPaddingTop = 11;
 			
-			public static int[] CollapsingAppBarLayout_LayoutParams;
 			
 			public const int CollapsingAppBarLayout_LayoutParams_layout_collapseMode = 0;
 			
 			public const int CollapsingAppBarLayout_LayoutParams_layout_collapseParallaxMultiplier = 1;
 			
-			public static int[] CollapsingToolbarLayout;
 			
 			public const int CollapsingToolbarLayout_collapsedTitleGravity = 10;
 			
@@ -433,7 +416,6 @@ namespace CMSApp {
 			
 			public const int CollapsingToolbarLayout_toolbarId = 9;
 			
-			public static int[] CompoundButton;
 			
 			public const int CompoundButton_android_button = 0;
 			
@@ -441,13 +423,11 @@ namespace CMSApp {
 			
 			public const int CompoundButton_buttonTintMode = 2;
 			
-			public static int[] CoordinatorLayout;
 			
 			public const int CoordinatorLayout_keylines = 0;
 			
 			public const int CoordinatorLayout_statusBarBackground = 1;
 			
-			public static int[] CoordinatorLayout_LayoutParams;
 			
 			public const int CoordinatorLayout_LayoutParams_android_layout_gravity = 0;
 			
@@ -459,7 +439,6 @@ namespace CMSApp {
 			
 			public const int CoordinatorLayout_LayoutParams_layout_keyline = 3;
 			
-			public static int[] DesignTheme;
 			
 			public const int DesignTheme_bottomSheetDialogTheme = 0;
 			
@@ -467,7 +446,6 @@ namespace CMSApp {
 			
 			public const int DesignTheme_textColorError = 2;
 			
-			public static int[] DrawerArrowToggle;
 			
 			public const int DrawerArrowToggle_arrowHeadLength = 4;
 			
@@ -485,7 +463,6 @@ namespace CMSApp {
 			
 			public const int DrawerArrowToggle_thickness = 7;
 			
-			public static int[] FloatingActionButton;
 			
 			public const int FloatingActionButton_backgroundTint = 6;
 			
@@ -503,7 +480,6 @@ namespace CMSApp {
 			
 			public const int FloatingActionButton_useCompatPadding = 4;
 			
-			public static int[] ForegroundLinearLayout;
 			
 			public const int ForegroundLinearLayout_android_foreground = 0;
 			
@@ -511,7 +487,6 @@ namespace CMSApp {
 			
 			public const int ForegroundLinearLayout_foregroundInsidePadding = 2;
 			
-			public static int[] HoloCircularProgressBar;
 			
 			public const int HoloCircularProgressBar_circular_gravity = 0;
 			
@@ -529,7 +504,6 @@ namespace CMSApp {
 			
 			public const int HoloCircularProgressBar_circular_stroke_width = 1;
 			
-			public static int[] LinearLayoutCompat;
 			
 			public const int LinearLayoutCompat_android_baselineAligned = 2;
 			
@@ -549,7 +523,6 @@ namespace CMSApp {
 			
 			public const int LinearLayoutCompat_showDividers = 7;
 			
-			public static int[] LinearLayoutCompat_Layout;
 			
 			public const int LinearLayoutCompat_Layout_android_layout_gravity = 0;
 			
@@ -559,13 +532,11 @@ namespace CMSApp {
 			
 			public const int LinearLayoutCompat_Layout_android_layout_width = 1;
 			
-			public static int[] ListPopupWindow;
 			
 			public const int ListPopupWindow_android_dropDownHorizontalOffset = 0;
 			
 			public const int ListPopupWindow_android_dropDownVerticalOffset = 1;
 			
-			public static int[] LoadingImageView;
 			
 			public const int LoadingImageView_circleCrop = 2;
 			
@@ -573,7 +544,6 @@ namespace CMSApp {
 			
 			public const int LoadingImageView_imageAspectRatioAdjust = 0;
 			
-			public static int[] MapAttrs;
 			
 			public const int MapAttrs_ambientEnabled = 16;
 			
@@ -609,7 +579,6 @@ namespace CMSApp {
 			
 			public const int MapAttrs_zOrderOnTop = 14;
 			
-			public static int[] MenuGroup;
 			
 			public const int MenuGroup_android_checkableBehavior = 5;
 			
@@ -623,7 +592,6 @@ namespace CMSApp {
 			
 			public const int MenuGroup_android_visible = 2;
 			
-			public static int[] MenuItem;
 			
 			public const int MenuItem_actionLayout = 14;
 			
@@ -659,7 +627,6 @@ namespace CMSApp {
 			
 			public const int MenuItem_showAsAction = 13;
 			
-			public static int[] MenuView;
 			
 			public const int MenuView_android_headerBackground = 4;
 			
@@ -677,7 +644,6 @@ namespace CMSApp {
 			
 			public const int MenuView_preserveIconSpacing = 7;
 			
-			public static int[] NavigationView;
 			
 			public const int NavigationView_android_background = 0;
 			
@@ -699,17 +665,14 @@ namespace CMSApp {
 			
 			public const int NavigationView_menu = 3;
 			
-			public static int[] PopupWindow;
 			
 			public const int PopupWindow_android_popupBackground = 0;
 			
 			public const int PopupWindow_overlapAnchor = 1;
 			
-			public static int[] PopupWindowBackgroundState;
 			
 			public const int PopupWindowBackgroundState_state_above_anchor = 0;
 			
-			public static int[] ProgressButton;
 			
 			public const int ProgressButton_android_clickable = 1;
 			
@@ -739,7 +702,6 @@ namespace CMSApp {
 			
 			public const int ProgressButton_unpinnedDrawable = 8;
 			
-			public static int[] RecyclerView;
 			
 			public const int RecyclerView_android_orientation = 0;
 			
@@ -751,15 +713,12 @@ namespace CMSApp {
 			
 			public const int RecyclerView_stackFromEnd = 4;
 			
-			public static int[] ScrimInsetsFrameLayout;
 			
 			public const int ScrimInsetsFrameLayout_insetForeground = 0;
 			
-			public static int[] ScrollingViewBehavior_Params;
 			
 			public const int ScrollingViewBehavior_Params_behavior_overlapTop = 0;
 			
-			public static int[] SearchView;
 			
 			public const int SearchView_android_focusable = 0;
 			
@@ -795,7 +754,6 @@ namespace CMSApp {
 			
 			public const int SearchView_voiceIcon = 12;
 			
-			public static int[] SignInButton;
 			
 			public const int SignInButton_buttonSize = 0;
 			
@@ -803,7 +761,6 @@ namespace CMSApp {
 			
 			public const int SignInButton_scopeUris = 2;
 			
-			public static int[] SnackbarLayout;
 			
 			public const int SnackbarLayout_android_maxWidth = 0;
 			
@@ -811,7 +768,6 @@ namespace CMSApp {
 			
 			public const int SnackbarLayout_maxActionInlineWidth = 1;
 			
-			public static int[] Spinner;
 			
 			public const int Spinner_android_dropDownWidth = 3;
 			
@@ -823,7 +779,6 @@ namespace CMSApp {
 			
 			public const int Spinner_popupTheme = 4;
 			
-			public static int[] SwitchCompat;
 			
 			public const int SwitchCompat_android_textOff = 1;
 			
@@ -845,7 +800,6 @@ namespace CMSApp {
 			
 			public const int SwitchCompat_track = 3;
 			
-			public static int[] TabItem;
 			
 			public const int TabItem_android_icon = 0;
 			
@@ -853,7 +807,6 @@ namespace CMSApp {
 			
 			public const int TabItem_android_text = 2;
 			
-			public static int[] TabLayout;
 			
 			public const int TabLayout_tabBackground = 3;
 			
@@ -887,7 +840,6 @@ namespace CMSApp {
 			
 			public const int TabLayout_tabTextColor = 9;
 			
-			public static int[] TextAppearance;
 			
 			public const int TextAppearance_android_shadowColor = 4;
 			
@@ -907,7 +859,6 @@ namespace CMSApp {
 			
 			public const int TextAppearance_textAllCaps = 8;
 			
-			public static int[] TextInputLayout;
 			
 			public const int TextInputLayout_android_hint = 1;
 			
@@ -931,11 +882,9 @@ namespace CMSApp {
 			
 			public const int TextInputLayout_hintTextAppearance = 2;
 			
-			public static int[] Theme;
 			
 			public const int Theme_circularProgressBarStyle = 0;
 			
-			public static int[] Toolbar;
 			
 			public const int Toolbar_android_gravity = 0;
 			
@@ -987,7 +936,6 @@ namespace CMSApp {
 			
 			public const int Toolbar_titleTextColor = 23;
 			
-			public static int[] View;
 			
 			public const int View_android_focusable = 1;
 			
@@ -999,7 +947,6 @@ namespace CMSApp {
 			
 			public const int View_theme = 4;
 			
-			public static int[] ViewBackgroundHelper;
 			
 			public const int ViewBackgroundHelper_android_background = 0;
 			
@@ -1007,7 +954,6 @@ namespace CMSApp {
 			
 			public const int ViewBackgroundHelper_backgroundTintMode = 2;
 			
-			public static int[] ViewStubCompat;
 			
 			public const int ViewStubCompat_android_id = 0;
 			
@@ -1015,11 +961,9 @@ namespace CMSApp {
 			
 			public const int ViewStubCompat_android_layout = 1;
 			
-			public static int[] com_facebook_friend_picker_fragment;
 			
 			public const int com_facebook_friend_picker_fragment_multi_select = 0;
 			
-			public static int[] com_facebook_login_view;
 			
 			public const int com_facebook_login_view_confirm_logout = 0;
 			
@@ -1029,7 +973,6 @@ namespace CMSApp {
 			
 			public const int com_facebook_login_view_logout_text = 3;
 			
-			public static int[] com_facebook_picker_fragment;
 			
 			public const int com_facebook_picker_fragment_done_button_background = 6;
 			
@@ -1045,7 +988,6 @@ namespace CMSApp {
 			
 			public const int com_facebook_picker_fragment_title_text = 3;
 			
-			public static int[] com_facebook_place_picker_fragment;
 			
 			public const int com_facebook_place_picker_fragment_radius_in_meters = 0;
 			
@@ -1055,7 +997,6 @@ namespace CMSApp {
 			
 			public const int com_facebook_place_picker_fragment_show_search_box = 3;
 			
-			public static int[] com_facebook_profile_picture_view;
 			
 			public const int com_facebook_profile_picture_view_is_cropped = 1;
 			
