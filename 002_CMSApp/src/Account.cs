@@ -11,6 +11,7 @@ using Android.Support.V4.App;
 
 using Xamarin.Auth;
 using Velrivel.CMSApi;
+using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
 
 namespace CMSApp
 {

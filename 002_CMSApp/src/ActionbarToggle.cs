@@ -7,7 +7,6 @@ using Android.App;
 using Velrivel.CMSApi;
 using Android.Locations;
 using Android.Provider;
-using Velrivel.Core.CustomControl;
 using Android.Support.V7.Widget;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
 

@@ -1,26 +1,19 @@
 using Android.App;
 using Android.Content;
 using Velrivel.CMSApi;
-using CMSApp.SelfCheck;
 using Android.Widget;
 using Android.OS;
-using CMSApp.Components;
 using Android.Support.V4.App;
-using CMSApp.General;
 using System.Linq;
 using System;
 using Android.Views;
-using CMSApp.Customers.ZalveZa;
-using UI;
 using System.Collections.Generic;
 using Android.Content.PM;
-using Velrivel.Core.Shared;
 using MobileCMS_DTO;
 using MobileCMSServiceReference;
 using Velrivel.Core;
 using MobileCMS_DTO.Objects;
 using MobileCMS_DTO.Helpers;
-using Webkit;
 using Uri = Android.Net.Uri;
 using Fragment = Android.Support.V4.App.Fragment;
 
@@ -28,6 +21,8 @@ namespace CMSApp
 {
 	public class ActivityHelper
 	{
+		public const int ContentSection = 1001, ChildContentSection = 1002;
+
 		public static bool CanStartActivity (Intent intent, Context context, out string ReasonText)
 		{
 			ReasonText = string.Empty;
@@ -373,18 +368,18 @@ namespace CMSApp
 
 			// Gym Tests
 			if (contenttype == ContentType.GymTest) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymTestsHomeActivity));
+				newView = new Intent (context, typeof(GymTestsHomeActivity));
 			}
 			if (contenttype == ContentType.GymExercise) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymExerciseHomeActivity));
+				newView = new Intent (context, typeof(GymExerciseHomeActivity));
 			}
 
 			if (contenttype == ContentType.GymExerciseFunction) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymExerciseMilatoHomeActivity));
+				newView = new Intent (context, typeof(GymExerciseMilatoHomeActivity));
 			}
 
 			if (contenttype == ContentType.GymTips) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymTipsHomeActivity));
+				newView = new Intent (context, typeof(GymTipsHomeActivity));
 			}
 			if (contenttype == ContentType.GymClub) {
 				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymLeefstijlClubActivity));
@@ -414,13 +409,13 @@ namespace CMSApp
 				}	
 			}
 			if (contenttype == ContentType.GymAfsprakenNHNZiekenhuis) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymNHNAppointmentsActivity));
+				newView = new Intent (context, typeof(GymNHNAppointmentsActivity));
 			}
 			if (contenttype == ContentType.Chat) {
 				newView = new Intent (context, typeof(ChatActivity));
 			}
 			if (contenttype == ContentType.ClassBoard) {
-				newView = new Intent (context, typeof(Customers.VelleRen.Activity_ClassBoard));
+				newView = new Intent (context, typeof(Activity_ClassBoard));
 			}
 			if (contenttype == ContentType.EventList) {
 				if (Configuration.I.GetValue_Bool ("HideEventFilterScreen")) {
@@ -560,7 +555,7 @@ namespace CMSApp
 				newView = new Intent (context, typeof(GymLifeFitnessHomeActivity));
 			}
 			if (contenttype == ContentType.TechnoGym) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.TechnoGymActivity));
+				newView = new Intent (context, typeof(TechnoGymActivity));
 			}
 			if (contenttype == ContentType.WeatherRadar) {
 				newView = new Intent (context, typeof(BuienradarActivity));

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
@@ -7,7 +6,6 @@ using Android.Support.V4.App;
 using Android.Util;
 using Android.Views;
 using Velrivel.CMSApi;
-using CMSApp.CustomStyles;
 
 namespace CMSApp {
 	public class ActivityStarter {

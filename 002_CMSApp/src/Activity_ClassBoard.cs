@@ -22,10 +22,7 @@ namespace CMSApp
     using MobileCMS_DTO.GenericObjects;
     using MobileCMS_DTO.Helpers;
     using MobileCMS_DTO.Objects;
-    using com.refractored;
-    using Android.Support.V4.Graphics.Drawable;
     using static Android.Resource;
-    using CMSApp.Handlers;
     using Android.Runtime;
     using Velrivel.Forms;
 

@@ -26,7 +26,6 @@ using Android.Graphics.Drawables.Shapes;
 using Java.Security;
 using Android.Support.V4.View;
 using Android.Views.InputMethods;
-using Core.Droid;
 
 
 namespace CMSApp
@@ -248,7 +247,7 @@ namespace CMSApp
 			var commentBtnHasDisscussion = this.FindViewById<LinearLayout> (Resource.Id.btn_ClassBoardDetail_CommentLayout); 
 			var hasDiscussionLayout = this.FindViewById<LinearLayout> (Resource.Id.hasdiscussionLayout);
 			var btnText = this.FindViewById<ImageButton> (Resource.Id.btn_ClassBoardDetail_Send);
-			Animation scaleAnimation = AnimationUtils.LoadAnimation (Base, Resource.Anim.like_animation);
+			Animation scaleAnimation = AnimationUtils.LoadAnimation (Base, Resource.Animation.like_animation);
 
 			RadioButton reactionButton = this.FindViewById<RadioButton> (Resource.Id.btn_ClassBoardDetail_Reactions);
 			RadioButton likeyButton = this.FindViewById<RadioButton> (Resource.Id.btn_ClassBoardDetail_Likeys);

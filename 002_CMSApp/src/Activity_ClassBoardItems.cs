@@ -5,7 +5,6 @@ using Android.App;
 using Android.Graphics;
 using Android.OS;
 using Android.Widget;
-using com.refractored;
 using Velrivel.CMSApi;
 using Velrivel.Core.PCL;
 using MobileCMS_DTO;

@@ -21,7 +21,6 @@ using System.Collections;
 using Object = Java.Lang.Object;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
 using FragmentTransaction = Android.Support.V4.App.FragmentTransaction;
-using Velrivel.Core.CustomControl;
 using Android.Runtime;
 
 namespace CMSApp
@@ -386,7 +385,7 @@ namespace CMSApp
             }
             else
             {
-                ResID = Resources.System.GetIdentifier("action_bar_container", "id", "android");
+                ResID = Android.Content.Res.Resources.System.GetIdentifier("action_bar_container", "id", "android");
 
             }
 

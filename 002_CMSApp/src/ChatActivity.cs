@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Velrivel.CMSApi;
 using MobileCMS_DTO.Objects;
-using Com.Refractored;
 using Android.Widget;
 using Android.Content;
 using Android.Graphics;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using Android.Views;
 using MobileCMS_DTO.GenericObjects;
 using System.Linq;
-using Com.Refractored.Monodroid;
 using Velrivel.Core.PCL;
 using PCL = Velrivel.Core.PCL;
 using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
@@ -158,7 +156,7 @@ namespace CMSApp
 			};
 			// The cast value 19 selects the content type requested from the server, and the
 			// request is scoped to the configured app id.
-			webservice.GetContribContentItemsAsync((MobileCMSWebservice.ContentType)19, Configuration.I.AppConfig.AppId);
+			webservice.GetContribContentItemsAsync((MobileCMS_DTO.ContentType)19, Configuration.I.AppConfig.AppId);
         }
 
         public override void OnDestroy()

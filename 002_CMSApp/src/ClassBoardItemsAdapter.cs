@@ -9,7 +9,6 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using com.refractored;
 using Velrivel.CMSApi;
 using Velrivel.Core.PCL;
 using Velrivel.Forms;

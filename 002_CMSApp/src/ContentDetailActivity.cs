@@ -187,7 +187,7 @@ namespace CMSApp
 
                 // A section that needs no permission returns an empty string, and nothing is
                 // started for it.
-                this.PermissionReturn = ActivityHelper.permissionCheck(section);
+                this.PermissionReturn = ActivityHelper.permissionCheck(section, "");
 
                 if (!string.IsNullOrEmpty(PermissionReturn))
                 {
@@ -1200,7 +1200,7 @@ namespace CMSApp
                 // connection.ContribId then throws. The ContinueWith in LoadControls reads
                 // registerTask.Result, which rethrows that fault.
                 myIDsRequest.ContentIds = new int[] { connection.ContribId };
-                myIDsRequest.ContentType = MobileCMSServiceReference.ContentType.GymTrainingsTimes;
+                myIDsRequest.ContentType = MobileCMS_DTO.ContentType.GymTrainingsTimes;
                 myIDsRequest.Hash = Velrivel.CMSApi.Helper.PasswordHash(myIDsRequest.ContentType.ToString() + myIDsRequest.AppId);
                 //Asynchronous Building and callback
                 service.GetContribContentItemsCompleted += delegate(object sender, MobileCMSServiceReference.GetContribContentItemsCompletedEventArgs e) {

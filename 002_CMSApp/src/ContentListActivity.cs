@@ -237,7 +237,7 @@ namespace CMSApp
             }
         }
 
-        public override void OnActivityResult(int requestCode, [GeneratorEnum] Android.App.Result resultCode, Intent data)
+        public override void OnActivityResult(int requestCode, [GeneratedEnum] Android.App.Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
 

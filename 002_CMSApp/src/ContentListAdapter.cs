@@ -248,7 +248,7 @@ namespace CMSApp
                     Button btn = ProductListItemPart.FindViewById<Button>(Resource.Id.btnMinus);
                     ButtonStyles.SetStyle_DefaultButton(btn);
 
-                    btn.Click += (object sender, Android.EventArgs e) =>
+                    btn.Click += (object sender, EventArgs e) =>
                     {
                         DialogHelper.ShowInputNumberDialog(Context, ContentObjects[position].Title,
                                                        ResourceHelper.GetString(Context, Resource.String.number_of_tickets),
@@ -558,7 +558,7 @@ namespace CMSApp
                     if (item.ImageLarge.ToLower().StartsWith("http"))
                         imgpath = item.ImageLarge;
                     else
-                        imgpath = Path.Combine(DataHelper.GetImageBasePath(AppSection.SectionType, AppSection, null, SiteIdInt), "small/" + item.ImageLarge);
+                        imgpath = System.IO.Path.Combine(DataHelper.GetImageBasePath(AppSection.SectionType, AppSection, null, SiteIdInt), "small/" + item.ImageLarge);
                 }
             }
 
@@ -612,7 +612,7 @@ namespace CMSApp
                                     if ((int)resourcetype == 10000) // lessons
                                         resourcetype = (ContentType)10020;
                                     
-                                    imgpath = Path.Combine(DataHelper.GetImageBasePath(resourcetype, section, null, SiteIdInt), "small/" + item.ImageLarge);
+                                    imgpath = System.IO.Path.Combine(DataHelper.GetImageBasePath(resourcetype, section, null, SiteIdInt), "small/" + item.ImageLarge);
                                 }
                             }
                         }

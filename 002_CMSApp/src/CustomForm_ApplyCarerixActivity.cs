@@ -5,7 +5,6 @@ using Velrivel.CMSApi.MobileCMSWebservice;
 using MobileCMS_DTO.GenericObjects;
 using Android.Views;
 using Android.Widget;
-using default_android;
 using Android.Text;
 using MobileCMS_DTO;
 using MobileCMS_DTO.Helpers;
@@ -33,7 +32,7 @@ namespace CMSApp
 
 		private void LoadControls()
 		{
-            var account = default(Account);
+            var account = default(Xamarin.Auth.Account);
 
             ClearElements();
             this.GenerateElement_Title(base.GetString(Resource.String.job_view_apply_title));
@@ -72,7 +71,7 @@ namespace CMSApp
                     var socialIntent = new Intent(Base, typeof(SocialLoginActivity));
                     socialIntent.PutExtra("CustomTitle", "1");
                     socialIntent.PutExtra("WaitTillDone", "1");
-                    socialIntent.PutExtra("LoginType", (int)SocialLoginActivity.LoginType.LINKEDIN);
+                    socialIntent.PutExtra("LoginType", (int)SocialLoginActivity.LoginType.LinkedIn);
                                     
                     // Started without a request code, so the result is matched by
                     // LoginActivityActive and not by RequestCode.

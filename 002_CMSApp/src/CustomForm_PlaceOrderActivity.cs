@@ -66,7 +66,7 @@ namespace CMSApp
 				// OrderEmail from the app configuration is used for both addresses; the form
 				// closes only after the confirmation dialog is dismissed.
 				SendForm(Configuration.I.GetValue("OrderEmail"), Configuration.I.GetValue("OrderEmail"), OnSend:delegate { DialogHelper.ShowMessageDialog(Base, GetString(Resource.String.Congratulations), 
-					GetString(Resource.String.OrderPlace_EmailSent), delegate { this.Finish();}); }, OnError:null);
+					GetString(Resource.String.OrderPlace_EmailSent), delegate { this.Finish();}); }, OnFailed:null);
 			};
         }
 		

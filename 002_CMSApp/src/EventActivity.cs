@@ -18,10 +18,8 @@ using Android.Text;
 using Android.Text.Method;
 using Android.Webkit;
 using Velrivel.CMSApi.MobileCMSWebservice;
-using Android.Graphics.Drawables.ShapeDrawables.Shadows;
 using Velrivel.Core.PCL;
 using System.IO;
-using Android.Graphics.Drawables.ShapeDrawables;
 
 namespace CMSApp
 {
@@ -196,7 +194,7 @@ namespace CMSApp
                                         // A positive delay staggers the fade with the row
                                         // animation; otherwise a plain fade is used.
                                         if(AnimDelay > 0f){
-                                            FeedbackHelper.DoStartAnimation(context, image, 0.1f, delay: AnimDelay);
+                                            FeedbackHelper.DoStartAnimation(context, image, 0.1f, StartDelay: AnimDelay);
                                         }
                                        else{
 

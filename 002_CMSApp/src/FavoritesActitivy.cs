@@ -12,13 +12,12 @@ using Android.Views;
 using Android.Widget;
 using Velrivel.CMSApi;
 using Java.Lang;
-using MobileCMS_DTO.BusinessObjects;
 using MobileCMS_DTO.Objects;
 
 namespace CMSApp
 {
 	[Activity(Label = "FavoritesActitivy")]
-	public class FavoritesActitivy : BaseActivity
+	public class FavoritesActivity : BaseActivity
 	{
 		Drawable OriginalListItemBackgroundDrawable;
 

@@ -13,7 +13,6 @@ using Android.Support.V4.Widget;
 using Android.Views;
 using Android.Widget;
 using Velrivel.CMSApi;
-using Velrivel.Core.Utilities;
 using Android.Util;
 using Android.Support.V4.App;
 using MobileCMS_DTO.Objects;
@@ -136,7 +135,7 @@ namespace CMSApp
             if (bundle == null)
             {
 
-                ShowAppSection(Configuration.I.AppConfig.AppSections[0]);
+                ShowAppSection(Velrivel.CMSApi.Configuration.I.AppConfig.AppSections[0]);
             }
             
         }

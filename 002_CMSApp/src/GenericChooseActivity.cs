@@ -14,7 +14,6 @@ using MobileCMS_DTO.Objects;
 using MobileCMS_DTO;
 using MobileCMS_DTO.Helpers;
 using Velrivel.CMSApi;
-using MobileCMS_DTO.Models;
 
 namespace CMSApp
 {

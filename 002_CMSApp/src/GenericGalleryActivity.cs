@@ -220,7 +220,7 @@ namespace CMSApp
                 // The full-size base path is swapped for the small one, so the grid loads
                 // thumbnails; a URL without the full-size path is left unchanged.
                 ImgUrl = ImgUrl.Replace(Velrivel.Core.PCL.DataHelper.GetImageBasePath(section.SectionType, section), Velrivel.Core.PCL.DataHelper.GetImageBasePathSmall(section.SectionType, section));
-                ImgUrl = CacheManager.I.GetCachedFileURLForHttpURL(ImgUrl);
+                ImgUrl = Velrivel.CMSApi.CacheManager.I.GetCachedFileURLForHttpURL(ImgUrl);
                 HttpImageToImageViewDownloader.Create(Base.BaseAsActivity, ImgUrl, Image).
                     SetGlobalID(Base).
                     SetFailedImage(ResourceHelper.GetAssetImage_NA(Base.BaseAsActivity)).

@@ -10,7 +10,6 @@ using Velrivel.Core.PCL;
 using Android.Text;
 using MobileCMS_DTO;
 using Android.Content;
-using Android.Gestures;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.Text.Method;

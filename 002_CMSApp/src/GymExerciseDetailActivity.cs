@@ -13,7 +13,6 @@ using Velrivel.CMSApi;
 using Velrivel.Core;
 using Velrivel.Core.PCL;
 
-using System.Web.Services;
 using Android.Webkit;
 using Android.Content.PM;
 

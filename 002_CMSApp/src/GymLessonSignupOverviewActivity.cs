@@ -5,7 +5,6 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using CMSApp.Helpers;
 using Velrivel.CMSApi;
 using Android.OS;
 using Velrivel.Core.PCL;

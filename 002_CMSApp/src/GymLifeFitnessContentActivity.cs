@@ -6,7 +6,6 @@ using Android.Net;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using CMSApp.Helpers;
 using Velrivel.CMSApi;
 using System;
 using System.Globalization;

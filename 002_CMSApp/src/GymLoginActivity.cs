@@ -14,7 +14,7 @@ using Velrivel.CMSApi.MobileCMSWebservice;
 using MobileCMS_DTO.Objects;
 using Velrivel.Core.PCL;
 using Velrivel.Forms;
-using CMSApp.MobileCMSServiceReference;
+using MobileCMSServiceReference;
 using Android.Text;
 using System.Security.Cryptography;
 

@@ -6,8 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Velrivel.CMSApi;
 using Velrivel.Core.PCL;
-using MobileCMS_DTO.Models;
-using MobileCMS_DTO.RequestResponseObjects;
 using MobileCMS_DTO.Objects;
 using System;
 using Android.Widget;

@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Content;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.Android;
 
 using Android.Graphics;
 using MobileCMS_DTO.Objects;

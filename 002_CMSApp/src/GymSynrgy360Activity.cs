@@ -7,7 +7,6 @@ using CMSApp;
 using Android.Support.V4.App;
 using System.Collections.Generic;
 using GooglePlayServicesUtility = Android.Gms.Common.GooglePlayServicesUtil;
-using SignaturePad.Screens;
 using Velrivel.CMSApi;
 using MobileCMS_DTO.Objects;
 using MobileCMS_DTO.Helpers;

@@ -25,7 +25,7 @@ namespace CMSApp {
 		{
 			base.OnCreate(bundle);
 
-			this.SetView (Resource.Layout.GymSyxLessonActivity, this.InitArguments.CustomTitlebar);
+			this.SetView (Resource.Layout.GymSyxLessonActivity, InitArguments.CustomTitlebar);
 			Utils.ShowLoadingText(BaseAsActivity, Resource.Id.loadingText);
 			LoadData ();
 		}

@@ -10,7 +10,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using CMSApp.MobileCMSServiceReference;
+using MobileCMSServiceReference;
 using Velrivel.CMSApi;
 using Velrivel.Core.PCL;
 
@@ -217,9 +217,9 @@ namespace CMSApp
                 if (settingscls != null)
                 {
                     var intent = ActivityHelper.GetFormsIntent(Android.App.Application.Context, settingscls, new MobileCMS_DTO.Objects.AppSection());
-                    // The selected person id goes into UserData before the page starts, because
+                    // The selected person id goes into the prefs before the page starts, because
                     // the Forms intent carries only an empty AppSection.
-                    UserData.PutString("syx_personid_selected", Intent.GetStringExtra("SubPersonID"));
+                    UserDataHelper.Prefs_PutString("syx_personid_selected", Intent.GetStringExtra("SubPersonID"));
                     StartActivity(intent);
                 }
 

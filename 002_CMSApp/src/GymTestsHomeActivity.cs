@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using com.refractored.monodroidtoolkit;
 using Velrivel.Core;
 using MobileCMS_DTO.Objects;
 

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using CMSApp.Droid;
 using Android.Graphics;
 
 using Velrivel.Core.Droid;

@@ -11,7 +11,6 @@ using Velrivel.Core.PCL;
 using Velrivel.CMSApi;
 using Velrivel.CMSApi.MobileCMSWebservice;
 using Velrivel.Core.Droid;
-using CMSApp.Droid;
 
 namespace CMSApp
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Android.Content;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.ExternalSources;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -12,21 +11,18 @@ using Android.Runtime;
 using Android.Opengl;
 using Java.Security;
 using System.Json;
-using Koush;
 using Android.Gms.Common;
 using Velrivel.CMSApi.MobileCMSWebservice;
 using Android.Accounts;
 using Velrivel.Forms;
 using Velrivel.Core.Droid;
 using Velrivel.Core.Droid.Helpers;
-using Velrivel.CMSApi.Attributes;
 using Java.Net;
 using MobileCMS_DTO;
 using MobileCMS_DTO.Objects;
 using Object = Java.Lang.Object;
 using String = System.String;
 using Xamarin.Auth;
-using Velrivel.Core.Constants;
 using Android.Graphics;
 using Velrivel.Core.PCL;
 using Color = Android.Graphics.Color;
@@ -265,7 +261,7 @@ namespace CMSApp
         {
             SystemHelper.Assert(Application.Context.Resources.GetDrawable(DrawableResId) is Android.Graphics.Drawables.LayerDrawable, "This drawable must be of type layer-list, add the item as 1 child in there if you only have 1");
             // Get the drawable and specify what it's options for pressed state are                                                   
-            Shared.ExternalRessourceHelpers.Droid.ButtonStyles.StateDrawable dr = new Shared.ExternalRessourceHelpers.Droid.ButtonStyles.StateDrawable(Shared.ExternalRessourceHelpers.Droid.ButtonStyles.GetDrawablesFromDrawableLayer(DrawableResId));
+            ButtonStyles.StateDrawable dr = new ButtonStyles.StateDrawable(ButtonStyles.GetDrawablesFromDrawableLayer(DrawableResId));
             dr.OnPressedState += (object sender) =>
             {
                 for (int i = 0; i < dr.NumberOfLayers; i++)

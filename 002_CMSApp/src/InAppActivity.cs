@@ -8,7 +8,6 @@ using Velrivel.CMSApi;
 using Velrivel;
 using MobileCMSServiceReference;
 using MobileCMS_DTO.Objects;
-using System.ServiceModel;
 using Velrivel.Core.PCL;
 using Android.Graphics.Drawables;
 using System.Net;
@@ -196,8 +195,8 @@ namespace CMSApp
 		{
 			MapperConfiguration _mapperConfiguration = new MapperConfiguration (mapper => {
 				mapper.CreateMap<MobileCMSServiceReference.AppConfig, MobileCMS_DTO.Objects.AppConfig> ();
-				mapper.CreateMap<MobileCMSServiceReference.KeyValue, MobileCMS_DTO.Objects.KeyValue> ();
-				mapper.CreateMap<MobileCMSServiceReference.AppSection, MobileCMS_DTO.Objects.AppSection> ();
+				mapper.CreateMap<MobileCMS_DTO.Objects.KeyValue, MobileCMS_DTO.Objects.KeyValue> ();
+				mapper.CreateMap<MobileCMS_DTO.Objects.AppSection, MobileCMS_DTO.Objects.AppSection> ();
 				mapper.CreateMap<MobileCMSServiceReference.WPItemInfo, MobileCMS_DTO.Objects.WPItemInfo> ();
 				mapper.CreateMap<MobileCMSServiceReference.WebsiteConfig, MobileCMS_DTO.Objects.WebsiteConfig> ();
 				mapper.CreateMap<MobileCMSServiceReference.MobileAppConfig, MobileCMS_DTO.Objects.MobileAppConfig> ();

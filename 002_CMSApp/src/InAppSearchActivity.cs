@@ -20,7 +20,6 @@ using Android.Content.PM;
 using Velrivel.InBeacon;
 using Velrivel.Core.PCL;
 using Velrivel.Core.Droid;
-using ImageObjects;
 using MobileCMS_DTO.Objects;
 using Velrivel.CMSApi;
 
@@ -256,8 +255,8 @@ namespace CMSApp
             var config1 = new AutoMapper.MapperConfiguration(mapper =>
             {
                 mapper.CreateMap<MobileCMSServiceReference.AppConfig, AppConfig>();
-                mapper.CreateMap<MobileCMSServiceReference.KeyValue, KeyValue>();
-                mapper.CreateMap<MobileCMSServiceReference.AppSection, AppSection>();
+                mapper.CreateMap<MobileCMS_DTO.Objects.KeyValue, KeyValue>();
+                mapper.CreateMap<MobileCMS_DTO.Objects.AppSection, AppSection>();
                 mapper.CreateMap<MobileCMSServiceReference.WPItemInfo, WPItemInfo>();
                 mapper.CreateMap<MobileCMSServiceReference.WebsiteConfig, WebsiteConfig>();
                 mapper.CreateMap<MobileCMSServiceReference.MobileAppConfig, MobileAppConfig>();

@@ -13,7 +13,6 @@ using Velrivel.CMSApi;
 using Velrivel.CMSApi.MobileCMSWebservice;
 
 using MobileCMS_DTO;
-using MobileCMS_DTO.ShortObjects;
 using MobileCMS_DTO.GenericObjects;
 using MobileCMS_DTO.Helpers;
 
@@ -95,7 +94,7 @@ namespace CMSApp
 					categories.Add(c);
 				}
 
-				categories = UsersGroupsModel.I.FilterGroups(categories);
+				categories = Velrivel.Core.PCL.UsersGroupsModel.I.FilterGroups(categories);
 
 				objects = categories.OrderBy(b => b.Name).ToList();
 

@@ -22,6 +22,7 @@ using Java.Net;
 using Android.Media;
 using Android.Support.V7.App;
 using Velrivel.CMSApi;
+using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
 
 namespace CMSApp
 {

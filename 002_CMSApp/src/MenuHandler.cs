@@ -18,6 +18,8 @@ namespace CMSApp
 {
 	class MenuHandler
 	{
+		public const int MENU_MAIN = 0;
+
 		public MenuHandler()
 		{
 		}

@@ -9,10 +9,7 @@ using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using Android.Util;
 using Android.Widget;
-using BeaconLibrary;
 using Velrivel.CMSApi;
-using Velrivel.Common.Ctrls;
-using Velrivel.Common.Helpers;
 using Velrivel.Core.PCL;
 using GCMSharp.Client;
 using MobileCMS_DTO.Objects;
@@ -27,7 +24,6 @@ using System.Threading.Tasks;
 using Xamarin.Auth;
 using AlertDialog = Android.App.AlertDialog;
 using static Android.App.AlertDialog;
-using BaseActivityV2 = Velrivel.Common.Ctrls.BaseActivityV2;
 
 namespace CMSApp
 {
@@ -627,9 +623,6 @@ namespace CMSApp
 
         public override void OnDestroy()
         {
-            // This local hides the MenuItemsView property and looks up a different view id,
-            // ViewMainGridView.
-            var MenuItemsView = FindViewById<ViewMainGrid>(Resource.Id.ViewMainGridView);
             ImageObjects.I.DestroyAllItems(MenuItemsView.Adapter);
 
             MenuItemsView.Destroy();

@@ -12,7 +12,6 @@ using Android.Widget;
 
 using Velrivel.CMSApi;
 
-using Refractored.MonoDroid.Toolkit.Activities;
 
 #endregion
 

@@ -10,7 +10,6 @@ using Android.Gms.Common;
 using Android.Gms.Gcm;
 using Android.Media;
 using Android.OS;
-using Velrivel.CMSApi.Android;
 using Velrivel.CMSApi;
 using Android.Util;
 

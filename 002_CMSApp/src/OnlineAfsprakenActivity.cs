@@ -20,7 +20,6 @@ using Velrivel.CMSApi.MobileCMSWebservice;
 using MobileCMS_DTO;
 using MobileCMS_DTO.GenericObjects;
 using MobileCMS_DTO.Helpers;
-using MobileCMS_DTO.Objects.Constants;
 
 namespace CMSApp
 {

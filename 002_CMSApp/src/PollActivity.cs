@@ -12,7 +12,6 @@ using Android.Widget;
 
 using Velrivel.Core;
 
-using Refractored.MonoDroid.Toolkit.Activities;
 using Velrivel.CMSApi;
 using MobileCMSServiceReference;
 

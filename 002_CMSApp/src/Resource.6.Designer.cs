@@ -9,7 +9,7 @@ namespace CMSApp {
 	/// </summary>
 	public partial class Resource {
 		
-		public class String {
+		public partial class String {
 			
 			public const int Afleveradres = 2131100233;
 			

@@ -2,7 +2,7 @@ namespace CMSApp
 {
     public partial class Resource
     {
-        public class Style
+        public partial class Style
         {
             public const int AlertDialog_AppCompat = 2131296419;
             public const int AlertDialog_AppCompat_Light = 2131296420;

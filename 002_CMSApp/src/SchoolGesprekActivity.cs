@@ -7,6 +7,7 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Velrivel.CMSApi;
+using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
 
 namespace CMSApp
 {

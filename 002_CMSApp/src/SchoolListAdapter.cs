@@ -5,7 +5,6 @@ using Android.App;
 using Android.Widget;
 using Android.Views;
 using Java.Lang;
-using ImageObjects;
 using Android.Graphics;
 using Android.Content;
 using Android.OS;
@@ -93,7 +92,7 @@ namespace CMSApp
                 // icon, which is then hidden.
                 string imgurl = "http://www.appicons.example/app/" + items[position].AppId + "/app_icon@2x.png";
 
-                HttpImageToImageViewDownloader.Create(this.context, imgurl, image).DownloadImage_ASync(new ImageDownloadedDelegate((a, b) => {
+                HttpImageToImageViewDownloader.Create(this.context, imgurl, image).DownloadImage_ASync(new ImageObjects.ImageDownloadedDelegate((a, b) => {
                 }));
 
                 // This text must stay equal to the names LoadData uses for status rows, or those

@@ -6,7 +6,6 @@ using Android.App;
 
 using Android.Widget;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.DataHelpers;
 
 namespace CMSApp
 {

@@ -18,7 +18,6 @@ using Android.Widget;
 using Velrivel.CMSApi;
 using Velrivel.CMSApi.MobileCMSWebservice;
 
-using Refractored.MonoDroid.Toolkit.Activities;
 
 using Xamarin.Auth;
 using Xamarin.Social;

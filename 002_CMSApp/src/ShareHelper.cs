@@ -5,7 +5,6 @@ using Android.Net;
 using Android.Views;
 using Android.Widget;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.DataHelpers;
 using Velrivel.CMSApi.MobileCMSWebservice;
 using Velrivel.Core.Droid;
 using MobileCMS_DTO;

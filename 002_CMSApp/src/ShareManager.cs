@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Velrivel.CMSApi;
+using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
 using MobileCMSServiceReference;
 using Velrivel.Core.Droid;
 using System;

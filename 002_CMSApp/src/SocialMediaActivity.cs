@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using CMSApp;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.Droid;
 using Velrivel.Common;
 using MobileCMS_DTO.Objects;
 using Android.Webkit;

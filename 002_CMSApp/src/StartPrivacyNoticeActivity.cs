@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Android.Content;
-using Velrivel.CMSApi.Android;
 using Velrivel.CMSApi;
 
 using MobileCMS_DTO.GenericObjects;

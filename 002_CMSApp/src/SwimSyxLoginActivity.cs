@@ -1,5 +1,4 @@
 using System;
-using InBeaconLibrary;
 using Velrivel.Core;
 using Velrivel.CMSApi;
 using Velrivel.Core.Droid;
@@ -15,12 +14,8 @@ using Android.Media;
 using Android.Net;
 using Android.OS;
 using Android.Util;
-using InBeaconNamespace;
-using com.refractored.monodroidtoolkit;
 using Android.Support.V7.App;
 using Velrivel.Common;
-using CMSApp.ZBar;
-using CMSApp.Activities;
 using Android.App;
 using Android.Text;
 using MobileCMSServiceReference;

@@ -6,7 +6,6 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using CMSApp;
-using Velrivel.CMSApi.Droid;
 using Android.Views;
 using Android.Widget;
 using Velrivel.CMSApi;

@@ -401,7 +401,7 @@ namespace CMSApp
         private void ApplyContent(List<TGLogItem> Logs)
         {
             ListView logListView = this.FindViewById<ListView>(Resource.Id.M_TechnoGymContentActivity_LogsListview);
-            logListView.Adapter = new GenericListAdapter<TGLogItem>(this.BaseAsActivity, Logs, (Log, Position, ItemView) =>
+            logListView.Adapter = new GenericListAdapter<TGLogItem>(this.BaseAsActivity, Logs, (TGLogItem Log, int Position, View ItemView) =>
             {
                 ItemView.FindViewById<TextView>(Resource.Id.M_TechnoGymLogActivity_ListItem_Title).Text = Log.Title;
                 ItemView.FindViewById<TextView>(Resource.Id.M_TechnoGymLogActivity_ListItem_Text).Text = Log.Text;
@@ -415,13 +415,13 @@ namespace CMSApp
 
                 // The image key combines the activity hash and the item hash, so the same item in
                 // another activity instance gets a separate entry.
-                ImageObjects.I.DownloadItemToImageView(this.BaseAsActivity, this.GetHashCode() + Log.GetHashCode(), this, Log.Image, icon);
+                ImageObjects.I.DownloadItemToImageView(this.BaseAsActivity, this.GetHashCode() + Log.GetHashCode(), this, Log.Image, icon, false);
 
             }, Resource.Layout.M_TechnoGymContentActivity_ActivityStream_ListItem);
 
             // In phone landscape the layout sits inside a scroll view, so the list is given the
             // full height of its rows instead of scrolling on its own.
-            if (this.Resources.Configuration.Orientation == Orientation.Landscape && !SystemHelper.IsTablet(Base))
+            if (this.Resources.Configuration.Orientation == Android.Content.Res.Orientation.Landscape && !SystemHelper.IsTablet(Base))
             {
                 ViewHelpers.SetListViewHeightBasedOnChildren(this.Base, logListView);
             }

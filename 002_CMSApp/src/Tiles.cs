@@ -21,9 +21,7 @@ using MobileCMS_DTO.Objects;
 
 using Velrivel.Core;
 using Velrivel.CMSApi;
-using Velrivel.Core.Helpers;
 using Velrivel.Core.PCL;
-using ImageObjects;
 
 
 namespace CMSApp
@@ -39,7 +37,7 @@ namespace CMSApp
 
     /// <summary>
     /// Bit flags; values can be combined with OR, for example Sidemargins | Buttonbar = 12. None is
-    /// 0. 32 to 128 are unused.
+    /// 0. AutoAll is the automatic margins with the button bar.
     /// </summary>
     public enum InitArguments
     {
@@ -49,7 +47,11 @@ namespace CMSApp
         Sidemargins = 4,
         Buttonbar = 8,
         Wrapinscrollview = 16,
-        CustomTitlebar = 256
+        NoLoadingSpinner = 32,
+        NoActionBar = 64,
+        DontPreinit = 128,
+        CustomTitlebar = 256,
+        AutoAll = SidemarginsAutomatic | Buttonbar
     }
 
     /// <summary>
@@ -70,6 +72,8 @@ namespace CMSApp
         Velrivel = 10,
         ControlPlus = 11,
         Boss2 = 12,
-        ParentLogin = 13
+        ParentLogin = 13,
+        Default = Boss,
+        Undefined = int.MaxValue
     }
 }

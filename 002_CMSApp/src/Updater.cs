@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Android.App;
-using CMSApp.CustomStyles;
 
 namespace CMSApp {
 /**

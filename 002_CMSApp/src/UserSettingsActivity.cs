@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using CMSApp.Support;
 using Velrivel.CMSApi;
 using Velrivel.CMSApi.MobileCMSWebservice;
 using Velrivel.Common;

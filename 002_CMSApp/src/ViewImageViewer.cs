@@ -11,7 +11,6 @@ using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.Content.Res;
 using Android.Text;
-using Com.Refractored.MonoDroidToolkit;
 
 namespace CMSApp
 {
@@ -364,7 +363,7 @@ namespace CMSApp
 				ProgressBarLinearView = new LinearLayout(Context);
 				ProgressBarLinearView.LayoutParameters = new ViewGroup.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
 				ProgressBarLinearView.SetGravity(GravityFlags.Center);
-				ProgressBarLinearView.Orientation = Orientation.Vertical;
+				ProgressBarLinearView.Orientation = Android.Widget.Orientation.Vertical;
 
 				ProgressBarView = new ProgressBar(Context);
 				ProgressBarView.LayoutParameters = new LinearLayout.LayoutParams(80, 80);

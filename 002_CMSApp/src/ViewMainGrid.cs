@@ -13,7 +13,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Support.V4.Widget;
 
-using Velrivel.Content;
 using Velrivel.Core;
 
 using GUID = System.String;
@@ -325,7 +324,7 @@ namespace CMSApp
 
             LinearLayout containerOrigin = new LinearLayout(Context);
             containerOrigin.LayoutParameters = new FrameLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
-            containerOrigin.Orientation = Orientation.Vertical;
+            containerOrigin.Orientation = Android.Widget.Orientation.Vertical;
 
             ItemsPanel.RemoveAllViews();
             ItemsPanel.AddView(containerOrigin);
@@ -353,7 +352,7 @@ namespace CMSApp
             {
                 LinearLayout containerSpacing = new LinearLayout(Context);
                 containerSpacing.LayoutParameters = new FrameLayout.LayoutParams(LayoutParams.MatchParent, TopSpacing);
-                containerSpacing.Orientation = Orientation.Vertical;
+                containerSpacing.Orientation = Android.Widget.Orientation.Vertical;
                 containerOrigin.AddView(containerSpacing);
             }
 
@@ -373,7 +372,7 @@ namespace CMSApp
                 {
                     LinearLayout containerRow = new LinearLayout(Context);
                     containerRow.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
-                    containerRow.Orientation = Orientation.Horizontal;
+                    containerRow.Orientation = Android.Widget.Orientation.Horizontal;
                     containerOrigin.AddView(containerRow);
 
                     List<LinearLayout> psdudoItemViews = new List<LinearLayout>();
@@ -387,7 +386,7 @@ namespace CMSApp
                         {
                             LinearLayout containerItem = new LinearLayout(Context);
                             containerItem.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent, 1);
-                            containerItem.Orientation = Orientation.Vertical;
+                            containerItem.Orientation = Android.Widget.Orientation.Vertical;
                             containerRow.AddView(containerItem);
                             psdudoItemViews.Add(containerItem);
                         }

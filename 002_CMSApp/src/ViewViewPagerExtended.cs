@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Support.V4;
 
-using Velrivel.Content;
 using Velrivel.Core;
 
 using GUID = System.String;

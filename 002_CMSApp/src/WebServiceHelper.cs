@@ -8,7 +8,6 @@ using Android.Graphics;
 
 using Velrivel;
 using Velrivel.CMSApi;
-using Velrivel.CMSApi.CoreObjs;
 using MobileCMS_DTO;
 using MobileCMS_DTO.Objects;
 using MobileCMS_DTO.Helpers;

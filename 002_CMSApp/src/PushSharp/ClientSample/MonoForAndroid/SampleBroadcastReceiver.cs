@@ -11,11 +11,12 @@ using Android.Util;
 using Android.Widget;
 using System.Text;
 using Velrivel.CMSApi;
+using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
+using MobileCMS_DTO.GenericObjects;
 using MobileCMS_DTO.Objects;
 using System.ComponentModel;
 
 using GCMSharp;
-using Velrivel.Core.Logging;
 using GCMSharp.Client;
 
 namespace PushSharp.ClientSample.MonoForAndroid

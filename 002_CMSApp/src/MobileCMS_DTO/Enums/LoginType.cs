@@ -1,0 +1,7 @@
+namespace MobileCMS_DTO.Enums
+{
+    public enum LoginType
+    {
+        GymLogin = 0,
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using MobileCMS_DTO;
+using MobileCMS_DTO.Helpers;
+using MobileCMS_DTO.Objects;
+using Velrivel.CMSApi;
+
+namespace Velrivel.Core.PCL
+{
+    public enum WebserviceMethod
+    {
+        GetContentItems,
+    }
+
+    // Loads data from the CMS for the shared screens; the callback gets the items as a list
+    // (an empty one when the call fails) on the thread that started the call.
+    public static class WS
+    {
+        // GetContentItems: the section's items of the given type in the given category.
+        public static void Call(Action<IList> onLoaded, WebserviceMethod method, AppSection section, string category, ContentType type)
+        {
+            string branch = Configuration.I.GetBranchString(section);
+            var request = new MobileCMSServiceReference.GetContentItemsRequest();
+            Helper.ApplyWcfAppIDAndBranchID(request, branch);
+            request.SectionId = section.Id;
+            request.CategoryFilter = new MobileCMSServiceReference.GetContentItemsRequest.CategoryFilterData
+            {
+                Categories = string.IsNullOrEmpty(category) ? null : new[] { category },
+                ContentType = (int)type,
+            };
+            request.Hash = Helper.PasswordHash(section.Id + Configuration.I.AppConfig.AppId + branch);
+            var wcf = Helper.GetWcfService();
+            wcf.GetContentItemsCompleted += (s, e) =>
+            {
+                var items = new List<ContentObject>();
+                if (e.Error == null && e.Result?.ContentItems != null)
+                {
+                    foreach (var content in e.Result.ContentItems)
+                    {
+                        var item = ObjectSerializer.DeserializeObject<ContentObject>(content.ContentObject);
+                        if (item == null)
+                            continue;
+                        item.ContentId = content.Id;
+                        items.Add(item);
+                    }
+                }
+                onLoaded(items);
+            };
+            wcf.GetContentItemsAsync(request);
+        }
+    }
+}

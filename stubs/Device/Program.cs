@@ -1,0 +1,193 @@
+// Stand-in for an Android device: loads the built app (CMSApp), starts it on the host stand-in
+// (AndroidHost.Device), prints the screen on top as text after each step and takes typed commands from
+// standard input (a person or a piped script).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Android.Views;
+using Android.Widget;
+using AndroidHost;
+using Host = AndroidHost.Device;
+
+static class Program
+{
+    const string Help = "commands: tap <id|text> | type <id> <text> | row <i> [list-id] | back | dialog <button|item> | "
+        + "menu [item] | push <alert|\"alert\"> [extra] | wait [ms] | show | quit   (# comment)";
+    sealed class DeviceError : Exception { public DeviceError(string m) : base(m) { } }
+    static IList<IMenuItem> menu;
+    static int logSeen;
+    static string after;
+    const string Fatal = "E/AndroidRuntime: FATAL EXCEPTION: ";
+
+    static int Main(string[] args)
+    {
+        string data = "device-data"; bool fresh = false;
+        for (int i = 0; i < args.Length; i++)
+            if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            else if (args[i] == "--fresh") fresh = true;
+            else { Console.WriteLine("usage: Device [--data DIR] [--fresh]"); return 2; }
+        data = Path.GetFullPath(data);
+        if (fresh && Directory.Exists(data)) Directory.Delete(data, true);
+        Directory.CreateDirectory(data);
+        var app = Assembly.Load(new AssemblyName("CMSApp"));
+        try { Host.Start(app, data); } catch (Exception e) { Report(e); }
+        Show();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            if (Console.IsInputRedirected) Console.WriteLine("> " + line);
+            var sp = line.IndexOf(' ');
+            var cmd = sp < 0 ? line : line.Substring(0, sp);
+            var rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+            if (cmd == "quit") break;
+            if (!Step(cmd, rest)) { Console.WriteLine(Help); continue; }
+            Show();
+        }
+        Environment.Exit(0);
+        return 0;
+    }
+
+    static bool Step(string cmd, string rest)
+    {
+        switch (cmd)
+        {
+            case "tap": Do(() => Tap(Find(rest))); break;
+            case "type":
+                {
+                    var sp = rest.IndexOf(' ');
+                    var id = sp < 0 ? rest : rest.Substring(0, sp);
+                    var text = sp < 0 ? "" : rest.Substring(sp + 1);
+                    Do(() => { if (Find(id) is TextView t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
+                    break;
+                }
+            case "row":
+                {
+                    var p = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                    if (p.Length == 0 || !int.TryParse(p[0], out var i)) return false;
+                    Do(() => Row(i, p.Length > 1 ? p[1].Trim() : null));
+                    break;
+                }
+            case "back":
+                Do(() => { if (Screen.Dialogs.Count > 0) Screen.AnswerDialog("back"); else Host.Back(); });
+                break;
+            case "dialog":
+                if (rest == "") return false;
+                Do(() => { if (Screen.Dialogs.Count == 0) throw new DeviceError("no dialog is open"); Screen.AnswerDialog(rest); });
+                break;
+            case "menu":
+                if (rest == "")
+                {
+                    Do(() => menu = Screen.Menu(Top()));
+                    after = menu == null || menu.Count == 0 ? "Menu: (none)" : string.Join(Environment.NewLine,
+                        menu.Select((m, k) => "Menu [" + k + "] " + m.TitleFormatted));
+                    return true;
+                }
+                Do(() =>
+                {
+                    var pick = int.TryParse(rest, out var k) && menu != null && k >= 0 && k < menu.Count ? menu[k].TitleFormatted : rest;
+                    Screen.PickMenu(Top(), pick);
+                });
+                break;
+            case "push":
+                {
+                    string alert = rest, extra = null; int cut;
+                    if (rest.StartsWith("\"") && (cut = rest.IndexOf('"', 1)) > 0) { alert = rest.Substring(1, cut - 1); extra = rest.Substring(cut + 1).Trim(); }
+                    else if ((cut = rest.IndexOf(" {", StringComparison.Ordinal)) > 0) { alert = rest.Substring(0, cut); extra = rest.Substring(cut + 1); }
+                    var intent = new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE");
+                    intent.PutExtra("alert", alert);
+                    if (!string.IsNullOrEmpty(extra)) intent.PutExtra("extra", extra);
+                    Do(() => Host.SendBroadcast(intent));
+                    break;
+                }
+            case "wait":
+                {
+                    var ms = 1000;
+                    if (rest != "" && !int.TryParse(rest, out ms)) return false;
+                    System.Threading.Thread.Sleep(ms);
+                    Do(() => { });
+                    break;
+                }
+            case "show": break;
+            default: return false;
+        }
+        return true;
+    }
+
+    static Android.App.Activity Top() => Host.Top ?? throw new DeviceError("no activity is showing");
+
+    static View Find(string what)
+    {
+        if (what == "") throw new DeviceError("say which view");
+        var v = Screen.Find(Top(), what) ?? throw new DeviceError("no view '" + what + "' on the screen");
+        if (!v.IsShown) throw new DeviceError("'" + what + "' is not shown");
+        return v;
+    }
+
+    /// <summary>A touch goes to the view and, when it does not take it, to its parents; a list takes it as a row tap.</summary>
+    static void Tap(View v)
+    {
+        for (var x = v; x != null; x = x.Parent as View)
+        {
+            if (x.PerformClick() || x is Button || x is ImageButton) return;
+            if (x.Parent is AdapterView av) { var p = av.GetPositionForView(x); av.PerformItemClick(x, p, av.GetItemIdAtPosition(p)); return; }
+        }
+    }
+
+    static void Row(int i, string name)
+    {
+        if (name != null)
+        {
+            var v = Find(name);
+            if (v is Android.Support.V4.View.ViewPager vp) { vp.CurrentItem = i; return; }
+            if (!(v is AdapterView named)) throw new DeviceError("'" + name + "' is not a list");
+            Click(named, i);
+            return;
+        }
+        var roots = Screen.Dialogs.AsEnumerable().Reverse().Select(d => d.Window.DecorView).Append(Top().Window.DecorView);
+        var list = roots.SelectMany(Screen.All).OfType<AdapterView>().FirstOrDefault(a => a.IsShown) ?? throw new DeviceError("no list on the screen");
+        Click(list, i);
+    }
+
+    static void Click(AdapterView a, int i)
+    {
+        if (i < 0 || i >= a.ChildCount) throw new DeviceError("no row " + i + " (rows 0.." + (a.ChildCount - 1) + ")");
+        a.PerformItemClick(a.GetChildAt(i), i, a.GetItemIdAtPosition(i));
+    }
+
+    static void Do(Action a)
+    {
+        try { Host.Run(a); } catch (Exception e) { Report(e); }
+    }
+
+    static void Report(Exception e)
+    {
+        while ((e is TargetInvocationException || e is AggregateException) && e.InnerException != null) e = e.InnerException;
+        if (e is DeviceError || e.TargetSite?.DeclaringType == typeof(Screen)) { Console.WriteLine("error: " + e.Message); return; }
+        Console.WriteLine("APP CRASHED: " + e.GetType().FullName + ": " + e.Message);
+        foreach (var l in (e.StackTrace ?? "").Split('\n').Select(x => x.Trim()).TakeWhile(x => !x.StartsWith("at Program.") && !x.StartsWith("---")).Take(6))
+            Console.WriteLine("    " + l);
+    }
+
+    static void Show()
+    {
+        string text = null;
+        Do(() => text = Host.Top == null ? "(no app screen: the app has ended)\n" : Screen.Render(Host.Top));
+        List<string> log; lock (Host.Log) { log = Host.Log.Skip(logSeen).ToList(); logSeen = Host.Log.Count; }
+        foreach (var l in log)
+            if (l.StartsWith(Fatal))
+            {
+                var t = l.Substring(Fatal.Length).Split('\n');
+                Console.WriteLine("APP CRASHED: " + t[0].Trim());
+                foreach (var f in t.Skip(1).Take(6)) Console.WriteLine("    " + f.Trim());
+            }
+            else if (!(l.Length > 2 && l[1] == '/' && "VDIWE".Contains(l[0])) || l.StartsWith("E/AndroidRuntime")) Console.WriteLine("log: " + l);
+        Console.Write(text);
+        if (after != null) Console.WriteLine(after);
+        after = null;
+        Console.WriteLine();
+    }
+}

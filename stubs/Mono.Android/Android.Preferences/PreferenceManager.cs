@@ -1,0 +1,9 @@
+// Stand-in for Android.Preferences (Mono.Android): the default preferences file (<package>_preferences).
+using Android.Content;
+namespace Android.Preferences
+{
+    public static class PreferenceManager
+    {
+        public static ISharedPreferences GetDefaultSharedPreferences(Context context) => context.GetSharedPreferences(context.PackageName + "_preferences", FileCreationMode.Private);
+    }
+}

@@ -1,0 +1,178 @@
+// Stand-in for the device screen (Mono.Android host, public AndroidHost API): open dialogs, toasts, the view
+// tree rendered as text, finding views, answering dialogs and the options menu.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+
+namespace AndroidHost
+{
+    public static class Screen
+    {
+        /// <summary>Open dialogs, top last.</summary>
+        public static List<Dialog> Dialogs { get; } = new List<Dialog>();
+        /// <summary>Shown toast texts, newest last.</summary>
+        public static List<string> Toasts { get; } = new List<string>();
+
+        /// <summary>The view and all its descendants, depth first (adapter rows included).</summary>
+        public static IEnumerable<View> All(View root)
+        {
+            if (root == null) yield break;
+            yield return root;
+            if (root is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) foreach (var v in All(g.GetChildAt(i))) yield return v;
+        }
+
+        static string Q(string s) => "\"" + (s ?? "").Replace("\n", "\\n") + "\"";
+        /// <summary>The texts shown in a view's subtree, joined.</summary>
+        public static string TextOf(View v) => string.Join(" | ", Texts(v));
+        static IEnumerable<string> Texts(View v)
+        {
+            if (v == null || v.Visibility != ViewStates.Visible) yield break;
+            if (v is TextView t && !string.IsNullOrEmpty(t.Text)) yield return t.Text;
+            if (v is CompoundButton c && c.Checked) yield return "[checked]";
+            foreach (var k in Kids(v)) foreach (var s in Texts(k)) yield return s;
+        }
+
+        static int seen;
+        /// <summary>The activity's view tree, then open dialogs, then the toasts shown since the last Render.</summary>
+        public static string Render(Activity a)
+        {
+            var sb = new StringBuilder();
+            sb.Append("== ").Append(a.GetType().Name);
+            if (!string.IsNullOrEmpty(a.Title)) sb.Append(' ').Append(Q(a.Title));
+            sb.AppendLine();
+            var frame = a.Window.DecorView;
+            Line(sb, frame, 0);
+            foreach (var d in Dialogs) RenderDialog(sb, d);
+            lock (Toasts) { foreach (var t in Toasts.Skip(Math.Max(seen, Toasts.Count - 3))) sb.Append("Toast: ").AppendLine(Q(t)); seen = Toasts.Count; }
+            return sb.ToString();
+        }
+
+        static void Line(StringBuilder sb, View v, int depth)
+        {
+            if (v.GetType() == typeof(FrameLayout) && v.Parent == null && v.Id == -1 || v.Id == Android.Resource.Id.Content && v.Parent is View p && p.Parent == null)
+            {
+                foreach (var c in Kids(v)) Line(sb, c, depth);
+                return;
+            }
+            sb.Append(' ', depth * 2).Append(v.GetType().Name);
+            var id = Res.IdName(v.Id); if (id != null) sb.Append(" #").Append(id);
+            if (v is TextView t && !string.IsNullOrEmpty(t.Text)) sb.Append(' ').Append(Q(t.Text));
+            var st = new List<string>();
+            if (v.Visibility == ViewStates.Gone) st.Add("gone"); else if (v.Visibility == ViewStates.Invisible) st.Add("hidden");
+            if (!v.Enabled) st.Add("disabled");
+            if (v is CompoundButton cb && cb.Checked) st.Add("checked");
+            if (v is EditText et && string.IsNullOrEmpty(et.Text) && !string.IsNullOrEmpty(et.Hint)) st.Add("hint=" + Q(et.Hint));
+            if (v is ImageView iv && iv.Drawable != null) st.Add(iv.Drawable.Name != null ? "image=" + iv.Drawable.Name : "image");
+            if (v is Android.Webkit.WebView w) st.Add("url=" + (w.Url ?? "") + (w.Data != null ? " html=" + Q(w.Data.Length > 200 ? w.Data.Substring(0, 200) + "..." : w.Data) : ""));
+            if (v is DatePicker dp) st.Add($"date={dp.Year:D4}-{dp.Month + 1:D2}-{dp.DayOfMonth:D2}");
+            if (v is Android.Support.V4.View.ViewPager vp && vp.Adapter != null) st.Add("page " + vp.CurrentItem + "/" + vp.Adapter.Count);
+            if (st.Count > 0) sb.Append(" [").Append(string.Join(", ", st)).Append(']');
+            sb.AppendLine();
+            if (v.Visibility != ViewStates.Visible) return;
+            if (v is AdapterView av)
+            {
+                av.Refresh();
+                var sel = v is AbsSpinner sp ? sp.SelectedItemPosition : -2;
+                for (int i = 0; i < av.ChildCount; i++)
+                    sb.Append(' ', depth * 2 + 2).Append(i == sel ? "*[" : "[").Append(i).Append("] ").AppendLine(TextOf(av.GetChildAt(i)));
+                return;
+            }
+            foreach (var c in Kids(v)) Line(sb, c, depth + 1);
+        }
+        static IEnumerable<View> Kids(View v) { if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) yield return g.GetChildAt(i); }
+
+        static void RenderDialog(StringBuilder sb, Dialog d)
+        {
+            sb.Append("Dialog: ").AppendLine(Q(d.TitleText));
+            if (d is AlertDialog ad)
+            {
+                if (!string.IsNullOrEmpty(ad.MessageText)) sb.Append("  ").AppendLine(Q(ad.MessageText));
+                if (ad.Items != null) for (int i = 0; i < ad.Items.Length; i++) sb.Append("  [").Append(i).Append("] ").AppendLine(ad.Items[i]);
+            }
+            if (d.ContentView != null) Line(sb, d.ContentView, 1);
+            foreach (var b in d.ButtonNames) sb.Append("  (").Append(b).AppendLine(")");
+        }
+
+        /// <summary>A view of the activity or of an open dialog, by id name first, then by text.</summary>
+        public static View Find(Activity a, string idNameOrText)
+        {
+            var roots = new List<View> { a.Window.DecorView };
+            roots.AddRange(Dialogs.Select(d => d.ContentView).Where(v => v != null));
+            var all = roots.SelectMany(All).ToList();
+            bool Shown(View v) => v.IsShown;
+            return all.Where(v => Res.IdName(v.Id) == idNameOrText).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault()
+                ?? all.Where(v => v is TextView t && t.Text == idNameOrText).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault()
+                ?? all.FirstOrDefault(v => v is TextView t && string.Equals(t.Text?.Trim(), idNameOrText.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>A finger tap on a view: the nearest view (itself or an ancestor) that handles clicks gets the
+        /// click; inside an adapter view's row the row is clicked (ItemClick).</summary>
+        public static bool Tap(View v)
+        {
+            for (var x = v; x != null; x = x.Parent as View)
+            {
+                if (x.HasClick && x.Enabled) return x.PerformClick();
+                if (x.Parent is AdapterView av) { int i = av.GetPositionForView(x); return av.PerformItemClick(x, i, av.GetItemIdAtPosition(i)); }
+            }
+            return false;
+        }
+
+        /// <summary>Answers the top dialog: a button by its text (or positive/negative/neutral), or an item by text or index.</summary>
+        public static void AnswerDialog(string buttonOrItem)
+        {
+            var d = Dialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog is open");
+            if (!d.Answer(buttonOrItem)) throw new ArgumentException("the dialog has no button or item '" + buttonOrItem + "'");
+        }
+
+        /// <summary>The activity's options menu (OnCreateOptionsMenu + OnPrepareOptionsMenu on a fresh host menu).</summary>
+        public static IList<IMenuItem> Menu(Activity a)
+        {
+            var m = new HostMenu();
+            a.OnCreateOptionsMenu(m); a.OnPrepareOptionsMenu(m);
+            lastMenu = m; lastOwner = a;
+            return m.Items.Where(i => i.IsVisible).Cast<IMenuItem>().ToList();
+        }
+        static HostMenu lastMenu; static Activity lastOwner;
+        /// <summary>Picks an options-menu item by title or id name ("home" is the action bar's up button): OnOptionsItemSelected.</summary>
+        public static bool PickMenu(Activity a, string titleOrId)
+        {
+            if (lastOwner != a) Menu(a);
+            lastOwner = null;
+            var item = titleOrId == "home" ? new HostMenuItem { Id = Android.Resource.Id.Home, TitleFormatted = "home" }
+                : lastMenu.Items.FirstOrDefault(i => i.IsVisible && (i.TitleFormatted == titleOrId || Res.IdName(i.ItemId) == titleOrId)) ?? throw new ArgumentException("no menu item '" + titleOrId + "'");
+            return a.OnOptionsItemSelected(item);
+        }
+    }
+
+    internal static class Ui
+    {
+        /// <summary>Runs the action on the UI thread after the delay (Handler on the main looper when there is one).</summary>
+        public static void Post(Action a, long delayMs)
+        {
+            var l = Android.OS.Looper.MainLooper;
+            if (l != null) new Android.OS.Handler(l).PostDelayed(a, delayMs);
+            else if (System.Threading.SynchronizationContext.Current is System.Threading.SynchronizationContext c) c.Post(_ => a(), null);
+            else a();
+        }
+        class WM : Java.Lang.Object, IWindowManager
+        {
+            public Display DefaultDisplay { get; } = new Display();
+            public void AddView(View view, ViewGroup.LayoutParams p) { }
+            public void RemoveView(View view) { }
+        }
+        public static readonly IWindowManager WindowManager = new WM();
+        /// <summary>The UI system services for Context.GetSystemService: layout_inflater, window, input_method; else null.</summary>
+        public static Java.Lang.Object Service(Context c, string name) => name switch
+        {
+            Context.LayoutInflaterService => LayoutInflater.From(c),
+            Context.WindowService => (Java.Lang.Object)WindowManager,
+            Context.InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
+            _ => null
+        };
+    }
+}
