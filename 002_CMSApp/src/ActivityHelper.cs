@@ -19,7 +19,7 @@ using Fragment = Android.Support.V4.App.Fragment;
 
 namespace CMSApp
 {
-	public class ActivityHelper
+	public partial class ActivityHelper
 	{
 		public const int ContentSection = 1001, ChildContentSection = 1002;
 

@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.Widget;
 using Android.Views;
 using Android.Support.V7;

@@ -34,6 +34,7 @@ namespace MobileCMS_DTO
         OnlineContactPlus = 90007, Uitvaartkrans_Catalogus = 90008, WebPageSection = 90009,
         CustomFormSection = 90010, ScheduleContactSection = 90011,
         SAFStudentData = 101, WebExternal = 102, WebExternalCache = 103,
+        Branch = 490,
     }
 
     // The content-specific values of sections, as the screens name them.

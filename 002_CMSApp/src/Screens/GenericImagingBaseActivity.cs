@@ -12,9 +12,9 @@ namespace CMSApp
 {
 	/// <summary>
 	/// Base of the image screens (gallery grid, carousel). OnInit shows the content and collects
-	/// the section's images: for a photo album (Configuration.I.CurrentPhotoGalleryObject) its
-	/// connected images, otherwise one image per content item of the section; the subclass gets
-	/// them in OnDataCollected, in the same order on every screen (carousel indexes rely on it).
+	/// the section's images (LoadImages): for a photo album (Configuration.I.CurrentPhotoGalleryObject)
+	/// its connected images, otherwise one image per content item of the section; the subclass
+	/// gets them in OnDataCollected, in the same order on every screen (carousel indexes rely on it).
 	/// </summary>
 	public class GenericImagingBaseActivity : BaseVelrivelActivity
 	{
@@ -42,6 +42,8 @@ namespace CMSApp
 		{
 		}
 
+		public delegate void DataCollectedHandler (List<KeyValuePair<ContentObject, ContribConnection>> Items, bool ContainsContribConnections);
+
 		public void OnInit (Bundle bundle, int layoutId, View content)
 		{
 			if (layoutId != -1)
@@ -49,29 +51,41 @@ namespace CMSApp
 			else
 				SetView (content);
 			AppSection section = Section ?? WebViewPageActivity.GetPageSection (Intent) ?? new AppSection ();
-			if (section.SectionType == ContentType.PhotoGallery && Configuration.I.CurrentPhotoGalleryObject != null) {
+			if (section.SectionType == ContentType.PhotoGallery)
 				ContentObject = Configuration.I.CurrentPhotoGalleryObject;
-				var items = new List<KeyValuePair<ContentObject, ContribConnection>> ();
-				if (ContentObject.ContribConnections != null)
-					foreach (var connection in ContentObject.ContribConnections)
+			LoadImages (Base, section, OnDataCollected, ContentObject, string.Empty);
+		}
+
+		/// <summary>
+		/// Collects the images: those connected to the album (or the album's own image when it has
+		/// none), or without an album one per content item of the section (WS GetContentItems).
+		/// The last argument (callers pass an empty string) is not used.
+		/// </summary>
+		public static void LoadImages (Context context, AppSection section, DataCollectedHandler onLoaded, ContentObject album, string unused)
+		{
+			var items = new List<KeyValuePair<ContentObject, ContribConnection>> ();
+			if (album != null) {
+				if (album.ContribConnections != null)
+					foreach (var connection in album.ContribConnections)
 						if (!string.IsNullOrEmpty (connection.Description))
-							items.Add (new KeyValuePair<ContentObject, ContribConnection> (ContentObject, connection));
-				if (items.Count > 0) {
-					OnDataCollected (items, true);
-					return;
-				}
-				items.Add (new KeyValuePair<ContentObject, ContribConnection> (ContentObject, null));
-				OnDataCollected (items, false);
+							items.Add (new KeyValuePair<ContentObject, ContribConnection> (album, connection));
+				bool connected = items.Count > 0;
+				if (!connected)
+					items.Add (new KeyValuePair<ContentObject, ContribConnection> (album, null));
+				onLoaded (items, connected);
 				return;
 			}
-			ContentListActivity.LoadListData (this, section, list => RunOnUiThread (() => {
-				if (list == null)
-					return;
-				var items = new List<KeyValuePair<ContentObject, ContribConnection>> ();
-				foreach (var item in list)
-					items.Add (new KeyValuePair<ContentObject, ContribConnection> (item, null));
-				OnDataCollected (items, false);
-			}), Intent);
+			var ws = Helper.GetWebService ();
+			ws.GetContentItemsCompleted += (sender, args) => {
+				if (args.Error == null && args.Result != null)
+					foreach (var content in args.Result) {
+						var item = ObjectSerializer.DeserializeObject<ContentObject> (content.ContentObject);
+						item.ContentId = content.ContentId;
+						items.Add (new KeyValuePair<ContentObject, ContribConnection> (item, null));
+					}
+				onLoaded (items, false);
+			};
+			ws.GetContentItemsAsync (section.Id, Utils.GetBranchIdString ());
 		}
 
 		public virtual void OnDataCollected (List<KeyValuePair<ContentObject, ContribConnection>> Items, bool ContainsContribConnections)

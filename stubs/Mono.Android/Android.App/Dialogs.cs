@@ -73,6 +73,7 @@ namespace Android.App
         public void SetIcon(int resId) => Icon = resId == 0 ? null : AndroidHost.Res.Drawable(resId);
         public void SetIcon(Drawable icon) => Icon = icon;
         public void SetView(View view) => Window.SetContentView(view);
+        public void SetView(View view, int left, int top, int right, int bottom) { view.SetPadding(left, top, right, bottom); SetView(view); }
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var b = new Button(Context) { Text = text, Id = whichButton };

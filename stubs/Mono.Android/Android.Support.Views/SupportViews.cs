@@ -127,7 +127,13 @@ namespace Android.Support.V7.Widget
         public string Title { get; set; }
         public string Subtitle { get; set; }
         public void SetTitle(int resId) => Title = Resources.GetString(resId);
-        public Android.Graphics.Drawables.Drawable Logo { get; set; }
+        ImageView logo;
+        /// <summary>The logo shows as an ImageView child of the bar, made when a logo is first set.</summary>
+        public Android.Graphics.Drawables.Drawable Logo
+        {
+            get => logo?.Drawable;
+            set { if (logo == null) AddView(logo = new ImageView(Context)); logo.SetImageDrawable(value); }
+        }
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(-2, -2);
         public new class LayoutParams : MarginLayoutParams
         {

@@ -1,0 +1,113 @@
+// Test helpers: the CMS server replacement in its own process on a free loopback port, and the app
+// on the device stand-in, started the way the README starts them.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
+using System.Threading;
+using Android.Views;
+using AndroidHost;
+using Velrivel.CMSApi;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CMSApp.Tests
+{
+    public sealed class Server : IDisposable
+    {
+        readonly Process process;
+        public string Url { get; }
+        public string DataFile { get; }
+
+        public Server()
+        {
+            var port = FreePort();
+            DataFile = Path.Combine(Path.GetTempPath(), "cms-" + Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(Root, "stubs/CMSServer/sample-data.json"), DataFile);
+            var dll = Path.Combine(AppContext.BaseDirectory, "CMSServer.dll");
+            process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port {port} --data \"{DataFile}\"")
+                { RedirectStandardOutput = true, UseShellExecute = false });
+            var line = process.StandardOutput.ReadLine();
+            Assert.Contains("listening", line ?? "");
+            Url = $"http://127.0.0.1:{port}/";
+        }
+
+        public JsonNode Data => JsonNode.Parse(File.ReadAllText(DataFile));
+
+        public void Dispose() { try { process.Kill(); } catch { } }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static string Root
+        {
+            get
+            {
+                var d = new DirectoryInfo(AppContext.BaseDirectory);
+                while (!File.Exists(Path.Combine(d.FullName, "CMSApp.slnx"))) d = d.Parent;
+                return d.FullName;
+            }
+        }
+    }
+
+    public static class App
+    {
+        /// <summary>A fresh install: empty data folder, the configuration loaded anew, pointed at serviceUrl.</summary>
+        public static void Start(string serviceUrl)
+        {
+            Configuration.ServiceUrlOverride = serviceUrl;
+            typeof(Configuration).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var dir = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
+            Device.Start(typeof(MainApp).Assembly, dir);
+        }
+
+        public static string Screen => Device.Top == null ? "" : AndroidHost.Screen.Render(Device.Top);
+
+        /// <summary>Waits until the screen shows text (the app works on its own thread and the server).</summary>
+        public static string WaitFor(string text, int ms = 15000)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                var s = Screen;
+                if (s.Contains(text)) return s;
+                Thread.Sleep(100);
+            }
+            Assert.Fail("the screen never showed '" + text + "':\n" + Screen);
+            return null;
+        }
+
+        public static void Tap(string idOrText) => Device.Run(() =>
+        {
+            var v = AndroidHost.Screen.Find(Device.Top, idOrText) ?? throw new Exception("no view '" + idOrText + "' on:\n" + Screen);
+            AndroidHost.Screen.Tap(v);
+        });
+
+        public static void Type(string id, string text) => Device.Run(() => ((Android.Widget.TextView)AndroidHost.Screen.Find(Device.Top, id)).Text = text);
+
+        public static void Answer(string button) => Device.Run(() => AndroidHost.Screen.AnswerDialog(button));
+
+        /// <summary>Answers every open dialog with its negative button (the poll prompt, notices).</summary>
+        public static void DismissDialogs()
+        {
+            while (AndroidHost.Screen.Dialogs.Count > 0) Answer("negative");
+        }
+
+        public static void Row(int index, string listId = null) => Device.Run(() =>
+        {
+            var list = listId != null ? (Android.Widget.AdapterView)AndroidHost.Screen.Find(Device.Top, listId)
+                : AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.AdapterView>().First(l => l.IsShown);
+            list.PerformItemClick(list.GetChildAt(index), index, list.GetItemIdAtPosition(index));
+        });
+    }
+}
