@@ -61,7 +61,7 @@ static class Program
                     var sp = rest.IndexOf(' ');
                     var id = sp < 0 ? rest : rest.Substring(0, sp);
                     var text = sp < 0 ? "" : rest.Substring(sp + 1);
-                    Do(() => { if (Find(id) is TextView t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
+                    Do(() => { if (Find(id) is EditText t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
                     break;
                 }
             case "row":
@@ -174,8 +174,19 @@ static class Program
 
     static void Show()
     {
+        PrintLog();
         string text = null;
-        Do(() => text = Host.Top == null ? "(no app screen: the app has ended)\n" : Screen.Render(Host.Top));
+        try { Host.Run(() => text = Host.Top == null ? "(no app screen: the app has ended)\n" : Screen.Render(Host.Top)); }
+        catch (Exception e) { Report(e); text = "== " + Host.Top?.GetType().Name + ": (the screen crashed while drawing; try back)\n"; }
+        PrintLog();
+        Console.Write(text);
+        if (after != null) Console.WriteLine(after);
+        after = null;
+        Console.WriteLine();
+    }
+
+    static void PrintLog()
+    {
         List<string> log; lock (Host.Log) { log = Host.Log.Skip(logSeen).ToList(); logSeen = Host.Log.Count; }
         foreach (var l in log)
             if (l.StartsWith(Fatal))
@@ -185,9 +196,5 @@ static class Program
                 foreach (var f in t.Skip(1).Take(6)) Console.WriteLine("    " + f.Trim());
             }
             else if (!(l.Length > 2 && l[1] == '/' && "VDIWE".Contains(l[0])) || l.StartsWith("E/AndroidRuntime")) Console.WriteLine("log: " + l);
-        Console.Write(text);
-        if (after != null) Console.WriteLine(after);
-        after = null;
-        Console.WriteLine();
     }
 }

@@ -23,11 +23,14 @@ namespace CMSApp.Tests
         public string Url { get; }
         public string DataFile { get; }
 
-        public Server()
+        /// <summary>Serves a copy of the sample data, changed first by edit when given.</summary>
+        public Server(Action<JsonNode> edit = null)
         {
             var port = FreePort();
             DataFile = Path.Combine(Path.GetTempPath(), "cms-" + Guid.NewGuid().ToString("N") + ".json");
-            File.Copy(Path.Combine(Root, "stubs/CMSServer/sample-data.json"), DataFile);
+            var data = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs/CMSServer/sample-data.json")));
+            edit?.Invoke(data);
+            File.WriteAllText(DataFile, data.ToJsonString());
             var dll = Path.Combine(AppContext.BaseDirectory, "CMSServer.dll");
             process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port {port} --data \"{DataFile}\"")
                 { RedirectStandardOutput = true, UseShellExecute = false });
@@ -102,6 +105,22 @@ namespace CMSApp.Tests
         {
             while (AndroidHost.Screen.Dialogs.Count > 0) Answer("negative");
         }
+
+        /// <summary>Starts on a fresh install against server, picks the first branch and waits for the home.</summary>
+        public static string StartAtHome(Server server, string homeText = "Over ons")
+        {
+            Start(server.Url);
+            WaitFor("Amsterdam Centrum");
+            DismissDialogs();
+            Row(0);
+            var home = WaitFor(homeText);
+            DismissDialogs();
+            return home;
+        }
+
+        /// <summary>Opens a section as a tap on its menu tile does (SectionStarter).</summary>
+        public static void Open(MobileCMS_DTO.ContentType type, string name, string id = "900") => Device.Run(() =>
+            new SectionStarter(Device.Top, Device.Top.Intent).Start(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
 
         public static void Row(int index, string listId = null) => Device.Run(() =>
         {

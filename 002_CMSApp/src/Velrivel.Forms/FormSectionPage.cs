@@ -41,7 +41,6 @@ namespace Velrivel.Forms
 		{
 			var entry = new Entry { Placeholder = label, AutomationId = id, Keyboard = keyboard ?? Keyboard.Default };
 			entries.Add (new KeyValuePair<string, Entry> (id, entry));
-			fields.Children.Add (new Label { Text = label });
 			fields.Children.Add (entry);
 		}
 
