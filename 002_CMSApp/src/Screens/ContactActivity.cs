@@ -56,7 +56,7 @@ namespace CMSApp
 			FindViewById<TextView> (Resource.Id.lblName).Text = name;
 			Bind (Resource.Id.barAddress, Resource.Id.txtAddress, address, () => Open (Intent.ActionView, "geo:0,0?q=" + Android.Net.Uri.Encode (route)));
 			Bind (Resource.Id.barPhone, Resource.Id.txtPhone, phone, () => Open (Intent.ActionDial, "tel:" + phone));
-			Bind (Resource.Id.barEmail, Resource.Id.txtEMail, email, () => Open (Intent.ActionSendto, "mailto:" + email));
+			Bind (Resource.Id.barEmail, Resource.Id.txtEmail, email, () => Open (Intent.ActionSendto, "mailto:" + email));
 			Bind (Resource.Id.barWebsite, Resource.Id.txtSite, site, () => Open (Intent.ActionView, site.StartsWith ("http") ? site : "http://" + site));
 			Bind (Resource.Id.barTags, Resource.Id.txtTags, tags, null);
 			Bind (Resource.Id.barVisitingHours, Resource.Id.txtVisitingHours, hours == null ? null : System.Text.RegularExpressions.Regex.Replace (hours, "<[^>]*>", string.Empty), null);
