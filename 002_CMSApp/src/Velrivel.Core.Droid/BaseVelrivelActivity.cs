@@ -24,13 +24,19 @@ namespace Velrivel.Core.Droid
         public string SectionId => Intent?.GetStringExtra("SectionId");
 
         AppSection section;
-        /// <summary>The configured section named by SectionId; null when the config has none.</summary>
+        /// <summary>The configured section named by SectionId, else the section the starter passed
+        /// in the extra "AppSection" (SectionStarter); null when neither is there.</summary>
         public AppSection Section
         {
             get
             {
                 if (section == null || section.Id != SectionId)
+                {
                     section = string.IsNullOrEmpty(SectionId) ? null : Configuration.I.GetAppSection(SectionId);
+                    var json = Intent?.GetStringExtra("AppSection");
+                    if (section == null && !string.IsNullOrEmpty(json))
+                        section = MobileCMS_DTO.Helpers.ObjectSerializer.DeserializeObject<AppSection>(json);
+                }
                 return section;
             }
         }

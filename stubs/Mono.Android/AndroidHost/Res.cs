@@ -18,6 +18,7 @@ namespace AndroidHost
         static Dictionary<string, int> ids, fw;
         static Dictionary<string, string> files;
         static Dictionary<string, XElement> values;
+        static Dictionary<string, int> exactIds;
         static Android.Content.Res.Resources resources;
         static Android.Content.Res.AssetManager assets;
         static readonly object gate = new object();
@@ -41,7 +42,7 @@ namespace AndroidHost
             lock (gate)
             {
                 if (names != null) return;
-                var n = new Dictionary<int, (string, string)>(); var i = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase); var w = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+                var n = new Dictionary<int, (string, string)>(); var x = new Dictionary<string, int>(); var i = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase); var w = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
                 var f = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
                 void Table(Type designer, bool own)
@@ -57,6 +58,7 @@ namespace AndroidHost
                                 var val = (int)fi.GetValue(null);
                                 n[val] = (kind, fi.Name);
                                 (own ? i : w)[kind + "/" + fi.Name] = val;
+                                if (own) x[kind + "/" + fi.Name] = val;
                             }
                     }
                 }
@@ -91,11 +93,12 @@ namespace AndroidHost
                         }
                     }
                 }
-                files = f; values = v; ids = i; fw = w; names = n;
+                files = f; values = v; ids = i; exactIds = x; fw = w; names = n;
             }
         }
 
-        public static int Id(string kind, string name) { Load(); return ids.TryGetValue(kind + "/" + name, out var v) ? v : 0; }
+        // Names are case-sensitive (id WebView1 is not id webview); a name in another case is found as a fallback.
+        public static int Id(string kind, string name) { Load(); return exactIds.TryGetValue(kind + "/" + name, out var v) || ids.TryGetValue(kind + "/" + name, out v) ? v : 0; }
         public static (string kind, string name) Name(int id)
         {
             Load();
