@@ -62,7 +62,8 @@ namespace CMSServer
                 ["GetAppointments"] = a =>
                 {
                     var r = a.O("request");
-                    var acc = Account(null, r.I("AppId"), x => Int(x["ClientId"]) == r.I("ClientId") && r.I("ClientId") != 0 || Str(x["User"]) == r.S("ClientIdString"));
+                    var acc = Account(null, r.I("AppId"), x => Int(x["ClientId"]) == r.I("ClientId") && r.I("ClientId") != 0 ||
+                        r.S("ClientIdString") != null && (Str(x["User"]) == r.S("ClientIdString") || Str(x["ClientIdString"]) == r.S("ClientIdString")));
                     return acc == null ? null : new JsonObject { ["Afspraken"] = acc["Appointments"]?.DeepClone() ?? new JsonArray() };
                 },
                 ["LLVSAuthenticate"] = a =>
