@@ -442,7 +442,10 @@ namespace CMSServer
 
         JsonNode Unbook(Args a, string date)
         {
-            var booking = Bookings(a.I("lessonId")).FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
+            // The app names the lesson by its id, or by the content item of the lesson (contentId).
+            var booking = db.All("Bookings").Where(b => Int(b["LessonId"]) == a.I("lessonId") || db.All("Lessons").Any(l =>
+                    Int(l["Id"]) == Int(b["LessonId"]) && Int(l["ContentId"]) == a.I("contentId") && a.I("contentId") != 0))
+                .FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
                 (date == null || Date(b["LessonDate"]).Date == Date(JsonValue.Create(date)).Date));
             if (booking == null)
                 return Reservation("Reservation_UnknownError", "Geen reservering gevonden");

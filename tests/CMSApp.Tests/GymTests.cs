@@ -1,5 +1,6 @@
 using System.Linq;
 using MobileCMS_DTO;
+using Velrivel.CMSApi.MobileCMSWebservice;
 using Velrivel.CMSApi;
 using Xunit;
 
@@ -80,10 +81,12 @@ namespace CMSApp.Tests
         /// <summary>Opens a section that the app's configuration holds, as its menu tile does.</summary>
         static void Open(ContentType type, string name, string id = "900")
         {
-            AndroidHost.Device.Run(() => Configuration.I.AppConfig.AppSections.Add(
-                new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
+            AddSection(type, name, id);
             App.Open(type, name, id);
         }
+
+        static void AddSection(ContentType type, string name, string id) => AndroidHost.Device.Run(() =>
+            Configuration.I.AppConfig.AppSections.Add(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
 
         static string WaitForWebView(string text)
         {
@@ -183,6 +186,53 @@ namespace CMSApp.Tests
             AndroidHost.Device.Back();
             Open(ContentType.GameMemory_Puzzle, "Puzzel", "901");
             WaitForWebView("games/Puzzle/");
+        }
+
+        /// <summary>Opens the lesson sign-up of the spinning class (content 1401) as its "book" button does.</summary>
+        static void OpenLessonSignup(GymThirdPartyType type) => AndroidHost.Device.Run(() =>
+        {
+            Configuration.I.CurrentContentObject = new ContentObject { ContentId = 1401, Title = "Spinning", Val1 = "1",
+                ContribConnections = new System.Collections.Generic.List<MobileCMS_DTO.Objects.ContribConnection>() };
+            var i = new Android.Content.Intent(AndroidHost.Device.Top, typeof(GymLessonSignupActivity));
+            i.PutExtra("SectionId", "109");
+            i.PutExtra("GymThirdPartyType", (int)type);
+            i.PutExtra("CustomTitle", "1");
+            AndroidHost.Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(AndroidHost.Device.Top, i));
+        });
+
+        static System.Collections.Generic.List<System.Text.Json.Nodes.JsonNode> Bookings(Server server) =>
+            server.Data["Bookings"].AsArray().Where(b => (int)b["ClientId"] == 5001).ToList();
+
+        [Fact]
+        public void ALessonIsBookedAndCancelledOnTheServer()
+        {
+            using var server = Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
+            Config("BossLesson", "1", "BossBasic", "1");
+            AddSection(ContentType.GymSchedule, "Lesrooster", "109");
+            OpenLessonSignup(GymThirdPartyType.Boss);
+            try
+            {
+            App.WaitFor("edittext_email");
+            App.Type("edittext_email", "demo");
+            App.Type("edittext_password", "01-01-1980");
+            App.Tap("login_btn");
+            App.WaitFor("04 January 2027");
+            App.Row(0);
+            for (int i = 0; i < 50 && Bookings(server).Count == 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal(501, (int)Bookings(server).Single()["LessonId"]);
+            OpenLessonSignup(GymThirdPartyType.Boss);
+            App.WaitFor("04 January 2027");
+            App.Row(0);
+            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Answer("positive");
+            for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.Empty(Bookings(server));
+            } finally { Dump(); }
+        }
+
+        static void Dump()
+        {
+            System.Console.WriteLine(string.Join("\n", AndroidHost.Device.Log.TakeLast(30)) + "\n" + string.Join("\n", AndroidHost.Screen.Toasts) + "\n" + App.Screen);
         }
     }
 }
