@@ -442,9 +442,10 @@ namespace CMSServer
 
         JsonNode Unbook(Args a, string date)
         {
-            // The app names the lesson by its id, or by the content item of the lesson (contentId).
+            // The app names the lesson by its id, or by its content item (contentId, else lessonId).
+            int content = a.I("contentId") != 0 ? a.I("contentId") : a.I("lessonId");
             var booking = db.All("Bookings").Where(b => Int(b["LessonId"]) == a.I("lessonId") || db.All("Lessons").Any(l =>
-                    Int(l["Id"]) == Int(b["LessonId"]) && Int(l["ContentId"]) == a.I("contentId") && a.I("contentId") != 0))
+                    Int(l["Id"]) == Int(b["LessonId"]) && Int(l["ContentId"]) == content))
                 .FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
                 (date == null || Date(b["LessonDate"]).Date == Date(JsonValue.Create(date)).Date));
             if (booking == null)

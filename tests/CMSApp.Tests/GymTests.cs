@@ -192,7 +192,8 @@ namespace CMSApp.Tests
         static void OpenLessonSignup(GymThirdPartyType type) => AndroidHost.Device.Run(() =>
         {
             Configuration.I.CurrentContentObject = new ContentObject { ContentId = 1401, Title = "Spinning", Val1 = "1",
-                ContribConnections = new System.Collections.Generic.List<MobileCMS_DTO.Objects.ContribConnection>() };
+                ContribConnections = new System.Collections.Generic.List<MobileCMS_DTO.Objects.ContribConnection> {
+                    new MobileCMS_DTO.Objects.ContribConnection { ContentType = ContentType.Lesson_ClubPlanner, ContribId = 41 } } };
             var i = new Android.Content.Intent(AndroidHost.Device.Top, typeof(GymLessonSignupActivity));
             i.PutExtra("SectionId", "109");
             i.PutExtra("GymThirdPartyType", (int)type);
@@ -210,8 +211,6 @@ namespace CMSApp.Tests
             Config("BossLesson", "1", "BossBasic", "1");
             AddSection(ContentType.GymSchedule, "Lesrooster", "109");
             OpenLessonSignup(GymThirdPartyType.Boss);
-            try
-            {
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "demo");
             App.Type("edittext_password", "01-01-1980");
@@ -227,12 +226,27 @@ namespace CMSApp.Tests
             App.Answer("positive");
             for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
             Assert.Empty(Bookings(server));
-            } finally { Dump(); }
         }
 
-        static void Dump()
+        [Fact]
+        public void AClubPlannerBookingIsCancelledThroughTheOverviewsRemoveReservation()
         {
-            System.Console.WriteLine(string.Join("\n", AndroidHost.Device.Log.TakeLast(30)) + "\n" + string.Join("\n", AndroidHost.Screen.Toasts) + "\n" + App.Screen);
+            using var server = Home();
+            Config("ClubPlannerLesson", "1");
+            AddSection(ContentType.GymSchedule, "Lesrooster", "109");
+            AndroidHost.Device.Run(() => { UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutInt("thirdparty_clientid", 5001); UserDataHelper.Prefs_EndEdit(); });
+            OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);
+            App.WaitFor("4 January 19:00");
+            App.Row(0);
+            for (int i = 0; i < 50 && Bookings(server).Count == 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal(501, (int)Bookings(server).Single()["LessonId"]);
+            OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);
+            App.WaitFor("4 January 19:00");
+            App.Row(0);
+            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Answer("positive");
+            for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.Empty(Bookings(server));
         }
     }
 }
