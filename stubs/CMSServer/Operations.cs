@@ -62,7 +62,8 @@ namespace CMSServer
                 ["GetAppointments"] = a =>
                 {
                     var r = a.O("request");
-                    var acc = Account(null, r.I("AppId"), x => Int(x["ClientId"]) == r.I("ClientId") && r.I("ClientId") != 0 || Str(x["User"]) == r.S("ClientIdString"));
+                    var acc = Account(null, r.I("AppId"), x => Int(x["ClientId"]) == r.I("ClientId") && r.I("ClientId") != 0 ||
+                        r.S("ClientIdString") != null && (Str(x["User"]) == r.S("ClientIdString") || Str(x["ClientIdString"]) == r.S("ClientIdString")));
                     return acc == null ? null : new JsonObject { ["Afspraken"] = acc["Appointments"]?.DeepClone() ?? new JsonArray() };
                 },
                 ["LLVSAuthenticate"] = a =>
@@ -441,7 +442,11 @@ namespace CMSServer
 
         JsonNode Unbook(Args a, string date)
         {
-            var booking = Bookings(a.I("lessonId")).FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
+            // The app names the lesson by its id, or by its content item (contentId, else lessonId).
+            int content = a.I("contentId") != 0 ? a.I("contentId") : a.I("lessonId");
+            var booking = db.All("Bookings").Where(b => Int(b["LessonId"]) == a.I("lessonId") || db.All("Lessons").Any(l =>
+                    Int(l["Id"]) == Int(b["LessonId"]) && Int(l["ContentId"]) == content))
+                .FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
                 (date == null || Date(b["LessonDate"]).Date == Date(JsonValue.Create(date)).Date));
             if (booking == null)
                 return Reservation("Reservation_UnknownError", "Geen reservering gevonden");
