@@ -8,7 +8,7 @@ namespace MobileCMS_DTO
         Unknown = -1,
         None = 0,
         ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, NewsItem = 5, PreviewList = 6,
-        GenericList = 7, FilterList = 8, EventList = 9, JobList = 10, Location = 11, Link = 12,
+        GenericList = 7, FilterList = 8, EventList = 140, JobList = 180, Location = 11, Link = 12,
         Poll = 13, SettingsNew = 14, Favorite = 15, ContactForm = 16, OnlineAppointments = 17,
         Category = 18, Chat = 19, ChatMessage = 220, ClassBoard = 21, InstructorList = 22, Newsboard = 23,
         RegistrationListForEachTraining = 24, BranchIntroduction = 25, GymTest = 26, GymExercise = 27,

@@ -44,7 +44,8 @@ namespace Android.Content.Res
             var c = n.IndexOf(':'); if (c >= 0) { defPackage = n.Substring(0, c); n = n.Substring(c + 1); }
             var s = n.IndexOf('/'); if (s >= 0) { t = n.Substring(0, s); n = n.Substring(s + 1); }
             if (defPackage == "android") return 0;
-            return AndroidHost.Res.Id(t, n);
+            var id = AndroidHost.Res.Id(t, n);
+            return id != 0 && AndroidHost.Res.Name(id).name == n ? id : 0; // names are case-sensitive
         }
         public string GetResourceEntryName(int id) => AndroidHost.Res.Name(id).name;
         public Theme NewTheme() => new Theme();

@@ -1,0 +1,84 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using AndroidHost;
+using MobileCMS_DTO;
+using MobileCMS_DTO.Objects;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
+    public class WebFormsTests : System.IDisposable
+    {
+        public void Dispose() { lock (Device.Log) System.IO.File.WriteAllLines("/tmp/wf-log.txt", Device.Log.Append(App.Screen)); }
+
+        /// <summary>Adds a section to the running app's configuration and opens it as a tile tap does.</summary>
+        static void OpenNew(ContentType type, string name, string data1 = null, string id = "950")
+        {
+            Device.Run(() => Configuration.I.AppConfig.AppSections.Add(new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1 }));
+            Open(id);
+        }
+
+        /// <summary>Opens a configured section as a tap on its menu tile does (SectionStarter).</summary>
+        static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
+
+        /// <summary>Types into the shown text fields of the screen, in order.</summary>
+        static void Fill(params string[] texts) => Device.Run(() =>
+        {
+            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
+        });
+
+        [Fact]
+        public void FilteredSearchPicksACategoryAndListsItsEvents()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("103");
+            App.WaitFor("Categorie | Alle");
+            App.Row(1, "listFilters");
+            App.WaitFor("Cultuur");
+            App.Tap("Cultuur");
+            App.WaitFor("Categorie | Cultuur");
+            App.Tap("btnSearch");
+            var screen = App.WaitFor("Open podium");
+            Assert.DoesNotContain("Wintertoernooi", screen);
+        }
+
+        [Fact]
+        public void SocialMediaShowsTheBranchsFacebookAndTwitterPages()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("106");
+            var screen = App.WaitFor("m.facebook.com/sportcentrum");
+            Assert.Contains("url=https://twitter.com/sportcentrum", screen);
+        }
+
+        [Fact]
+        public void OnlineAppointmentsOpenTheBranchsBookingPage()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.OnlineAppointments, "Afspraken", "https://afspraken.example/algemeen");
+            App.WaitFor("url=https://afspraken.example/centrum");
+        }
+
+        [Fact]
+        public void CmsFormIsFilledAndSentToTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("105");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
+            Device.Run(() => ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1));
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("Jan Jansen", sent);
+            Assert.Contains("Activiteiten", sent);
+        }
+    }
+}
