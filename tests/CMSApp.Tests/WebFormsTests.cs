@@ -23,6 +23,15 @@ namespace CMSApp.Tests
         /// <summary>Opens a configured section as a tap on its menu tile does (SectionStarter).</summary>
         static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
 
+        /// <summary>Starts a screen as the app's buttons do (a fragment screen inside its host activity).</summary>
+        static void Start(System.Type screen, string sectionId = null) => Device.Run(() =>
+        {
+            var intent = new Android.Content.Intent(Device.Top, screen);
+            intent.PutExtra("CustomTitle", "1");
+            if (sectionId != null) intent.PutExtra("SectionId", sectionId);
+            Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(Device.Top, intent));
+        });
+
         /// <summary>Types into the shown text fields of the screen, in order.</summary>
         static void Fill(params string[] texts) => Device.Run(() =>
         {
@@ -79,6 +88,48 @@ namespace CMSApp.Tests
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
             Assert.Contains("Jan Jansen", sent);
             Assert.Contains("Activiteiten", sent);
+        }
+
+        [Fact]
+        public void EmbeddedWebPagesCarryTheDevicesIdAndRegisterIt()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.Webshop_MiraLor, "Menu", "https://menu.example/shop");
+            App.WaitFor("url=https://menu.example/shop/id=" + UserDataHelper.Prefs_GetString("miraLor_hash", "?"));
+            Device.Back();
+            OpenNew(ContentType.School_Contact, "Oudergesprek", "https://gesprek.example/?s=1", "951");
+            var hash = Helper.PasswordHash(UserDataHelper.Prefs_GetString("schoolGesprek_hash", "?"));
+            App.WaitFor("url=https://gesprek.example/?s=1&h=" + hash);
+            Assert.Contains(hash, server.Data["ThirdPartyData"].ToJsonString());
+        }
+
+        [Fact]
+        public void ContactFormSectionShowsTheFormsPageAndSendsIt()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.ContactForm, "Contactformulier");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
+            App.Tap("Versturen");
+            App.WaitFor("verstuurd");
+            Assert.Contains("Bel me terug", server.Data["FormSubmissions"].AsArray().Single().ToJsonString());
+        }
+
+        [Fact]
+        public void VideoCvApplicationIsSentToTheJobAddress()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Start(typeof(CustomForm_ApplyJobsActivity), "105");
+            App.WaitFor("buttonUploadImage");
+            Fill("Anna", "de Vries", "anna@example.com", "Ik solliciteer graag.");
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("\"EmailTo\":\"jobs@example.com\"", sent);
+            Assert.Contains("Ik solliciteer graag.", sent);
         }
     }
 }

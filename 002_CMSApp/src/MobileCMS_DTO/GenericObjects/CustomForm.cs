@@ -57,7 +57,9 @@ namespace MobileCMS_DTO.GenericObjects
 
     public enum ElementType
     {
-        Title, Description, Text, TextBox, Comment, Spacer, InputTextSingle, InputTextMultiple, ComboBox,
-        Image_Upload, Video_Upload, ChooseVideo,
+        Title, Description, InputTextSingle, InputTextMultiple, ComboBox, Image_Upload, Video_Upload,
+        // The names the app's fixed forms use for the same controls (a label, a blank line, a
+        // text field, a comment box, a video to choose).
+        Text = Title, Spacer = Description, TextBox = InputTextSingle, Comment = InputTextMultiple, ChooseVideo = Video_Upload,
     }
 }
