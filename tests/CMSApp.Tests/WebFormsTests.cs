@@ -24,9 +24,10 @@ namespace CMSApp.Tests
         static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
 
         /// <summary>Starts a screen as the app's buttons do (a fragment screen inside its host activity).</summary>
-        static void Start(System.Type screen, string sectionId = null) => Device.Run(() =>
+        static void Start(System.Type screen, string sectionId = null, string ordersOverview = null) => Device.Run(() =>
         {
             var intent = new Android.Content.Intent(Device.Top, screen);
+            if (ordersOverview != null) intent.PutExtra("OrdersOverview", ordersOverview);
             intent.PutExtra("CustomTitle", "1");
             if (sectionId != null) intent.PutExtra("SectionId", sectionId);
             Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(Device.Top, intent));
@@ -130,6 +131,52 @@ namespace CMSApp.Tests
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
             Assert.Contains("\"EmailTo\":\"jobs@example.com\"", sent);
             Assert.Contains("Ik solliciteer graag.", sent);
+        }
+
+        [Fact]
+        public void CarerixApplicationIsStoredByTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.CurrentContentObject = new ContentObject { Title = "Monteur", Val10 = "J-77" };
+            Start(typeof(CustomForm_ApplyCarerixActivity));
+            App.WaitFor("btnSend");
+            Fill("Kees", "Bakker", "kees@example.com", "linkedin.com/in/kees", "Graag!");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.Label_Send));
+            var apply = server.Data["JobApplications"].AsArray().Single().ToJsonString();
+            Assert.Contains("J-77", apply);
+            Assert.Contains("kees@example.com", apply);
+        }
+
+        [Fact]
+        public void OrderIsSentToTheOrderAddress()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Start(typeof(CustomForm_PlaceOrderActivity), "105", "[\"2x Spinning\",\"1x Yoga\"]");
+            App.WaitFor("2x Spinning");
+            Fill("Bakkerij Kees", "Kees", "Bakker", "kees@example.com", "0612345678");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.OrderPlace_EmailSent));
+            App.Answer("positive");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("\"EmailTo\":\"orders@example.com\"", sent);
+            Assert.Contains("1x Yoga", sent);
+        }
+
+        [Fact]
+        public void ProspectTipIsStoredByTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.CurrentContentObject = new ContentObject { Title = "Tip", Val1 = "Tip een nieuwe klant" };
+            Start(typeof(InfoFormActivity));
+            App.WaitFor("Tip een nieuwe klant");
+            Fill("Klaas", "klaas@example.com", "0611111111", "Jan", "jan@example.com", "Zoekt een sportschool");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.form_message));
+            Assert.Contains("Zoekt een sportschool", server.Data["Prospects"].AsArray().Single().ToJsonString());
         }
     }
 }
