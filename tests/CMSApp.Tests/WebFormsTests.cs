@@ -178,5 +178,23 @@ namespace CMSApp.Tests
             App.WaitFor(Device.Application.GetString(Resource.String.form_message));
             Assert.Contains("Zoekt een sportschool", server.Data["Prospects"].AsArray().Single().ToJsonString());
         }
+
+        [Fact]
+        public void ASentCmsFormIsOfferedForRefillNextTime()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("105");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            Device.Back();
+            Open("105");
+            App.WaitFor(Device.Application.GetString(Resource.String.awno));
+            App.Answer(Device.Application.GetString(Resource.String.Ja));
+            var screen = App.WaitFor("EditText \"Jan Jansen\"");
+            Assert.Contains("EditText \"Eerste vraag\"", screen);
+        }
     }
 }
