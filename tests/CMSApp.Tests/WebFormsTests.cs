@@ -115,7 +115,9 @@ namespace CMSApp.Tests
             Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
             App.Tap("Versturen");
             App.WaitFor("verstuurd");
-            Assert.Contains("Bel me terug", server.Data["FormSubmissions"].AsArray().Single().ToJsonString());
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("Bel me terug", sent);
+            Assert.Contains("\"EmailTo\":\"centrum@example.com\"", sent);
         }
 
         [Fact]
@@ -195,6 +197,17 @@ namespace CMSApp.Tests
             App.Answer(Device.Application.GetString(Resource.String.Ja));
             var screen = App.WaitFor("EditText \"Jan Jansen\"");
             Assert.Contains("EditText \"Eerste vraag\"", screen);
+        }
+
+        [Fact]
+        public void HiddenFilterScreenListsAllResultsAtOnce()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Device.Run(() => Configuration.I.AppConfig.AppSettings.Add(new KeyValue { Key = "HideEventFilterScreen", Value = "1" }));
+            Open("103");
+            var screen = App.WaitFor("Open podium");
+            Assert.Contains("Wintertoernooi", screen);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace MobileCMS_DTO
         InfoForm = 49, PersonalInbox = 50, Scanner = 51, Scanner1 = 52, Scanner2 = 53, BarcodeScanner = 54,
         AppLauncher1 = 55, DynamicMenu = 56, DynamicContent = 57, MultiMedia = 58, Media = 59, Video = 60,
         PhotoGallery = 61, Gallery = 62, GalleryGrid = 63, Albums = 64, Postcards = 65, NewsPagePhoto = 66,
-        TextImageList = 67, Article = 68, Board = 69, Agenda = 70, EventSection = 71, JobSection = 72,
+        TextImageList = 67, Article = 68, Board = 69, Agenda = 70, EventSection = EventList, JobSection = JobList,
         ContactSection = 73, LocationSection = 74, LocationZipCode = 75, GenericListSection = 76,
         GymInstructorSection = 77, GymTrainingSection = 78, GymTrainingsTimes = 79, GymSchedule = 80,
         GymLesson = 81, GymLessonRequests = 82, Lesson_Boss = 83, Lesson_Boss2 = 84, Lesson_Dixys = 85,
