@@ -9,10 +9,8 @@ using Xunit;
 namespace CMSApp.Tests
 {
     // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
-    public class WebFormsTests : System.IDisposable
+    public class WebFormsTests
     {
-        public void Dispose() { lock (Device.Log) System.IO.File.WriteAllLines("/tmp/wf-log.txt", Device.Log.Append(App.Screen)); }
-
         /// <summary>Adds a section to the running app's configuration and opens it as a tile tap does.</summary>
         static void OpenNew(ContentType type, string name, string data1 = null, string id = "950")
         {
@@ -62,8 +60,10 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             Open("106");
-            var screen = App.WaitFor("m.facebook.com/sportcentrum");
-            Assert.Contains("url=https://twitter.com/sportcentrum", screen);
+            App.WaitFor("WebView #WebViewContent [url=https://twitter.com/sportcentrum]");
+            App.Tap("Facebook");
+            var screen = App.WaitFor("WebView #webViewSocial1 [url=https://m.facebook.com/sportcentrum]");
+            Assert.Contains("WebViewContent [gone", screen);
         }
 
         [Fact]

@@ -8,6 +8,8 @@ namespace MobileCMS_DTO
         Unknown = -1,
         None = 0,
         ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, NewsItem = 5, PreviewList = 6,
+        // Event and job lists carry the numbers the content list checks (140, 180); their result
+        // lists are the same sections (EventSection, JobSection).
         GenericList = 7, FilterList = 8, EventList = 140, JobList = 180, Location = 11, Link = 12,
         Poll = 13, SettingsNew = 14, Favorite = 15, ContactForm = 16, OnlineAppointments = 17,
         Category = 18, Chat = 19, ChatMessage = 220, ClassBoard = 21, InstructorList = 22, Newsboard = 23,
