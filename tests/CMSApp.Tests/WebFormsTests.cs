@@ -1,0 +1,213 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using AndroidHost;
+using MobileCMS_DTO;
+using MobileCMS_DTO.Objects;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
+    public class WebFormsTests
+    {
+        /// <summary>Adds a section to the running app's configuration and opens it as a tile tap does.</summary>
+        static void OpenNew(ContentType type, string name, string data1 = null, string id = "950")
+        {
+            Device.Run(() => Configuration.I.AppConfig.AppSections.Add(new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1 }));
+            Open(id);
+        }
+
+        /// <summary>Opens a configured section as a tap on its menu tile does (SectionStarter).</summary>
+        static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
+
+        /// <summary>Starts a screen as the app's buttons do (a fragment screen inside its host activity).</summary>
+        static void Start(System.Type screen, string sectionId = null, string ordersOverview = null) => Device.Run(() =>
+        {
+            var intent = new Android.Content.Intent(Device.Top, screen);
+            if (ordersOverview != null) intent.PutExtra("OrdersOverview", ordersOverview);
+            intent.PutExtra("CustomTitle", "1");
+            if (sectionId != null) intent.PutExtra("SectionId", sectionId);
+            Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(Device.Top, intent));
+        });
+
+        /// <summary>Types into the shown text fields of the screen, in order.</summary>
+        static void Fill(params string[] texts) => Device.Run(() =>
+        {
+            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
+        });
+
+        [Fact]
+        public void FilteredSearchPicksACategoryAndListsItsEvents()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("103");
+            App.WaitFor("Categorie | Alle");
+            App.Row(1, "listFilters");
+            App.WaitFor("Cultuur");
+            App.Tap("Cultuur");
+            App.WaitFor("Categorie | Cultuur");
+            App.Tap("btnSearch");
+            var screen = App.WaitFor("Open podium");
+            Assert.DoesNotContain("Wintertoernooi", screen);
+        }
+
+        [Fact]
+        public void SocialMediaShowsTheBranchsFacebookAndTwitterPages()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("106");
+            App.WaitFor("WebView #WebViewContent [url=https://twitter.com/sportcentrum]");
+            App.Tap("Facebook");
+            var screen = App.WaitFor("WebView #webViewSocial1 [url=https://m.facebook.com/sportcentrum]");
+            Assert.Contains("WebViewContent [gone", screen);
+        }
+
+        [Fact]
+        public void OnlineAppointmentsOpenTheBranchsBookingPage()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.OnlineAppointments, "Afspraken", "https://afspraken.example/algemeen");
+            App.WaitFor("url=https://afspraken.example/centrum");
+        }
+
+        [Fact]
+        public void CmsFormIsFilledAndSentToTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("105");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
+            Device.Run(() => ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1));
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("Jan Jansen", sent);
+            Assert.Contains("Activiteiten", sent);
+        }
+
+        [Fact]
+        public void EmbeddedWebPagesCarryTheDevicesIdAndRegisterIt()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.Webshop_MiraLor, "Menu", "https://menu.example/shop");
+            App.WaitFor("url=https://menu.example/shop/id=" + UserDataHelper.Prefs_GetString("miraLor_hash", "?"));
+            Device.Back();
+            OpenNew(ContentType.School_Contact, "Oudergesprek", "https://gesprek.example/?s=1", "951");
+            var hash = Helper.PasswordHash(UserDataHelper.Prefs_GetString("schoolGesprek_hash", "?"));
+            App.WaitFor("url=https://gesprek.example/?s=1&h=" + hash);
+            Assert.Contains(hash, server.Data["ThirdPartyData"].ToJsonString());
+        }
+
+        [Fact]
+        public void ContactFormSectionShowsTheFormsPageAndSendsIt()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenNew(ContentType.ContactForm, "Contactformulier");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
+            App.Tap("Versturen");
+            App.WaitFor("verstuurd");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("Bel me terug", sent);
+            Assert.Contains("\"EmailTo\":\"centrum@example.com\"", sent);
+        }
+
+        [Fact]
+        public void VideoCvApplicationIsSentToTheJobAddress()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Start(typeof(CustomForm_ApplyJobsActivity), "105");
+            App.WaitFor("buttonUploadImage");
+            Fill("Anna", "de Vries", "anna@example.com", "Ik solliciteer graag.");
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("\"EmailTo\":\"jobs@example.com\"", sent);
+            Assert.Contains("Ik solliciteer graag.", sent);
+        }
+
+        [Fact]
+        public void CarerixApplicationIsStoredByTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.CurrentContentObject = new ContentObject { Title = "Monteur", Val10 = "J-77" };
+            Start(typeof(CustomForm_ApplyCarerixActivity));
+            App.WaitFor("btnSend");
+            Fill("Kees", "Bakker", "kees@example.com", "linkedin.com/in/kees", "Graag!");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.Label_Send));
+            var apply = server.Data["JobApplications"].AsArray().Single().ToJsonString();
+            Assert.Contains("J-77", apply);
+            Assert.Contains("kees@example.com", apply);
+        }
+
+        [Fact]
+        public void OrderIsSentToTheOrderAddress()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Start(typeof(CustomForm_PlaceOrderActivity), "105", "[\"2x Spinning\",\"1x Yoga\"]");
+            App.WaitFor("2x Spinning");
+            Fill("Bakkerij Kees", "Kees", "Bakker", "kees@example.com", "0612345678");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.OrderPlace_EmailSent));
+            App.Answer("positive");
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("\"EmailTo\":\"orders@example.com\"", sent);
+            Assert.Contains("1x Yoga", sent);
+        }
+
+        [Fact]
+        public void ProspectTipIsStoredByTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.CurrentContentObject = new ContentObject { Title = "Tip", Val1 = "Tip een nieuwe klant" };
+            Start(typeof(InfoFormActivity));
+            App.WaitFor("Tip een nieuwe klant");
+            Fill("Klaas", "klaas@example.com", "0611111111", "Jan", "jan@example.com", "Zoekt een sportschool");
+            App.Tap("btnSend");
+            App.WaitFor(Device.Application.GetString(Resource.String.form_message));
+            Assert.Contains("Zoekt een sportschool", server.Data["Prospects"].AsArray().Single().ToJsonString());
+        }
+
+        [Fact]
+        public void ASentCmsFormIsOfferedForRefillNextTime()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Open("105");
+            App.WaitFor("hint=\"Bericht\"");
+            Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            Device.Back();
+            Open("105");
+            App.WaitFor(Device.Application.GetString(Resource.String.awno));
+            App.Answer(Device.Application.GetString(Resource.String.Ja));
+            var screen = App.WaitFor("EditText \"Jan Jansen\"");
+            Assert.Contains("EditText \"Eerste vraag\"", screen);
+        }
+
+        [Fact]
+        public void HiddenFilterScreenListsAllResultsAtOnce()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Device.Run(() => Configuration.I.AppConfig.AppSettings.Add(new KeyValue { Key = "HideEventFilterScreen", Value = "1" }));
+            Open("103");
+            var screen = App.WaitFor("Open podium");
+            Assert.Contains("Wintertoernooi", screen);
+        }
+    }
+}
