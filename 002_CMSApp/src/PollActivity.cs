@@ -39,7 +39,7 @@ namespace CMSApp
             PollName = Intent.GetStringExtra("PollName");
             PollID = Intent.GetIntExtra("PollID", -1);
             PollQuestion = Intent.GetStringExtra("PollQuestion");
-            PollDescription = Intent.GetStringExtra("PollQuestion");
+            PollDescription = Intent.GetStringExtra("PollDescription");
             PollOptions = Intent.GetStringArrayExtra("PollOptions");
 
             LoadControls();

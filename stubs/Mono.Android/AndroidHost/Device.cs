@@ -276,12 +276,15 @@ namespace AndroidHost
 
         // ---- broadcasts
         /// <summary>Delivers a broadcast to registered receivers, [BroadcastReceiver] classes and, as Play Services' receiver
-        /// does for push, to [Service] classes whose [IntentFilter] names the action.</summary>
+        /// does for push, to [Service] classes whose [IntentFilter] names the action (whatever its categories). GCM sends
+        /// a push with the app's package as category.</summary>
         public static void SendBroadcast(Intent intent)
         {
             intent = new Intent(intent);
             List<(Context, BroadcastReceiver, IntentFilter)> dyn; lock (receivers) dyn = receivers.Where(r => r.f.Matches(intent)).ToList();
-            var stat = intent.Component != null ? new[] { ByName<BroadcastReceiver>(intent.Component) }.Where(t => t != null) : ByAction<BroadcastReceiver>(intent);
+            // A receiver's filter matches when it names the action and every category of the intent (Android's rule).
+            var stat = intent.Component != null ? new[] { ByName<BroadcastReceiver>(intent.Component) }.Where(t => t != null) : ByAction<BroadcastReceiver>(intent)
+                .Where(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(intent.Action) == true && intent.Categories.All(c => f.Categories?.Contains(c) == true)));
             var ctx = (Context)Application ?? Fallback;
             foreach (var (c, r, _) in dyn) Post(() => r.OnReceive(c, intent));
             foreach (var t in stat) Post(() => ((BroadcastReceiver)New(t)).OnReceive(ctx, intent));

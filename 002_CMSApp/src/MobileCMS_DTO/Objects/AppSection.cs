@@ -36,7 +36,7 @@ namespace MobileCMS_DTO.Objects
         public ContentType SectionType { get; set; }
         // What the section shows within its type (one of the content-specific values).
         public ContentType ContentSpecificValue { get; set; }
-        public string DesignTemplate { get; set; }
+        public string DesignTemplate { get; set; } = string.Empty;
         public string DesignDetailTemplate { get; set; }
         public string Data1 { get; set; }
         public string Image { get; set; }

@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using AndroidHost;
+using MobileCMS_DTO;
+using Velrivel.CMSApi;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace CMSApp.Tests
+{
+    // The navigation shell (A1-A9, B1-B2) and the push handlers.
+    public class ShellTests
+    {
+        readonly ITestOutputHelper output;
+        public ShellTests(ITestOutputHelper o) { output = o; }
+
+        /// <summary>The process ends and the app is launched again on the same device data.</summary>
+        static void Relaunch()
+        {
+            typeof(Configuration).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            Device.Start(typeof(MainApp).Assembly, Device.DataDir);
+        }
+
+        static void SetMenuType(string value) =>
+            Configuration.I.AppConfig.AppSettings.Find(k => k.Key == "MenuType").Value = value;
+
+        /// <summary>Starts the app anew from the splash, as a launch with the current configuration does.</summary>
+        static void LaunchFromSplash(bool fromNotification = false) => Device.Run(() =>
+        {
+            var i = new Intent(Device.Top, typeof(SplashActivity)).SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+            if (fromNotification) i.PutExtra("fromNotification", true);
+            Device.Top.StartActivity(i);
+        });
+
+        static void Push(string alert, string extra = null) => Device.Run(() =>
+        {
+            var i = new Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName);
+            i.PutExtra("alert", alert);
+            if (extra != null) i.PutExtra("extra", extra);
+            Device.SendBroadcast(i);
+        });
+
+        [Fact]
+        public void ALaunchThatDiedBeforeTheSplashClearsTheCacheOnTheNextStart()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            var junk = Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "broken.img");
+            File.WriteAllText(junk, "x");
+            Device.Run(() => UserDataHelper.Prefs_PutInt("RestartAttemptNumber", 1));
+            Relaunch();
+            App.WaitFor("Over ons");
+            Assert.False(File.Exists(junk));
+            Assert.Equal(0, UserDataHelper.Prefs_GetInt("RestartAttemptNumber", -1));
+        }
+
+        [Fact]
+        public void ASecondStartGoesStraightToTheHomeOfTheSavedBranch()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Relaunch();
+            var home = App.WaitFor("Over ons");
+            Assert.DoesNotContain("Kies je vestiging", home);
+            Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
+        }
+
+        [Fact]
+        public void TheMenuGridOpensTheTappedSection()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
+        }
+
+        [Fact]
+        public void TheTabHomeShowsFourSectionsAndMoreForTheRest()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SetMenuType("0");
+            // The first tab shows its section; the news list is left out here (its rows are another job's).
+            Configuration.I.AppConfig.AppSections.RemoveAll(x => x.Name == "Nieuws");
+            LaunchFromSplash();
+            App.DismissDialogs();
+            var tabs = App.WaitFor("Locaties");
+            output.WriteLine(tabs);
+            Assert.IsType<MainActivity>(Device.Top);
+            Assert.DoesNotContain("Social media", tabs);
+            App.Tap("Meer");
+            var more = App.WaitFor("Social media");
+            output.WriteLine(more);
+            Assert.Contains("Chat", more);
+        }
+
+        [Fact]
+        public void TheFlyoutHomeOpensASectionFromItsDrawer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SetMenuType("10");
+            Configuration.I.AppConfig.AppSections.RemoveAll(x => x.Name == "Nieuws");
+            LaunchFromSplash();
+            App.DismissDialogs();
+            var home = App.WaitFor("Social media");
+            output.WriteLine(home);
+            Assert.IsType<FlyoutMenuActivity>(Device.Top);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
+        }
+
+        [Fact]
+        public void APushIsStoredNotifiedAndShownWhenItsNotificationIsTapped()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Push("Morgen gesloten");
+            Device.WaitIdle();
+            Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
+            Assert.Single(Device.Notifications);
+            Device.Run(() => Device.Notifications[0].ContentIntent.Send());
+            var screen = App.WaitFor("Morgen gesloten");
+            output.WriteLine(screen);
+            Assert.True(UserDataHelper.Prefs_GetBool("from_notification", false));
+            App.Answer("OK");
+            Assert.Equal("", UserDataHelper.Prefs_GetString("last_alert", "x"));
+        }
+
+        [Fact]
+        public void TheStartRegistersForPushAndATokenRefreshRegistersTheDeviceAtTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            var deviceId = UserDataHelper.Prefs_GetString("DeviceId", "");
+            Assert.NotEqual("", deviceId);
+            Assert.StartsWith("APA91", UserDataHelper.Prefs_GetString("pushtoken", ""));
+            Device.Run(() => Device.SendBroadcast(new Intent("com.google.android.gms.iid.InstanceID")));
+            Device.WaitIdle();
+            var reg = server.Data["PushRegistrations"].AsArray().Single();
+            Assert.Equal(deviceId, reg["DeviceId"].ToString());
+            Assert.Equal(UserDataHelper.Prefs_GetString("pushtoken", ""), reg["Token"].ToString());
+            Assert.Equal(11, (int)reg["BranchId"]);
+        }
+
+        [Fact]
+        public void AnsweringThePollPromptSubmitsTheChosenOption()
+        {
+            using var server = new Server();
+            App.Start(server.Url);
+            App.WaitFor("Nieuwe poll");
+            App.Answer("positive");
+            var poll = App.WaitFor("Wanneer wil je dat we open zijn?");
+            output.WriteLine(poll);
+            Assert.Contains("Help ons kiezen.", poll);
+            App.Row(1);
+            App.Answer("positive");
+            Device.WaitIdle();
+            var answer = server.Data["PollAnswers"].AsArray().Single();
+            Assert.Equal(1, (int)answer["SelectedOption"]);
+        }
+
+        [Fact]
+        public void TheHomeShareButtonSendsTheStoreLinksFromTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            AndroidHost.Screen.PickMenu(Device.Top, "Delen");
+            var sent = Device.Log.Last(l => l.Contains("android.intent.action.SEND") || l.Contains("SEND"));
+            output.WriteLine(sent);
+            Assert.Contains("https://apps.example/android/cmsapp-demo", sent);
+        }
+
+        [Fact]
+        public void SettingsChangeTheBranch()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_branch");
+            App.Tap("button_branch");
+            App.WaitFor("Amsterdam Noord");
+            App.Tap("Amsterdam Noord");
+            var s = App.WaitFor("Amsterdam Noord");
+            output.WriteLine(s);
+            Assert.Equal("Amsterdam Noord", UserDataHelper.Prefs_GetString("branchName", ""));
+        }
+
+        [Fact]
+        public void LoggingOutInTheSettingsForgetsTheBranchAndAsksAgain()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_logout");
+            App.Tap("button_logout");
+            output.WriteLine(App.Screen);
+            App.Answer("Ja");
+            var s = App.WaitFor("Amsterdam Centrum");
+            output.WriteLine(s);
+            Assert.Equal("", UserDataHelper.Prefs_GetString("branchSerialized", "x"));
+        }
+    }
+}
