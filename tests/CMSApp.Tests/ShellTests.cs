@@ -202,5 +202,36 @@ namespace CMSApp.Tests
             output.WriteLine(s);
             Assert.Equal("", UserDataHelper.Prefs_GetString("branchSerialized", "x"));
         }
+
+        [Fact]
+        public void ASectionWithChildSectionsShowsThemAsASubMenuThatOpensThem()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.GetAppSection("102").ChildSections = new() {
+                new MobileCMS_DTO.Objects.AppSection { Id = "121", Name = "Fitnesstests", SectionType = ContentType.GymTest },
+                new MobileCMS_DTO.Objects.AppSection { Id = "122", Name = "Verborgen", SectionType = ContentType.GymTest, PublishToApp = false } };
+            App.Tap("Over ons");
+            var detail = App.WaitFor("Fitnesstests");
+            Assert.DoesNotContain("Verborgen", detail);
+            App.Tap("Fitnesstests");
+            App.WaitFor("gym_home_button1");
+        }
+
+        [Fact]
+        public void InterestGroupsChosenInTheSettingsAreKeptForPush()
+        {
+            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_childs");
+            App.Tap("button_childs");
+            var zones = App.WaitFor("Zwemmen");
+            output.WriteLine(zones);
+            App.Tap("Text2");
+            Assert.Equal("51;", Configuration.I.UserPushSettings.InterestCategories);
+            Assert.Contains("51;", UserDataHelper.Prefs_GetString("UserPushSettings", ""));
+        }
     }
 }

@@ -167,7 +167,8 @@ namespace Android.Support.V7.Widget
     {
         public SwitchCompat(Context context) : base(context) { }
         public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Android.Graphics.Drawables.Drawable ThumbDrawable { get; set; }
-        public Android.Graphics.Drawables.Drawable TrackDrawable { get; set; }
+        // The theme's default thumb and track, as on a device.
+        public Android.Graphics.Drawables.Drawable ThumbDrawable { get; set; } = new Android.Graphics.Drawables.ColorDrawable();
+        public Android.Graphics.Drawables.Drawable TrackDrawable { get; set; } = new Android.Graphics.Drawables.ColorDrawable();
     }
 }
