@@ -6,16 +6,12 @@ using AndroidHost;
 using MobileCMS_DTO;
 using Velrivel.CMSApi;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace CMSApp.Tests
 {
     // The navigation shell (A1-A9, B1-B2) and the push handlers.
     public class ShellTests
     {
-        readonly ITestOutputHelper output;
-        public ShellTests(ITestOutputHelper o) { output = o; }
-
         /// <summary>The process ends and the app is launched again on the same device data.</summary>
         static void Relaunch()
         {
@@ -87,12 +83,10 @@ namespace CMSApp.Tests
             LaunchFromSplash();
             App.DismissDialogs();
             var tabs = App.WaitFor("Locaties");
-            output.WriteLine(tabs);
             Assert.IsType<MainActivity>(Device.Top);
             Assert.DoesNotContain("Social media", tabs);
             App.Tap("Meer");
             var more = App.WaitFor("Social media");
-            output.WriteLine(more);
             Assert.Contains("Chat", more);
         }
 
@@ -106,7 +100,6 @@ namespace CMSApp.Tests
             LaunchFromSplash();
             App.DismissDialogs();
             var home = App.WaitFor("Social media");
-            output.WriteLine(home);
             Assert.IsType<FlyoutMenuActivity>(Device.Top);
             App.Tap("Instellingen");
             App.WaitFor("Vestiging kiezen");
@@ -122,8 +115,7 @@ namespace CMSApp.Tests
             Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
             Assert.Single(Device.Notifications);
             Device.Run(() => Device.Notifications[0].ContentIntent.Send());
-            var screen = App.WaitFor("Morgen gesloten");
-            output.WriteLine(screen);
+            App.WaitFor("Morgen gesloten");
             Assert.True(UserDataHelper.Prefs_GetBool("from_notification", false));
             App.Answer("OK");
             Assert.Equal("", UserDataHelper.Prefs_GetString("last_alert", "x"));
@@ -153,7 +145,6 @@ namespace CMSApp.Tests
             App.WaitFor("Nieuwe poll");
             App.Answer("positive");
             var poll = App.WaitFor("Wanneer wil je dat we open zijn?");
-            output.WriteLine(poll);
             Assert.Contains("Help ons kiezen.", poll);
             App.Row(1);
             App.Answer("positive");
@@ -168,8 +159,7 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             AndroidHost.Screen.PickMenu(Device.Top, "Delen");
-            var sent = Device.Log.Last(l => l.Contains("android.intent.action.SEND") || l.Contains("SEND"));
-            output.WriteLine(sent);
+            var sent = Device.Log.Last(l => l.Contains("android.intent.action.SEND"));
             Assert.Contains("https://apps.example/android/cmsapp-demo", sent);
         }
 
@@ -183,8 +173,7 @@ namespace CMSApp.Tests
             App.Tap("button_branch");
             App.WaitFor("Amsterdam Noord");
             App.Tap("Amsterdam Noord");
-            var s = App.WaitFor("Amsterdam Noord");
-            output.WriteLine(s);
+            App.WaitFor("Gekozen vestiging: Amsterdam Noord");
             Assert.Equal("Amsterdam Noord", UserDataHelper.Prefs_GetString("branchName", ""));
         }
 
@@ -196,10 +185,9 @@ namespace CMSApp.Tests
             App.Open(ContentType.SettingsNew, "Instellingen");
             App.WaitFor("button_logout");
             App.Tap("button_logout");
-            output.WriteLine(App.Screen);
             App.Answer("Ja");
-            var s = App.WaitFor("Amsterdam Centrum");
-            output.WriteLine(s);
+            App.WaitFor("Kies je vestiging");
+            Assert.Null(Configuration.I.SelectedBranch);
             Assert.Equal("", UserDataHelper.Prefs_GetString("branchSerialized", "x"));
         }
 
@@ -227,11 +215,31 @@ namespace CMSApp.Tests
             App.Open(ContentType.SettingsNew, "Instellingen");
             App.WaitFor("button_childs");
             App.Tap("button_childs");
-            var zones = App.WaitFor("Zwemmen");
-            output.WriteLine(zones);
+            App.WaitFor("Zwemmen");
             App.Tap("Text2");
             Assert.Equal("51;", Configuration.I.UserPushSettings.InterestCategories);
             Assert.Contains("51;", UserDataHelper.Prefs_GetString("UserPushSettings", ""));
+        }
+
+        [Fact]
+        public void AnInterestZonesAppAsksForTheZonesOnceAtTheStart()
+        {
+            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
+            App.StartAtHome(server);
+            Configuration.I.AppConfig.AppType = MobileCMS_DTO.Objects.AppType.InterestZones;
+            Configuration.I.SelectedBranch = null;
+            LaunchFromSplash();
+            App.DismissDialogs();
+            App.WaitFor("Zwemmen");
+            Assert.True(UserDataHelper.Prefs_GetBool("IsSelectingInterestZones", false));
+            Device.Run(() => AndroidHost.Screen.PickMenu(Device.Top, "Opslaan"));
+            App.WaitFor("Over ons");
+            Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
+            Configuration.I.SelectedBranch = null;
+            LaunchFromSplash();
+            App.DismissDialogs();
+            Assert.DoesNotContain("Zwemmen", App.WaitFor("Over ons"));
         }
     }
 }
