@@ -23,20 +23,13 @@ namespace CMSApp.Tests
             Configuration.I.AppConfig.AppSettings.Find(k => k.Key == "MenuType").Value = value;
 
         /// <summary>Starts the app anew from the splash, as a launch with the current configuration does.</summary>
-        static void LaunchFromSplash(bool fromNotification = false) => Device.Run(() =>
-        {
-            var i = new Intent(Device.Top, typeof(SplashActivity)).SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
-            if (fromNotification) i.PutExtra("fromNotification", true);
-            Device.Top.StartActivity(i);
-        });
+        static void LaunchFromSplash() => Device.Run(() =>
+            Device.Top.StartActivity(new Intent(Device.Top, typeof(SplashActivity)).SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask)));
 
-        static void Push(string alert, string extra = null) => Device.Run(() =>
-        {
-            var i = new Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName);
-            i.PutExtra("alert", alert);
-            if (extra != null) i.PutExtra("extra", extra);
-            Device.SendBroadcast(i);
-        });
+        /// <summary>A push as Google Play Services delivers it (category: the app's package).</summary>
+        static void Push(string alert, string extra) => Device.Run(() => Device.SendBroadcast(
+            new Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName)
+                .PutExtra("alert", alert).PutExtra("extra", extra)));
 
         [Fact]
         public void ALaunchThatDiedBeforeTheSplashClearsTheCacheOnTheNextStart()
@@ -110,15 +103,19 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Push("Morgen gesloten");
+            Push("Morgen gesloten", "{\"PI\":1}");
             Device.WaitIdle();
             Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
+            Assert.True(UserDataHelper.Prefs_GetBool("personal_inbox_push", false));
             Assert.Single(Device.Notifications);
             Device.Run(() => Device.Notifications[0].ContentIntent.Send());
             App.WaitFor("Morgen gesloten");
             Assert.True(UserDataHelper.Prefs_GetBool("from_notification", false));
             App.Answer("OK");
             Assert.Equal("", UserDataHelper.Prefs_GetString("last_alert", "x"));
+            // An inbox push shows the message once more when the menu resumes with its notification mark.
+            App.Answer("OK");
+            Assert.Empty(AndroidHost.Screen.Dialogs);
         }
 
         [Fact]

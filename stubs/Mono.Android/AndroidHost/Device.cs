@@ -201,6 +201,8 @@ namespace AndroidHost
             lock (stack) stack.Remove(a);
             if (a.RequestCode >= 0 && a.Caller != null && !a.Caller.IsDestroyed) a.Caller.DeliverResult(a.RequestCode, a.ResultCode, a.ResultData);
             a.PerformDestroy();
+            // The activity's dialog windows go with it (Android logs them as leaked windows).
+            lock (Screen.Dialogs) Screen.Dialogs.RemoveAll(d => d.Context == a);
         }
 
         /// <summary>Every activity and service is destroyed, as when the process ends.</summary>
