@@ -81,6 +81,8 @@ namespace CMSApp.Tests
             App.Tap("Meer");
             var more = App.WaitFor("Social media");
             Assert.Contains("Chat", more);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
         }
 
         [Fact]
