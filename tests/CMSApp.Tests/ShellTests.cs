@@ -19,8 +19,14 @@ namespace CMSApp.Tests
             Device.Start(typeof(MainApp).Assembly, Device.DataDir);
         }
 
-        static void SetMenuType(string value) =>
+        /// <summary>Only the bundled config decides the home (MenuType), so a test sets it in memory and starts
+        /// again from the splash. The first section (news) then shows inside the home; the bundled config gives it
+        /// no DesignTemplate, which its list needs, so the test gives it "news1".</summary>
+        static void SetMenuType(string value)
+        {
             Configuration.I.AppConfig.AppSettings.Find(k => k.Key == "MenuType").Value = value;
+            Configuration.I.GetAppSection("101").DesignTemplate = "news1";
+        }
 
         /// <summary>Starts the app anew from the splash, as a launch with the current configuration does.</summary>
         static void LaunchFromSplash() => Device.Run(() =>
@@ -71,11 +77,9 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             SetMenuType("0");
-            // The first tab shows its section; the news list is left out here (its rows are another job's).
-            Configuration.I.AppConfig.AppSections.RemoveAll(x => x.Name == "Nieuws");
             LaunchFromSplash();
             App.DismissDialogs();
-            var tabs = App.WaitFor("Locaties");
+            var tabs = App.WaitFor("Kerstconcert");
             Assert.IsType<MainActivity>(Device.Top);
             Assert.DoesNotContain("Social media", tabs);
             App.Tap("Meer");
@@ -91,10 +95,10 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             SetMenuType("10");
-            Configuration.I.AppConfig.AppSections.RemoveAll(x => x.Name == "Nieuws");
             LaunchFromSplash();
             App.DismissDialogs();
-            var home = App.WaitFor("Social media");
+            var home = App.WaitFor("Kerstconcert");
+            Assert.Contains("Social media", home);
             Assert.IsType<FlyoutMenuActivity>(Device.Top);
             App.Tap("Instellingen");
             App.WaitFor("Vestiging kiezen");
