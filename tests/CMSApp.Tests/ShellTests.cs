@@ -60,6 +60,9 @@ namespace CMSApp.Tests
             var home = App.WaitFor("Over ons");
             Assert.DoesNotContain("Kies je vestiging", home);
             Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
+            // The poll declined ("Nee") at the first start is not offered again.
+            Device.WaitIdle();
+            Assert.DoesNotContain("Nieuwe poll", App.Screen);
         }
 
         [Fact]
