@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using AndroidHost;
+using MobileCMS_DTO;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // The navigation shell (A1-A9, B1-B2) and the push handlers.
+    public class ShellTests
+    {
+        /// <summary>The process ends and the app is launched again on the same device data.</summary>
+        static void Relaunch()
+        {
+            typeof(Configuration).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            Device.Start(typeof(MainApp).Assembly, Device.DataDir);
+        }
+
+        /// <summary>Only the bundled config decides the home (MenuType), so a test sets it in memory and starts
+        /// again from the splash. The first section (news) then shows inside the home; the bundled config gives it
+        /// no DesignTemplate, which its list needs, so the test gives it "news1".</summary>
+        static void SetMenuType(string value)
+        {
+            Configuration.I.AppConfig.AppSettings.Find(k => k.Key == "MenuType").Value = value;
+            Configuration.I.GetAppSection("101").DesignTemplate = "news1";
+        }
+
+        /// <summary>Starts the app anew from the splash, as a launch with the current configuration does.</summary>
+        static void LaunchFromSplash() => Device.Run(() =>
+            Device.Top.StartActivity(new Intent(Device.Top, typeof(SplashActivity)).SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask)));
+
+        /// <summary>A push as Google Play Services delivers it (category: the app's package).</summary>
+        static void Push(string alert, string extra) => Device.Run(() => Device.SendBroadcast(
+            new Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName)
+                .PutExtra("alert", alert).PutExtra("extra", extra)));
+
+        [Fact]
+        public void ALaunchThatDiedBeforeTheSplashClearsTheCacheOnTheNextStart()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            var junk = Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "broken.img");
+            File.WriteAllText(junk, "x");
+            Device.Run(() => UserDataHelper.Prefs_PutInt("RestartAttemptNumber", 1));
+            Relaunch();
+            App.WaitFor("Over ons");
+            Assert.False(File.Exists(junk));
+            Assert.Equal(0, UserDataHelper.Prefs_GetInt("RestartAttemptNumber", -1));
+        }
+
+        [Fact]
+        public void ASecondStartGoesStraightToTheHomeOfTheSavedBranch()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Relaunch();
+            var home = App.WaitFor("Over ons");
+            Assert.DoesNotContain("Kies je vestiging", home);
+            Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
+            // The poll declined ("Nee") at the first start is not offered again.
+            Device.WaitIdle();
+            Assert.DoesNotContain("Nieuwe poll", App.Screen);
+        }
+
+        [Fact]
+        public void TheMenuGridOpensTheTappedSection()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
+        }
+
+        [Fact]
+        public void TheTabHomeShowsFourSectionsAndMoreForTheRest()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SetMenuType("0");
+            LaunchFromSplash();
+            App.DismissDialogs();
+            var tabs = App.WaitFor("Kerstconcert");
+            Assert.IsType<MainActivity>(Device.Top);
+            Assert.DoesNotContain("Social media", tabs);
+            App.Tap("Meer");
+            var more = App.WaitFor("Social media");
+            Assert.Contains("Chat", more);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
+        }
+
+        [Fact]
+        public void TheFlyoutHomeOpensASectionFromItsDrawer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SetMenuType("10");
+            LaunchFromSplash();
+            App.DismissDialogs();
+            var home = App.WaitFor("Kerstconcert");
+            Assert.Contains("Social media", home);
+            Assert.IsType<FlyoutMenuActivity>(Device.Top);
+            App.Tap("Instellingen");
+            App.WaitFor("Vestiging kiezen");
+        }
+
+        [Fact]
+        public void APushIsStoredNotifiedAndShownWhenItsNotificationIsTapped()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Push("Morgen gesloten", "{\"PI\":1}");
+            Device.WaitIdle();
+            Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
+            Assert.True(UserDataHelper.Prefs_GetBool("personal_inbox_push", false));
+            Assert.Single(Device.Notifications);
+            Device.Run(() => Device.Notifications[0].ContentIntent.Send());
+            App.WaitFor("Morgen gesloten");
+            Assert.True(UserDataHelper.Prefs_GetBool("from_notification", false));
+            App.Answer("OK");
+            Assert.Equal("", UserDataHelper.Prefs_GetString("last_alert", "x"));
+            // An inbox push shows the message once more when the menu resumes with its notification mark.
+            App.Answer("OK");
+            Assert.Empty(AndroidHost.Screen.Dialogs);
+        }
+
+        [Fact]
+        public void TheStartRegistersForPushAndATokenRefreshRegistersTheDeviceAtTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            var deviceId = UserDataHelper.Prefs_GetString("DeviceId", "");
+            Assert.NotEqual("", deviceId);
+            Assert.StartsWith("APA91", UserDataHelper.Prefs_GetString("pushtoken", ""));
+            Device.Run(() => Device.SendBroadcast(new Intent("com.google.android.gms.iid.InstanceID")));
+            Device.WaitIdle();
+            var reg = server.Data["PushRegistrations"].AsArray().Single();
+            Assert.Equal(deviceId, reg["DeviceId"].ToString());
+            Assert.Equal(UserDataHelper.Prefs_GetString("pushtoken", ""), reg["Token"].ToString());
+            Assert.Equal(11, (int)reg["BranchId"]);
+        }
+
+        [Fact]
+        public void AnsweringThePollPromptSubmitsTheChosenOption()
+        {
+            using var server = new Server();
+            App.Start(server.Url);
+            App.WaitFor("Nieuwe poll");
+            App.Answer("positive");
+            var poll = App.WaitFor("Wanneer wil je dat we open zijn?");
+            Assert.Contains("Help ons kiezen.", poll);
+            App.Row(1);
+            App.Answer("positive");
+            Device.WaitIdle();
+            var answer = server.Data["PollAnswers"].AsArray().Single();
+            Assert.Equal(1, (int)answer["SelectedOption"]);
+        }
+
+        [Fact]
+        public void TheHomeShareButtonSendsTheStoreLinksFromTheServer()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            AndroidHost.Screen.PickMenu(Device.Top, "Delen");
+            var sent = Device.Log.Last(l => l.Contains("android.intent.action.SEND"));
+            Assert.Contains("https://apps.example/android/cmsapp-demo", sent);
+        }
+
+        [Fact]
+        public void SettingsChangeTheBranch()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_branch");
+            App.Tap("button_branch");
+            App.WaitFor("Amsterdam Noord");
+            App.Tap("Amsterdam Noord");
+            App.WaitFor("Gekozen vestiging: Amsterdam Noord");
+            Assert.Equal("Amsterdam Noord", UserDataHelper.Prefs_GetString("branchName", ""));
+        }
+
+        [Fact]
+        public void LoggingOutInTheSettingsForgetsTheBranchAndAsksAgain()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_logout");
+            App.Tap("button_logout");
+            App.Answer("Ja");
+            App.WaitFor("Kies je vestiging");
+            Assert.Null(Configuration.I.SelectedBranch);
+            Assert.Equal("", UserDataHelper.Prefs_GetString("branchSerialized", "x"));
+        }
+
+        [Fact]
+        public void ASectionWithChildSectionsShowsThemAsASubMenuThatOpensThem()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Configuration.I.GetAppSection("102").ChildSections = new() {
+                new MobileCMS_DTO.Objects.AppSection { Id = "121", Name = "Fitnesstests", SectionType = ContentType.GymTest },
+                new MobileCMS_DTO.Objects.AppSection { Id = "122", Name = "Verborgen", SectionType = ContentType.GymTest, PublishToApp = false } };
+            App.Tap("Over ons");
+            var detail = App.WaitFor("Fitnesstests");
+            Assert.DoesNotContain("Verborgen", detail);
+            App.Tap("Fitnesstests");
+            App.WaitFor("gym_home_button1");
+        }
+
+        [Fact]
+        public void InterestGroupsChosenInTheSettingsAreKeptForPush()
+        {
+            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
+            App.StartAtHome(server);
+            App.Open(ContentType.SettingsNew, "Instellingen");
+            App.WaitFor("button_childs");
+            App.Tap("button_childs");
+            App.WaitFor("Zwemmen");
+            App.Tap("Text2");
+            Assert.Equal("51;", Configuration.I.UserPushSettings.InterestCategories);
+            Assert.Contains("51;", UserDataHelper.Prefs_GetString("UserPushSettings", ""));
+        }
+
+        [Fact]
+        public void AnInterestZonesAppAsksForTheZonesOnceAtTheStart()
+        {
+            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
+            App.StartAtHome(server);
+            Configuration.I.AppConfig.AppType = MobileCMS_DTO.Objects.AppType.InterestZones;
+            Configuration.I.SelectedBranch = null;
+            LaunchFromSplash();
+            App.DismissDialogs();
+            App.WaitFor("Zwemmen");
+            Assert.True(UserDataHelper.Prefs_GetBool("IsSelectingInterestZones", false));
+            Device.Run(() => AndroidHost.Screen.PickMenu(Device.Top, "Opslaan"));
+            App.WaitFor("Over ons");
+            Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
+            Configuration.I.SelectedBranch = null;
+            LaunchFromSplash();
+            App.DismissDialogs();
+            Assert.DoesNotContain("Zwemmen", App.WaitFor("Over ons"));
+        }
+    }
+}
