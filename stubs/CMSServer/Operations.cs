@@ -311,6 +311,9 @@ namespace CMSServer
                 ["ContentStatus"] = item.I("ContentStatus"), ["Author"] = a.S("name"), ["Object"] = JsonNode.Parse(item.S("ContentObject") ?? "{}"),
             };
             c["Object"]["ContentId"] = Int(c["Id"]);
+            // The item is in the categories (by name) of the contributed items it connects to, e.g. a chat room.
+            var rooms = (c["Object"]["ContribConnections"] as JsonArray ?? new JsonArray()).Select(x => Int(x?["ContribId"])).ToHashSet();
+            c["Categories"] = Arr(db.All("Contrib").Where(x => rooms.Contains(Int(x["Id"]))).Select(x => (JsonNode)Str(x["Object"]?["Name"])));
             db.Add("Content", c);
             return Int(c["Id"]);
         }

@@ -167,7 +167,8 @@ namespace Android.Support.V7.Widget
     {
         public SwitchCompat(Context context) : base(context) { }
         public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Android.Graphics.Drawables.Drawable ThumbDrawable { get; set; }
-        public Android.Graphics.Drawables.Drawable TrackDrawable { get; set; }
+        // A switch comes with its default thumb and track drawables.
+        public Android.Graphics.Drawables.Drawable ThumbDrawable { get; set; } = new Android.Graphics.Drawables.ColorDrawable();
+        public Android.Graphics.Drawables.Drawable TrackDrawable { get; set; } = new Android.Graphics.Drawables.ColorDrawable();
     }
 }

@@ -133,8 +133,8 @@ namespace Android.Widget
         public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Switch(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public Drawable ThumbDrawable { get; set; }
-        public Drawable TrackDrawable { get; set; }
+        public Drawable ThumbDrawable { get; set; } = new ColorDrawable();
+        public Drawable TrackDrawable { get; set; } = new ColorDrawable();
     }
 
     /// <summary>Checking one of its radio buttons unchecks the others.</summary>
