@@ -67,6 +67,42 @@ namespace CMSApp.Tests
             Assert.Equal(5002, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
         }
 
+        // B5: the web login (Dixys) opens the club's login page from the server; when that page
+        // sends the browser on with the member's SessionPersonID, the app stores it as client id.
+        [Fact]
+        public void WebLoginOpensTheClubsPageAndStoresTheMemberItReturns()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Setting("ThirdPartyLoginType", "1");
+            Setting("DixysBasic", "1");
+            App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("url=https://members.example/login?app=1");
+            Device.Run(() => AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Webkit.WebView>().First()
+                .FollowLink("https://members.example/welkom?app=1&SessionPersonID=5001"));
+            App.WaitFor("html=");
+            Assert.Equal(5001, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+        }
+
+        // B6: the swim-school family page asks for the Syx login first; WCF LLVSAuthenticate gives the person id.
+        [Fact]
+        public void SwimSchoolLoginRefusesAWrongPasswordAndStoresThePersonId()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.GymSyx, "Zwemles");
+            App.WaitFor("login_btn");
+            App.Type("edittext_email", "ouder");
+            App.Type("edittext_password", "fout");
+            App.Tap("login_btn");
+            App.WaitFor("Gebruikersnaam of wachtwoord onjuist.");
+            Assert.Equal("", UserDataHelper.Prefs_GetString("SyxPersonID", ""));
+            App.Type("edittext_password", "zwem123");
+            App.Tap("login_btn");
+            App.WaitFor("profilesGrid");
+            Assert.Equal("P1", UserDataHelper.Prefs_GetString("SyxPersonID", ""));
+        }
+
         // A setting of the app's configuration, as the CMS would have configured it.
         static void Setting(string key, string value)
         {
