@@ -103,6 +103,44 @@ namespace CMSApp.Tests
             Assert.Equal("P1", UserDataHelper.Prefs_GetString("SyxPersonID", ""));
         }
 
+        // E2: with ClassBoardSkipSocialLogin a group opens without a social login: its items and an
+        // item's comments from the server; liking it still asks for the sign-in.
+        [Fact]
+        public void ClassBoardShowsGroupItemAndCommentsAndAsksForSignInToLike()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Setting("ClassBoardSkipSocialLogin", "1");
+            ClassBoardSection();
+            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            App.WaitFor("Vrijdag gaan we met de hele groep naar Artis.");
+            App.Tap("groupItemBottomStrip");
+            App.WaitFor("Vergeet je lunchpakket niet!");
+            App.Tap("imgLikeStars");
+            App.WaitFor("Log in om een reactie of like te geven.");
+            Assert.Empty(server.Data["ContentAttributes"].AsArray().Where(a => (int)a["AttributeType"] == 1));
+        }
+
+        // E2 without ClassBoardSkipSocialLogin: a group does not open without a social login.
+        [Fact]
+        public void ClassBoardGroupNeedsASocialLoginUnlessSkipped()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            ClassBoardSection();
+            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            var screen = App.WaitFor("Log eerst in met een social media account.");
+            Assert.DoesNotContain("Vrijdag gaan we", screen);
+        }
+
+        static void ClassBoardSection() => Configuration.I.AppConfig.AppSections.Add(
+            new MobileCMS_DTO.Objects.AppSection { Id = "110", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
+
         // A setting of the app's configuration, as the CMS would have configured it.
         static void Setting(string key, string value)
         {

@@ -14,7 +14,7 @@ namespace MobileCMS_DTO.GenericObjects
         // Whether the user follows this group for chat (1) or class board (2) messages: 1 or 0.
         public int ContribConnection1 { get; set; }
         public int ContribConnection2 { get; set; }
-        public List<ContribConnection> ContribConnections { get; set; }
+        public List<ContribConnection> ContribConnections { get; set; } = new List<ContribConnection>();
     }
 
     // A branch (establishment) of the app's customer.
