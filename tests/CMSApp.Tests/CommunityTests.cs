@@ -141,6 +141,50 @@ namespace CMSApp.Tests
         static void ClassBoardSection() => Configuration.I.AppConfig.AppSections.Add(
             new MobileCMS_DTO.Objects.AppSection { Id = "110", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
 
+        // G1: the container's intro (what MainActivity.LoadInAppLayout opens) -> search: WCF
+        // SearchForContainerApps lists the apps that match.
+        [Fact]
+        public void InAppSearchListsTheMatchingApps()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SearchApps("Amsterdam");
+            Assert.Contains("[0] CMSApp demo | AMSTERDAM", App.WaitFor("CMSApp demo"));
+        }
+
+        // G2: choosing the app loads its configuration from the server (WCF GetAppConfig, WS
+        // DownloadAndroidSettings) and applies it. Saving it and starting MainActivity come after the
+        // launcher shortcut, whose icon is downloaded from the fixed branding host, which this
+        // device cannot reach (see the report).
+        [Fact]
+        public void ChoosingAnAppLoadsItsConfigurationFromTheServer()
+        {
+            using var server = new Server(d => d["Apps"][0]["Config"]["AppName"] = "Testschool");
+            App.StartAtHome(server);
+            SearchApps("Amsterdam");
+            App.WaitFor("CMSApp demo");
+            App.Tap("CMSApp demo");
+            App.WaitFor("Wil je CMSApp demo (Amsterdam) laden?");
+            App.Answer("positive");
+            var end = System.DateTime.Now.AddSeconds(10);
+            while (Configuration.I.AppConfig.AppName != "Testschool" && System.DateTime.Now < end)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal("Testschool", Configuration.I.AppConfig.AppName);
+        }
+
+        // A container app (IsInApp) has its welcome and load texts configured.
+        static void SearchApps(string term)
+        {
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(InAppIntroActivity))));
+            App.WaitFor("btnBegin");
+            Setting("AppLoadTitle", "App laden");
+            Setting("AppLoadIntro", "Wil je {0} ({1}) laden?");
+            App.Tap("btnBegin");
+            App.WaitFor("searchActivity_textview_homeActivity");
+            App.Type("searchActivity_textview_homeActivity", term);
+            App.Tap("searchActivity_imageview_btnSearch_homeActivity");
+        }
+
         // A setting of the app's configuration, as the CMS would have configured it.
         static void Setting(string key, string value)
         {

@@ -15,7 +15,8 @@ namespace Android.Widget
         public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ProgressBar(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
-        public Drawable IndeterminateDrawable { get; set; }
+        // A progress bar comes with its default spinner drawable.
+        public Drawable IndeterminateDrawable { get; set; } = new ColorDrawable();
     }
 
     public class DatePicker : FrameLayout
