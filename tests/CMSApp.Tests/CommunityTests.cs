@@ -172,6 +172,23 @@ namespace CMSApp.Tests
             Assert.Equal("Testschool", Configuration.I.AppConfig.AppName);
         }
 
+        // G4: the app starter (referenced by no screen, so started directly) offers the store page of
+        // an app that is not installed; the device logs the intent for the other app.
+        [Fact]
+        public void AppStarterOpensTheStorePageOfAnAppThatIsNotInstalled()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(AppStarterActivity))
+                .PutExtra("ProcessName", "com.example.fitapp").PutExtra("AppName", "FitApp").PutExtra("HeaderImage", "icon")));
+            App.WaitFor("StartAppButton");
+            App.Tap("StartAppButton");
+            App.WaitFor("De app FitApp is niet geïnstalleerd.");
+            App.Answer("positive");
+            Device.WaitIdle();
+            Assert.Contains(Device.Log.ToList(), l => l.StartsWith("startActivity") && l.Contains("market://details?id=com.example.fitapp"));
+        }
+
         // A container app (IsInApp) has its welcome and load texts configured.
         static void SearchApps(string term)
         {
