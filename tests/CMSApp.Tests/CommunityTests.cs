@@ -121,7 +121,7 @@ namespace CMSApp.Tests
             App.WaitFor("Vergeet je lunchpakket niet!");
             App.Tap("imgLikeStars");
             App.WaitFor("Log in om een reactie of like te geven.");
-            Assert.Empty(server.Data["ContentAttributes"].AsArray().Where(a => (int)a["AttributeType"] == 1));
+            Assert.DoesNotContain(server.Data["ContentAttributes"].AsArray(), a => (int)a["AttributeType"] == 1);
         }
 
         // E2 without ClassBoardSkipSocialLogin: a group does not open without a social login.
