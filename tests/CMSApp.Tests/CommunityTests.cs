@@ -1,0 +1,213 @@
+using System.Linq;
+using AndroidHost;
+using MobileCMS_DTO;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // Community (E1, E2), member logins (B4-B7) and the in-app container (G1, G2, G4).
+    public class CommunityTests
+    {
+        // E1 without a social login (the stand-in never grants one): the rooms list, the sign-in
+        // question, the room's messages from the server, and no message panel.
+        [Fact]
+        public void ChatShowsRoomsAndMessagesButNoSendPanelWithoutSocialLogin()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.Chat, "Chat", "107");
+            var rooms = App.WaitFor("Algemeen");
+            Assert.Contains("Wil je inloggen zodat anderen je profiel kunnen zien?", rooms);
+            App.Answer("negative");
+            App.Tap("wrapper_Chat_Groupitem_V2");
+            var box = App.WaitFor("Wie gaat er mee naar het kerstconcert?");
+            Assert.Contains("ChatMessagePost_LinearLayout [gone]", box);
+        }
+    
+
+        // B7: the sign-in offered by the chat opens the provider's page; the OAuth stand-in never
+        // signs in, so leaving the page leaves the user without a social login.
+        [Fact]
+        public void SocialLoginFromTheChatIsRefusedAndNothingIsStored()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.Chat, "Chat", "107");
+            App.WaitFor("Wil je inloggen");
+            App.Answer("positive");
+            App.WaitFor("but_login");
+            App.Tap("but_login");
+            App.WaitFor("facebook.com");
+            Device.Back();
+            App.WaitFor("but_login");
+            Assert.False(Account.HasSocialLoginStored(Device.Top));
+        }
+    
+
+        // B4: the member (third-party) login, here a Boss club: member number and birth date.
+        [Fact]
+        public void MemberLoginRefusesAWrongBirthDateAndStoresTheClientIdOfAKnownMember()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Setting("ThirdPartyLoginType", "1");
+            Setting("BossBasic", "1");
+            App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("login_btn");
+            App.Type("edittext_email", "10234");
+            App.Type("edittext_password", "01-01-1980");
+            App.Tap("login_btn");
+            App.WaitFor("Gebruikersnaam of wachtwoord onjuist.");
+            Assert.Equal(0, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+            App.Type("edittext_password", "17-05-1990");
+            App.Tap("login_btn");
+            App.WaitFor("html=");
+            Assert.Contains("Je bent ingelogd.", AndroidHost.Screen.Toasts);
+            Assert.Equal(5002, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+        }
+
+        // B5: the web login (Dixys) opens the club's login page from the server; when that page
+        // sends the browser on with the member's SessionPersonID, the app stores it as client id.
+        [Fact]
+        public void WebLoginOpensTheClubsPageAndStoresTheMemberItReturns()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Setting("ThirdPartyLoginType", "1");
+            Setting("DixysBasic", "1");
+            App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("url=https://members.example/login?app=1");
+            Device.Run(() => AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Webkit.WebView>().First()
+                .FollowLink("https://members.example/welkom?app=1&SessionPersonID=5001"));
+            App.WaitFor("html=");
+            Assert.Equal(5001, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+        }
+
+        // B6: the swim-school family page asks for the Syx login first; WCF LLVSAuthenticate gives the person id.
+        [Fact]
+        public void SwimSchoolLoginRefusesAWrongPasswordAndStoresThePersonId()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Open(ContentType.GymSyx, "Zwemles");
+            App.WaitFor("login_btn");
+            App.Type("edittext_email", "ouder");
+            App.Type("edittext_password", "fout");
+            App.Tap("login_btn");
+            App.WaitFor("Gebruikersnaam of wachtwoord onjuist.");
+            Assert.Equal("", UserDataHelper.Prefs_GetString("SyxPersonID", ""));
+            App.Type("edittext_password", "zwem123");
+            App.Tap("login_btn");
+            App.WaitFor("profilesGrid");
+            Assert.Equal("P1", UserDataHelper.Prefs_GetString("SyxPersonID", ""));
+        }
+
+        // E2: with ClassBoardSkipSocialLogin a group opens without a social login: its items and an
+        // item's comments from the server; liking it still asks for the sign-in.
+        [Fact]
+        public void ClassBoardShowsGroupItemAndCommentsAndAsksForSignInToLike()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Setting("ClassBoardSkipSocialLogin", "1");
+            ClassBoardSection();
+            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            App.WaitFor("Vrijdag gaan we met de hele groep naar Artis.");
+            App.Tap("groupItemBottomStrip");
+            App.WaitFor("Vergeet je lunchpakket niet!");
+            App.Tap("imgLikeStars");
+            App.WaitFor("Log in om een reactie of like te geven.");
+            Assert.DoesNotContain(server.Data["ContentAttributes"].AsArray(), a => (int)a["AttributeType"] == 1);
+        }
+
+        // E2 without ClassBoardSkipSocialLogin: a group does not open without a social login.
+        [Fact]
+        public void ClassBoardGroupNeedsASocialLoginUnlessSkipped()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            ClassBoardSection();
+            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            var screen = App.WaitFor("Log eerst in met een social media account.");
+            Assert.DoesNotContain("Vrijdag gaan we", screen);
+        }
+
+        static void ClassBoardSection() => Configuration.I.AppConfig.AppSections.Add(
+            new MobileCMS_DTO.Objects.AppSection { Id = "110", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
+
+        // G1: the container's intro (what MainActivity.LoadInAppLayout opens) -> search: WCF
+        // SearchForContainerApps lists the apps that match.
+        [Fact]
+        public void InAppSearchListsTheMatchingApps()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            SearchApps("Amsterdam");
+            Assert.Contains("[0] CMSApp demo | AMSTERDAM", App.WaitFor("CMSApp demo"));
+        }
+
+        // G2: choosing the app loads its configuration from the server (WCF GetAppConfig, WS
+        // DownloadAndroidSettings) and applies it. Saving it and starting MainActivity come after the
+        // launcher shortcut, whose icon is downloaded from the fixed branding host, which this
+        // device cannot reach (see the report).
+        [Fact]
+        public void ChoosingAnAppLoadsItsConfigurationFromTheServer()
+        {
+            using var server = new Server(d => d["Apps"][0]["Config"]["AppName"] = "Testschool");
+            App.StartAtHome(server);
+            SearchApps("Amsterdam");
+            App.WaitFor("CMSApp demo");
+            App.Tap("CMSApp demo");
+            App.WaitFor("Wil je CMSApp demo (Amsterdam) laden?");
+            App.Answer("positive");
+            var end = System.DateTime.Now.AddSeconds(10);
+            while (Configuration.I.AppConfig.AppName != "Testschool" && System.DateTime.Now < end)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal("Testschool", Configuration.I.AppConfig.AppName);
+        }
+
+        // G4: the app starter (referenced by no screen, so started directly) offers the store page of
+        // an app that is not installed; the device logs the intent for the other app.
+        [Fact]
+        public void AppStarterOpensTheStorePageOfAnAppThatIsNotInstalled()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(AppStarterActivity))
+                .PutExtra("ProcessName", "com.example.fitapp").PutExtra("AppName", "FitApp").PutExtra("HeaderImage", "icon")));
+            App.WaitFor("StartAppButton");
+            App.Tap("StartAppButton");
+            App.WaitFor("De app FitApp is niet geïnstalleerd.");
+            App.Answer("positive");
+            Device.WaitIdle();
+            Assert.Contains(Device.Log.ToList(), l => l.StartsWith("startActivity") && l.Contains("market://details?id=com.example.fitapp"));
+        }
+
+        // A container app (IsInApp) has its welcome and load texts configured.
+        static void SearchApps(string term)
+        {
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(InAppIntroActivity))));
+            App.WaitFor("btnBegin");
+            Setting("AppLoadTitle", "App laden");
+            Setting("AppLoadIntro", "Wil je {0} ({1}) laden?");
+            App.Tap("btnBegin");
+            App.WaitFor("searchActivity_textview_homeActivity");
+            App.Type("searchActivity_textview_homeActivity", term);
+            App.Tap("searchActivity_imageview_btnSearch_homeActivity");
+        }
+
+        // A setting of the app's configuration, as the CMS would have configured it.
+        static void Setting(string key, string value)
+        {
+            var settings = Configuration.I.AppConfig.AppSettings;
+            settings.RemoveAll(k => k.Key == key);
+            settings.Add(new MobileCMS_DTO.Objects.KeyValue { Key = key, Value = value });
+        }
+    }
+}
