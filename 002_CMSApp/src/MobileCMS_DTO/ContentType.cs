@@ -7,7 +7,7 @@ namespace MobileCMS_DTO
     {
         Unknown = -1,
         None = 0,
-        ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, NewsItem = 5, PreviewList = 6,
+        ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, PreviewList = 6,
         GenericList = 7, FilterList = 8, EventList = 9, JobList = 10, Location = 11, Link = 12,
         Poll = 13, SettingsNew = 14, Favorite = 15, ContactForm = 16, OnlineAppointments = 17,
         Category = 18, Chat = 19, ChatMessage = 220, ClassBoard = 21, InstructorList = 22, Newsboard = 23,
@@ -20,7 +20,7 @@ namespace MobileCMS_DTO
         InfoForm = 49, PersonalInbox = 50, Scanner = 51, Scanner1 = 52, Scanner2 = 53, BarcodeScanner = 54,
         AppLauncher1 = 55, DynamicMenu = 56, DynamicContent = 57, MultiMedia = 58, Media = 59, Video = 60,
         PhotoGallery = 61, Gallery = 62, GalleryGrid = 63, Albums = 64, Postcards = 65, NewsPagePhoto = 66,
-        TextImageList = 67, Article = 68, Board = 69, Agenda = 70, EventSection = 71, JobSection = 72,
+        TextImageList = 67, Board = 69, EventSection = 71, JobSection = 72,
         ContactSection = 73, LocationSection = 74, LocationZipCode = 75, GenericListSection = 76,
         GymInstructorSection = 77, GymTrainingSection = 78, GymTrainingsTimes = 79, GymSchedule = 80,
         GymLesson = 81, GymLessonRequests = 82, Lesson_Boss = 83, Lesson_Boss2 = 84, Lesson_Dixys = 85,
@@ -28,6 +28,9 @@ namespace MobileCMS_DTO
         UsersGroups = 90, USR_CATEGORY = 91, ProfileImage = 92, Mail = 93, Folder = 94, Generic = 95,
         WelkNieuwsItem1 = 96, WelkNieuwsItem2 = 97, MeeldenInsurance_REMOVED = 98, SWIMSYX_MYPAGE = 99,
         UNDEFINED = 100,
+        // Names the detail screen uses for the routed section types it shows: a news item is shown
+        // by the News section, an article by the ContentDetail page, an agenda item by the EventList.
+        NewsItem = News, Article = ContentDetail, Agenda = EventList,
         // What a section shows within its type (AppSection.ContentSpecificValue).
         GymlessonsSection = 90000, Scheduled = 90001, AgendaContent = 90002, FotoAlbum = 90003,
         GenericGenometrie = 90004, MedischePassend_DoorTraining = 90005, OnlineContactForms = 90006,

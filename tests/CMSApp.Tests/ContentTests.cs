@@ -1,0 +1,39 @@
+using MobileCMS_DTO;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // The content jobs (C1-C5, C7): lists, detail, events, map, gallery, favorites.
+    public class ContentTests
+    {
+        [Fact]
+        public void NewsListShowsTheItemsAndATapOpensTheDetail()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Nieuws");
+            App.WaitFor("Kerstconcert");
+            App.Row(0);
+            Assert.Contains("<h1>Kerstconcert</h1>", Html());
+        }
+
+        [Fact]
+        public void AboutPageShowsItsItemInTheTemplate()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Over ons");
+            Assert.Contains("<h1>Over ons</h1>", Html());
+        }
+
+        // The page of the detail screen's web view, once it is filled.
+        static string Html()
+        {
+            App.WaitFor(" html=\"");
+            string html = null;
+            AndroidHost.Device.Run(() => html = ((Android.Webkit.WebView)AndroidHost.Screen.Find(AndroidHost.Device.Top, "contentdetail_webview")).Data);
+            return html;
+        }
+    }
+}
