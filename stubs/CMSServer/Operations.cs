@@ -229,12 +229,22 @@ namespace CMSServer
         JsonNode WsContent(IEnumerable<JsonObject> items) => Arr(items.Select(c => new JsonObject
         {
             ["ContentId"] = Int(c["Id"]), ["SectionId"] = Str(c["SectionId"]), ["ContentType"] = Int(c["ContentType"]),
-            ["ContentStatus"] = Int(c["ContentStatus"]), ["ContentObject"] = c["Object"]?.ToJsonString(),
+            ["ContentStatus"] = Int(c["ContentStatus"]), ["ContentObject"] = Obj(c),
         }));
+
+        // The item as the app reads it: its object, carrying the item's id and section as the CMS stores them.
+        static string Obj(JsonObject c)
+        {
+            if (c["Object"] is not JsonObject o) return null;
+            o = (JsonObject)o.DeepClone();
+            o["ContentId"] ??= Int(c["Id"]);
+            o["SectionId"] ??= Str(c["SectionId"]);
+            return o.ToJsonString();
+        }
 
         JsonObject WcfContent(JsonObject c) => new JsonObject
         {
-            ["Id"] = Int(c["Id"]), ["ContentType"] = Int(c["ContentType"]), ["ContentObject"] = c["Object"]?.ToJsonString(),
+            ["Id"] = Int(c["Id"]), ["ContentType"] = Int(c["ContentType"]), ["ContentObject"] = Obj(c),
             ["RelatedContent"] = Arr((c["Related"] as JsonArray ?? new JsonArray())
                 .Select(id => db.All("Content").FirstOrDefault(x => Int(x["Id"]) == Int(id))).Where(x => x != null).Select(WcfContent)),
         };

@@ -27,6 +27,39 @@ namespace CMSApp.Tests
             Assert.Contains("<h1>Over ons</h1>", Html());
         }
 
+        [Fact]
+        public void AgendaGroupsTheEventsByDateAndATapShowsTheEvent()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Agenda");
+            var screen = App.WaitFor("Open podium");
+            Assert.True(screen.IndexOf("16 January") < screen.IndexOf("Wintertoernooi") && screen.IndexOf("Wintertoernooi") < screen.IndexOf("6 February"));
+            App.Tap("Open podium");
+            var html = Html();
+            Assert.Contains("<h1>Open podium</h1>", html);
+            Assert.Contains("06 Feb 2027", html);
+            Assert.Contains("Theaterzaal", html);
+        }
+
+        [Fact]
+        public void AStarredEventShowsInTheFavoritesList()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Agenda");
+            App.WaitFor("Wintertoernooi");
+            App.Tap("Wintertoernooi");
+            Html();
+            AndroidHost.Device.Run(() => AndroidHost.Screen.PickMenu(AndroidHost.Device.Top, "Favoriet"));
+            App.Answer("positive");
+            AndroidHost.Device.Back();
+            AndroidHost.Device.Back();
+            App.Tap("Favorieten");
+            var screen = App.WaitFor("Wintertoernooi");
+            Assert.Contains("Agenda", screen);
+        }
+
         // The page of the detail screen's web view, once it is filled.
         static string Html()
         {

@@ -47,6 +47,6 @@ namespace MobileCMS_DTO.Objects
         public int DataUrlId { get; set; }
         public string ParentSectionId { get; set; }
         public List<KeyValue> AppSettings { get; set; } = new List<KeyValue>();
-        public List<AppSection> ChildSections { get; set; }
+        public List<AppSection> ChildSections { get; set; } = new List<AppSection>();
     }
 }
