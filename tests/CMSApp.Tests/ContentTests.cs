@@ -1,3 +1,4 @@
+using System.Linq;
 using MobileCMS_DTO;
 using Velrivel.CMSApi;
 using Xunit;
@@ -58,6 +59,32 @@ namespace CMSApp.Tests
             App.Tap("Favorieten");
             var screen = App.WaitFor("Wintertoernooi");
             Assert.Contains("Agenda", screen);
+        }
+
+        [Fact]
+        public void MapShowsTheLocationsAndItsInfoWindowOpensTheContact()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Locaties");
+            // The markers are the locations of the chosen branch (Centrum) and those of no branch.
+            var map = App.WaitFor("Sportpark Oost (Amsterdam) >");
+            Assert.DoesNotContain("Amsterdam Noord", map);
+            App.Tap("Amsterdam Centrum (Amsterdam) >");
+            var screen = App.WaitFor("Damrak 1, 1012 LG, Amsterdam");
+            Assert.Contains("020-1234567", screen);
+        }
+
+        [Fact]
+        public void GalleryShowsThePhotosAndAThumbnailOpensTheCarousel()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Fotoalbum");
+            App.WaitFor("PreviewView");
+            AndroidHost.Device.Run(() => AndroidHost.Screen.Tap(AndroidHost.Screen.All(AndroidHost.Device.Top.Window.DecorView).First(v => v.GetType().Name == "PreviewView")));
+            var screen = App.WaitFor("Zomerfeest");
+            Assert.Contains("[page 0/2]", screen);
         }
 
         // The page of the detail screen's web view, once it is filled.

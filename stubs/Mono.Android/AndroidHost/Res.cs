@@ -15,7 +15,7 @@ namespace AndroidHost
     {
         static Assembly app;
         static Dictionary<int, (string kind, string name)> names;
-        static Dictionary<string, int> ids, fw;
+        static Dictionary<string, int> ids, fw, exact;
         static Dictionary<string, string> files;
         static Dictionary<string, XElement> values;
         static Android.Content.Res.Resources resources;
@@ -41,7 +41,7 @@ namespace AndroidHost
             lock (gate)
             {
                 if (names != null) return;
-                var n = new Dictionary<int, (string, string)>(); var i = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase); var w = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+                var n = new Dictionary<int, (string, string)>(); var i = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase); var x = new Dictionary<string, int>(); var w = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
                 var f = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
                 void Table(Type designer, bool own)
@@ -57,6 +57,7 @@ namespace AndroidHost
                                 var val = (int)fi.GetValue(null);
                                 n[val] = (kind, fi.Name);
                                 (own ? i : w)[kind + "/" + fi.Name] = val;
+                                if (own) x[kind + "/" + fi.Name] = val; // names that differ only in case (txtEMail, txtEmail) keep their own id
                             }
                     }
                 }
@@ -91,11 +92,11 @@ namespace AndroidHost
                         }
                     }
                 }
-                files = f; values = v; ids = i; fw = w; names = n;
+                files = f; values = v; ids = i; exact = x; fw = w; names = n;
             }
         }
 
-        public static int Id(string kind, string name) { Load(); return ids.TryGetValue(kind + "/" + name, out var v) ? v : 0; }
+        public static int Id(string kind, string name) { Load(); return exact.TryGetValue(kind + "/" + name, out var v) || ids.TryGetValue(kind + "/" + name, out v) ? v : 0; }
         public static (string kind, string name) Name(int id)
         {
             Load();
