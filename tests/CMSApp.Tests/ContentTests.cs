@@ -17,6 +17,8 @@ namespace CMSApp.Tests
             App.WaitFor("Kerstconcert");
             App.Row(0);
             Assert.Contains("<h1>Kerstconcert</h1>", Html());
+            AndroidHost.Device.Run(() => AndroidHost.Screen.PickMenu(AndroidHost.Device.Top, "Delen"));
+            Assert.Contains(AndroidHost.Device.Log, l => l.Contains("deelt dit met je:  - Kerstconcert"));
         }
 
         [Fact]
@@ -26,6 +28,10 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             App.Tap("Over ons");
             Assert.Contains("<h1>Over ons</h1>", Html());
+            // The item's form opens from the button under the page.
+            App.WaitFor("Contactformulier");
+            App.Tap("Contactformulier");
+            App.WaitFor("Stel je vraag");
         }
 
         [Fact]
