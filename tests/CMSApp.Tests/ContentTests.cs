@@ -39,7 +39,7 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            App.Tap("Agenda");
+            OpenEventsByDate();
             var screen = App.WaitFor("Open podium");
             Assert.True(screen.IndexOf("16 January") < screen.IndexOf("Wintertoernooi") && screen.IndexOf("Wintertoernooi") < screen.IndexOf("6 February"));
             App.Tap("Open podium");
@@ -54,7 +54,7 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            App.Tap("Agenda");
+            OpenEventsByDate();
             App.WaitFor("Wintertoernooi");
             App.Tap("Wintertoernooi");
             Html();
@@ -92,6 +92,15 @@ namespace CMSApp.Tests
             var screen = App.WaitFor("Zomerfeest");
             Assert.Contains("[page 0/2]", screen);
         }
+
+        // The agenda as the event3 template without the filter screen shows it (EventActivity).
+        static void OpenEventsByDate() => AndroidHost.Device.Run(() =>
+        {
+            var section = Configuration.I.GetAppSection("103");
+            section.DesignTemplate = "event3";
+            Configuration.I.AppConfig.AppSettings.Add(new MobileCMS_DTO.Objects.KeyValue { Key = "HideEventFilterScreen", Value = "1" });
+            new SectionStarter(AndroidHost.Device.Top, AndroidHost.Device.Top.Intent).Start(section);
+        });
 
         // The page of the detail screen's web view, once it is filled.
         static string Html()

@@ -8,7 +8,9 @@ namespace MobileCMS_DTO
         Unknown = -1,
         None = 0,
         ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, PreviewList = 6,
-        GenericList = 7, FilterList = 8, EventList = 9, JobList = 10, Location = 11, Link = 12,
+        // Event and job lists carry the numbers the content list checks (140, 180); their result
+        // lists are the same sections (EventSection, JobSection).
+        GenericList = 7, FilterList = 8, EventList = 140, JobList = 180, Location = 11, Link = 12,
         Poll = 13, SettingsNew = 14, Favorite = 15, ContactForm = 16, OnlineAppointments = 17,
         Category = 18, Chat = 19, ChatMessage = 220, ClassBoard = 21, InstructorList = 22, Newsboard = 23,
         RegistrationListForEachTraining = 24, BranchIntroduction = 25, GymTest = 26, GymExercise = 27,
@@ -20,7 +22,7 @@ namespace MobileCMS_DTO
         InfoForm = 49, PersonalInbox = 50, Scanner = 51, Scanner1 = 52, Scanner2 = 53, BarcodeScanner = 54,
         AppLauncher1 = 55, DynamicMenu = 56, DynamicContent = 57, MultiMedia = 58, Media = 59, Video = 60,
         PhotoGallery = 61, Gallery = 62, GalleryGrid = 63, Albums = 64, Postcards = 65, NewsPagePhoto = 66,
-        TextImageList = 67, Board = 69, EventSection = 71, JobSection = 72,
+        TextImageList = 67, Board = 69, EventSection = EventList, JobSection = JobList,
         ContactSection = 73, LocationSection = 74, LocationZipCode = 75, GenericListSection = 76,
         GymInstructorSection = 77, GymTrainingSection = 78, GymTrainingsTimes = 79, GymSchedule = 80,
         GymLesson = 81, GymLessonRequests = 82, Lesson_Boss = 83, Lesson_Boss2 = 84, Lesson_Dixys = 85,
