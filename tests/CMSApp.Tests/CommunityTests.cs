@@ -112,7 +112,7 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             Setting("ClassBoardSkipSocialLogin", "1");
             ClassBoardSection();
-            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+            App.Open(ContentType.ClassBoard, "Klassenbord", "112");
 
             App.WaitFor("Groep 5");
             App.Tap("linear_contact_row");
@@ -131,7 +131,7 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             ClassBoardSection();
-            App.Open(ContentType.ClassBoard, "Klassenbord", "110");
+            App.Open(ContentType.ClassBoard, "Klassenbord", "112");
             App.WaitFor("Groep 5");
             App.Tap("linear_contact_row");
             var screen = App.WaitFor("Log eerst in met een social media account.");
@@ -139,7 +139,7 @@ namespace CMSApp.Tests
         }
 
         static void ClassBoardSection() => Configuration.I.AppConfig.AppSections.Add(
-            new MobileCMS_DTO.Objects.AppSection { Id = "110", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
+            new MobileCMS_DTO.Objects.AppSection { Id = "112", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
 
         // G1: the container's intro (what MainActivity.LoadInAppLayout opens) -> search: WCF
         // SearchForContainerApps lists the apps that match.

@@ -1,0 +1,114 @@
+using System.Linq;
+using MobileCMS_DTO;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // The content jobs (C1-C5, C7): lists, detail, events, map, gallery, favorites.
+    public class ContentTests
+    {
+        [Fact]
+        public void NewsListShowsTheItemsAndATapOpensTheDetail()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Nieuws");
+            App.WaitFor("Kerstconcert");
+            App.Row(0);
+            Assert.Contains("<h1>Kerstconcert</h1>", Html());
+            AndroidHost.Device.Run(() => AndroidHost.Screen.PickMenu(AndroidHost.Device.Top, "Delen"));
+            Assert.Contains(AndroidHost.Device.Log, l => l.Contains("deelt dit met je:  - Kerstconcert"));
+        }
+
+        [Fact]
+        public void AboutPageShowsItsItemInTheTemplate()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Over ons");
+            Assert.Contains("<h1>Over ons</h1>", Html());
+            // The item's form opens from the button under the page.
+            App.WaitFor("Contactformulier");
+            App.Tap("Contactformulier");
+            App.WaitFor("Stel je vraag");
+        }
+
+        [Fact]
+        public void AgendaGroupsTheEventsByDateAndATapShowsTheEvent()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenEventsByDate();
+            var screen = App.WaitFor("Open podium");
+            Assert.True(screen.IndexOf("16 January") < screen.IndexOf("Wintertoernooi") && screen.IndexOf("Wintertoernooi") < screen.IndexOf("6 February"));
+            App.Tap("Open podium");
+            var html = Html();
+            Assert.Contains("<h1>Open podium</h1>", html);
+            Assert.Contains("06 Feb 2027", html);
+            Assert.Contains("Theaterzaal", html);
+        }
+
+        [Fact]
+        public void AStarredEventShowsInTheFavoritesList()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            OpenEventsByDate();
+            App.WaitFor("Wintertoernooi");
+            App.Tap("Wintertoernooi");
+            Html();
+            AndroidHost.Device.Run(() => AndroidHost.Screen.PickMenu(AndroidHost.Device.Top, "Favoriet"));
+            App.Answer("positive");
+            AndroidHost.Device.Back();
+            AndroidHost.Device.Back();
+            App.Tap("Favorieten");
+            var screen = App.WaitFor("Wintertoernooi");
+            Assert.Contains("Agenda", screen);
+        }
+
+        [Fact]
+        public void MapShowsTheLocationsAndItsInfoWindowOpensTheContact()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Locaties");
+            // The markers are the locations of the chosen branch (Centrum) and those of no branch.
+            var map = App.WaitFor("Sportpark Oost (Amsterdam) >");
+            Assert.DoesNotContain("Amsterdam Noord", map);
+            App.Tap("Amsterdam Centrum (Amsterdam) >");
+            var screen = App.WaitFor("Damrak 1, 1012 LG, Amsterdam");
+            Assert.Contains("020-1234567", screen);
+        }
+
+        [Fact]
+        public void GalleryShowsThePhotosAndAThumbnailOpensTheCarousel()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Tap("Fotoalbum");
+            App.WaitFor("PreviewView");
+            AndroidHost.Device.Run(() => AndroidHost.Screen.Tap(AndroidHost.Screen.All(AndroidHost.Device.Top.Window.DecorView).First(v => v.GetType().Name == "PreviewView")));
+            var screen = App.WaitFor("Zomerfeest");
+            Assert.Contains("[page 0/2]", screen);
+        }
+
+        // The agenda as the event3 template without the filter screen shows it (EventActivity).
+        static void OpenEventsByDate() => AndroidHost.Device.Run(() =>
+        {
+            var section = Configuration.I.GetAppSection("103");
+            section.DesignTemplate = "event3";
+            Configuration.I.AppConfig.AppSettings.Add(new MobileCMS_DTO.Objects.KeyValue { Key = "HideEventFilterScreen", Value = "1" });
+            new SectionStarter(AndroidHost.Device.Top, AndroidHost.Device.Top.Intent).Start(section);
+        });
+
+        // The page of the detail screen's web view, once it is filled.
+        static string Html()
+        {
+            App.WaitFor(" html=\"");
+            string html = null;
+            AndroidHost.Device.Run(() => html = ((Android.Webkit.WebView)AndroidHost.Screen.Find(AndroidHost.Device.Top, "contentdetail_webview")).Data);
+            return html;
+        }
+    }
+}
