@@ -166,7 +166,7 @@ namespace CMSApp
 					// A poll is offered only while the user has not declined it. "Later" leaves
 					// the flag unset so the question comes back on a later call; "No" sets the
 					// flag.
-					if (!UserDataHelper.Prefs_GetBool ("poll_disable_" + res.PollItem, false)) {
+					if (!UserDataHelper.Prefs_GetBool ("poll_disable_" + res.PollItem.Id, false)) {
 						Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder (context);
 						builder.SetPositiveButton (ResourceHelper.GetString (context, Resource.String.textLabelPositiveAnswer), delegate (object sndr, DialogClickEventArgs args) {
 							Intent intent = new Intent (context, typeof(PollActivity));	
@@ -182,7 +182,7 @@ namespace CMSApp
 							//Now do nothing on those buttons, because we want to ask again later
 						});
 						builder.SetNegativeButton (ResourceHelper.GetString (context, Resource.String.textLabelNegativeAnswer), delegate {
-							UserDataHelper.Prefs_PutBool ("poll_disable_" + res.PollItem, true);
+							UserDataHelper.Prefs_PutBool ("poll_disable_" + res.PollItem.Id, true);
 						});
 						Android.App.AlertDialog alert = builder.Create ();
 						alert.SetTitle (string.Format (ResourceHelper.GetString (context, Resource.String.textLabelPollAvaible), res.PollItem.Name));
