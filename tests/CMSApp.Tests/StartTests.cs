@@ -29,6 +29,8 @@ namespace CMSApp.Tests
             App.Start("http://127.0.0.1:" + Server.FreePort() + "/");
             var screen = App.WaitFor("Kies je vestiging");
             Assert.DoesNotContain("Amsterdam Centrum", screen);
+            Assert.Equal("1", Configuration.I.GetValue("MenuType"));
+            Assert.Equal(MobileCMS_DTO.ContentType.ContentDetail, Configuration.I.AppConfig.AppSections.First(s => s.Id == "102").SectionType);
         }
     }
 }
