@@ -30,8 +30,7 @@ namespace CMSApp
         // personal inbox messages, then posts a notification titled with the app label.
         public override void OnMessageReceived(string from, Bundle data)
         {
-            // Nothing is ever appended, so message.ToString() is always the empty string in the
-            // checks and stores below.
+            // Every key and value of the payload, to tell a repeated message from a new one.
             var message = new StringBuilder();
 
             var alert = "";
@@ -40,6 +39,8 @@ namespace CMSApp
             if (data != null) {
                 alert = data.GetString("alert");
                 extra = data.GetString("extra");
+                foreach (var key in data.KeySet())
+                    message.AppendLine(key + "=" + data.Get(key));
             }
 
             // The last message, alert and tick count are kept in preferences so the duplicate
@@ -48,8 +49,6 @@ namespace CMSApp
             var lastAlert = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("last_alert", "");
             var lastAlertDate = Velrivel.CMSApi.UserDataHelper.Prefs_GetLong("last_alertdate",0);
 
-            // lastMsg is stored from the always-empty builder, so this condition is false whenever
-            // the stored value came from this method.
             if (lastAlertDate != 0 && !string.IsNullOrEmpty(lastMsg) && !string.IsNullOrEmpty(lastMsg) 
                 && lastMsg.Equals(message.ToString()) && lastAlert.Equals(alert))
             {
