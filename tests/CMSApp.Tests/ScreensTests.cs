@@ -1,0 +1,115 @@
+using System.Linq;
+using AndroidHost;
+using MobileCMS_DTO;
+using MobileCMS_DTO.Objects;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // Screens and Forms pages that were missing from the first commit (JOBS.md (a)), reached as a user reaches them.
+    public class ScreensTests
+    {
+        static Server Home(System.Action<System.Text.Json.Nodes.JsonNode> edit = null)
+        {
+            var server = new Server(edit);
+            App.StartAtHome(server);
+            return server;
+        }
+
+        /// <summary>Adds a section to the running configuration and opens it as its menu tile does.</summary>
+        static void Open(ContentType type, string name, string data1 = null, ContentType specific = default, string id = "960") => Device.Run(() =>
+        {
+            var s = new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific };
+            Configuration.I.AppConfig.AppSections.Add(s);
+            new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
+        });
+
+        static void Pref(string key, string value) => Device.Run(() =>
+        {
+            UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutString(key, value); UserDataHelper.Prefs_EndEdit();
+        });
+
+        static void Setting(string key, string value) => Device.Run(() =>
+        {
+            var a = Configuration.I.AppConfig.AppSettings;
+            a.RemoveAll(k => k.Key == key);
+            a.Add(new KeyValue(key, value));
+        });
+
+        static string WaitForWebView(string text)
+        {
+            string r = "";
+            for (int i = 0; i < 150 && !r.Contains(text); i++)
+            {
+                if (i > 0) System.Threading.Thread.Sleep(100);
+                Device.Run(() => r = string.Join("\n", Screen.All(Device.Top.Window.DecorView)
+                    .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
+            }
+            Assert.Contains(text, r);
+            return r;
+        }
+
+        [Fact]
+        public void AppViewerLoadsTheAppWhoseIdIsTyped()
+        {
+            using var server = Home(d => d["Apps"][0]["Config"]["AppName"] = "Bekeken app");
+            Setting("IsAppViewer", "1");
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(MainActivity))));
+            // The viewer starts together with the menu that MainActivity opens on top of it.
+            Device.WaitIdle();
+            Device.Back();
+            App.WaitFor("txtAppCode");
+            App.Type("txtAppCode", "1");
+            App.Tap("btnStartApp");
+            for (int i = 0; i < 100 && Configuration.I.AppConfig.AppName != "Bekeken app"; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal("Bekeken app", Configuration.I.AppConfig.AppName);
+        }
+
+        [Fact]
+        public void FitnessVoordeelpasShowsTheStoredCardData()
+        {
+            using var server = Home();
+            Pref("fitnessvoordeel_user", "FV-123");
+            Pref("fitnessvoordeel_data", "Geldig tot 31-12-2027");
+            Open(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
+            var screen = App.WaitFor("Geldig tot 31-12-2027");
+            Assert.Contains("FV-123", screen);
+        }
+
+        [Fact]
+        public void KlikschemaOpensTheStoredPortal()
+        {
+            using var server = Home();
+            Pref("klikschema_url", "https://klikschema.example/portal");
+            Open(ContentType.GymKlikschemaLogin, "Klikschema");
+            WaitForWebView("https://klikschema.example/portal");
+        }
+
+        [Fact]
+        public void SectionWebPagesLoadTheirAddress()
+        {
+            using var server = Home();
+            Open(ContentType.GymClub, "Leefstijlclub", "https://club.example/leefstijl");
+            WaitForWebView("https://club.example/leefstijl");
+            Device.Back();
+            Open(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining, "961");
+            WaitForWebView("https://zwem.example/score");
+            Device.Back();
+            Open(ContentType.WeatherRadar, "Buienradar", null, default, "962");
+            WaitForWebView("https://www.buienradar.nl/");
+        }
+
+        [Fact]
+        public void PersonalInboxShowsAReceivedPush()
+        {
+            using var server = Home();
+            Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
+                .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", "Morgen gesloten").PutExtra("extra", "{\"PI\":1}")));
+            Device.WaitIdle();
+            Open(ContentType.PersonalInbox, "Berichten");
+            App.WaitFor("Morgen gesloten");
+            Assert.False(UserDataHelper.Prefs_GetBool("personal_inbox_push", true));
+        }
+    }
+}
