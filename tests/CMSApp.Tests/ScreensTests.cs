@@ -111,5 +111,33 @@ namespace CMSApp.Tests
             App.WaitFor("Morgen gesloten");
             Assert.False(UserDataHelper.Prefs_GetBool("personal_inbox_push", true));
         }
+
+        [Fact]
+        public void ADrawnSignatureIsSentWithTheForm()
+        {
+            using var server = Home(d => d["Forms"][0]["Form"]["NeedsSignature"] = true);
+            Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection("105")));
+            App.WaitFor("hint=\"Bericht\"");
+            App.Tap("formSignatureBtn");
+            App.WaitFor("btnSave");
+            Device.Run(() =>
+            {
+                var pad = Screen.All(Device.Top.Window.DecorView).First(v => v.GetType().Name == "SignatureView");
+                foreach (var (a, x) in new[] { (Android.Views.MotionEventActions.Down, 10f), (Android.Views.MotionEventActions.Move, 80f), (Android.Views.MotionEventActions.Up, 150f) })
+                    pad.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(0, 0, a, x, x / 2, 0));
+            });
+            App.Tap("btnSave");
+            App.WaitFor("formSignatureBtn");
+            Device.Run(() =>
+            {
+                var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+                fields[0].Text = "Jan Jansen"; fields[1].Text = "jan@example.com"; fields[2].Text = "Graag bellen";
+                ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1);
+            });
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var signature = server.Data["FormSubmissions"][0]["Form"]["Elements"].AsArray().Single(e => (string)e["Id"] == "form_signature");
+            Assert.StartsWith("iVBORw0KGgo", (string)signature["Data"]); // a PNG
+        }
     }
 }
