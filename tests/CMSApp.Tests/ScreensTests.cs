@@ -139,5 +139,65 @@ namespace CMSApp.Tests
             var signature = server.Data["FormSubmissions"][0]["Form"]["Elements"].AsArray().Single(e => (string)e["Id"] == "form_signature");
             Assert.StartsWith("iVBORw0KGgo", (string)signature["Data"]); // a PNG
         }
+
+        static void Fill(params string[] texts) => Device.Run(() =>
+        {
+            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
+        });
+
+        [Fact]
+        public void LoginScreenSendsAnAccountRequest()
+        {
+            using var server = Home();
+            Setting("AppUseCombinedGroups", "1");
+            Setting("ThirdPartyLoginType", "1");
+            Setting("BossBasic", "1");
+            Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("register_btn");
+            App.Tap("register_btn");
+            App.WaitFor("hint=\"Voornaam\"");
+            Fill("Piet", "Puk", "piet@example.com", "0612345678");
+            App.Tap("Versturen");
+            for (int i = 0; i < 100 && server.Data["FormSubmissions"].AsArray().Count == 0; i++) System.Threading.Thread.Sleep(100);
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("loginrequest", sent);
+            Assert.Contains("piet@example.com", sent);
+        }
+
+        [Fact]
+        public void SwimChildSettingsMakeTheChildTheDefaultProfile()
+        {
+            using var server = Home();
+            Open(ContentType.GymSyx, "Zwemles");
+            App.WaitFor("edittext_email");
+            App.Type("edittext_email", "ouder");
+            App.Type("edittext_password", "zwem123");
+            App.Tap("login_btn");
+            App.WaitFor("Tim Jansen");
+            App.Tap("Tim Jansen");
+            App.WaitFor("Zwemdiploma A");
+            Device.Run(() => Screen.PickMenu(Device.Top, "Instellingen"));
+            App.WaitFor("Profiel opslaan");
+            App.Tap("Profiel opslaan");
+            App.WaitFor("Je profiel is opgeslagen.");
+            Assert.NotEqual("", UserDataHelper.Prefs_GetString("syx_personid_default", ""));
+            Assert.Equal(UserDataHelper.Prefs_GetString("syx_personid_selected", "x"), UserDataHelper.Prefs_GetString("syx_personid_default", ""));
+        }
+
+        [Fact]
+        public void ClassBoardDetailImageOpensTheCarousel()
+        {
+            using var server = Home(d => d["Content"].AsArray().Single(c => (int)c["Id"] == 1601)["Object"]["ImageLarge"] = "artis.jpg");
+            Setting("ClassBoardSkipSocialLogin", "1");
+            Open(ContentType.ClassBoard, "Klassenbord", id: "112");
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            App.WaitFor("Vrijdag gaan we met de hele groep naar Artis.");
+            App.Tap("groupItemBottomStrip");
+            App.WaitFor("btn_ClassBoardDetail_Fab");
+            App.Tap("btn_ClassBoardDetail_Fab");
+            App.WaitFor("Button \"1/1\""); // one page per image
+        }
     }
 }

@@ -45,6 +45,7 @@ namespace AndroidHost
             Res.App = app; Prefs.Reset(); Application = null;
             lock (services) services.Clear();
             lock (receivers) receivers.Clear();
+            lock (Notifications) Notifications.Clear();
             using (var ready = new ManualResetEventSlim())
             {
                 var t = new Thread(() => { Looper.PrepareMainLooper(); ready.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" };
