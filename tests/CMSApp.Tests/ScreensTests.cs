@@ -87,16 +87,26 @@ namespace CMSApp.Tests
         }
 
         [Fact]
-        public void SectionWebPagesLoadTheirAddress()
+        public void LifestyleClubLoadsTheSectionsPage()
         {
             using var server = Home();
             Open(ContentType.GymClub, "Leefstijlclub", "https://club.example/leefstijl");
             WaitForWebView("https://club.example/leefstijl");
-            Device.Back();
-            Open(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining, "961");
+        }
+
+        [Fact]
+        public void SwimScoreByTrainingLoadsTheSectionsPage()
+        {
+            using var server = Home();
+            Open(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining);
             WaitForWebView("https://zwem.example/score");
-            Device.Back();
-            Open(ContentType.WeatherRadar, "Buienradar", null, default, "962");
+        }
+
+        [Fact]
+        public void WeatherRadarWithoutAnAddressLoadsTheRadarSite()
+        {
+            using var server = Home();
+            Open(ContentType.WeatherRadar, "Buienradar");
             WaitForWebView("https://www.buienradar.nl/");
         }
 
