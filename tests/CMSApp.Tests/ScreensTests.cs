@@ -1,0 +1,213 @@
+using System.Linq;
+using AndroidHost;
+using MobileCMS_DTO;
+using MobileCMS_DTO.Objects;
+using Velrivel.CMSApi;
+using Xunit;
+
+namespace CMSApp.Tests
+{
+    // Screens and Forms pages that were missing from the first commit (JOBS.md (a)), reached as a user reaches them.
+    public class ScreensTests
+    {
+        static Server Home(System.Action<System.Text.Json.Nodes.JsonNode> edit = null)
+        {
+            var server = new Server(edit);
+            App.StartAtHome(server);
+            return server;
+        }
+
+        /// <summary>Adds a section to the running configuration and opens it as its menu tile does.</summary>
+        static void Open(ContentType type, string name, string data1 = null, ContentType specific = default, string id = "960") => Device.Run(() =>
+        {
+            var s = new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific };
+            Configuration.I.AppConfig.AppSections.Add(s);
+            new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
+        });
+
+        static void Pref(string key, string value) => Device.Run(() =>
+        {
+            UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutString(key, value); UserDataHelper.Prefs_EndEdit();
+        });
+
+        static void Setting(string key, string value) => Device.Run(() =>
+        {
+            var a = Configuration.I.AppConfig.AppSettings;
+            a.RemoveAll(k => k.Key == key);
+            a.Add(new KeyValue(key, value));
+        });
+
+        static string WaitForWebView(string text)
+        {
+            string r = "";
+            for (int i = 0; i < 150 && !r.Contains(text); i++)
+            {
+                if (i > 0) System.Threading.Thread.Sleep(100);
+                Device.Run(() => r = string.Join("\n", Screen.All(Device.Top.Window.DecorView)
+                    .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
+            }
+            Assert.Contains(text, r);
+            return r;
+        }
+
+        [Fact]
+        public void AppViewerLoadsTheAppWhoseIdIsTyped()
+        {
+            using var server = Home(d => d["Apps"][0]["Config"]["AppName"] = "Bekeken app");
+            Setting("IsAppViewer", "1");
+            Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(MainActivity))));
+            // The viewer starts together with the menu that MainActivity opens on top of it.
+            Device.WaitIdle();
+            Device.Back();
+            App.WaitFor("txtAppCode");
+            App.Type("txtAppCode", "1");
+            App.Tap("btnStartApp");
+            for (int i = 0; i < 100 && Configuration.I.AppConfig.AppName != "Bekeken app"; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal("Bekeken app", Configuration.I.AppConfig.AppName);
+        }
+
+        [Fact]
+        public void FitnessVoordeelpasShowsTheStoredCardData()
+        {
+            using var server = Home();
+            Pref("fitnessvoordeel_user", "FV-123");
+            Pref("fitnessvoordeel_data", "Geldig tot 31-12-2027");
+            Open(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
+            var screen = App.WaitFor("Geldig tot 31-12-2027");
+            Assert.Contains("FV-123", screen);
+        }
+
+        [Fact]
+        public void KlikschemaOpensTheStoredPortal()
+        {
+            using var server = Home();
+            Pref("klikschema_url", "https://klikschema.example/portal");
+            Open(ContentType.GymKlikschemaLogin, "Klikschema");
+            WaitForWebView("https://klikschema.example/portal");
+        }
+
+        [Fact]
+        public void LifestyleClubLoadsTheSectionsPage()
+        {
+            using var server = Home();
+            Open(ContentType.GymClub, "Leefstijlclub", "https://club.example/leefstijl");
+            WaitForWebView("https://club.example/leefstijl");
+        }
+
+        [Fact]
+        public void SwimScoreByTrainingLoadsTheSectionsPage()
+        {
+            using var server = Home();
+            Open(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining);
+            WaitForWebView("https://zwem.example/score");
+        }
+
+        [Fact]
+        public void WeatherRadarWithoutAnAddressLoadsTheRadarSite()
+        {
+            using var server = Home();
+            Open(ContentType.WeatherRadar, "Buienradar");
+            WaitForWebView("https://www.buienradar.nl/");
+        }
+
+        [Fact]
+        public void PersonalInboxShowsAReceivedPush()
+        {
+            using var server = Home();
+            Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
+                .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", "Morgen gesloten").PutExtra("extra", "{\"PI\":1}")));
+            Device.WaitIdle();
+            Open(ContentType.PersonalInbox, "Berichten");
+            App.WaitFor("Morgen gesloten");
+            Assert.False(UserDataHelper.Prefs_GetBool("personal_inbox_push", true));
+        }
+
+        [Fact]
+        public void ADrawnSignatureIsSentWithTheForm()
+        {
+            using var server = Home(d => d["Forms"][0]["Form"]["NeedsSignature"] = true);
+            Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection("105")));
+            App.WaitFor("hint=\"Bericht\"");
+            App.Tap("formSignatureBtn");
+            App.WaitFor("btnSave");
+            Device.Run(() =>
+            {
+                var pad = Screen.All(Device.Top.Window.DecorView).First(v => v.GetType().Name == "SignatureView");
+                foreach (var (a, x) in new[] { (Android.Views.MotionEventActions.Down, 10f), (Android.Views.MotionEventActions.Move, 80f), (Android.Views.MotionEventActions.Up, 150f) })
+                    pad.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(0, 0, a, x, x / 2, 0));
+            });
+            App.Tap("btnSave");
+            App.WaitFor("formSignatureBtn");
+            Device.Run(() =>
+            {
+                var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+                fields[0].Text = "Jan Jansen"; fields[1].Text = "jan@example.com"; fields[2].Text = "Graag bellen";
+                ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1);
+            });
+            App.Tap("btnSend");
+            App.WaitFor("Het formulier is verstuurd.");
+            var signature = server.Data["FormSubmissions"][0]["Form"]["Elements"].AsArray().Single(e => (string)e["Id"] == "form_signature");
+            Assert.StartsWith("iVBORw0KGgo", (string)signature["Data"]); // a PNG
+        }
+
+        static void Fill(params string[] texts) => Device.Run(() =>
+        {
+            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
+        });
+
+        [Fact]
+        public void LoginScreenSendsAnAccountRequest()
+        {
+            using var server = Home();
+            Setting("AppUseCombinedGroups", "1");
+            Setting("ThirdPartyLoginType", "1");
+            Setting("BossBasic", "1");
+            Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("register_btn");
+            App.Tap("register_btn");
+            App.WaitFor("hint=\"Voornaam\"");
+            Fill("Piet", "Puk", "piet@example.com", "0612345678");
+            App.Tap("Versturen");
+            for (int i = 0; i < 100 && server.Data["FormSubmissions"].AsArray().Count == 0; i++) System.Threading.Thread.Sleep(100);
+            var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
+            Assert.Contains("loginrequest", sent);
+            Assert.Contains("piet@example.com", sent);
+        }
+
+        [Fact]
+        public void SwimChildSettingsMakeTheChildTheDefaultProfile()
+        {
+            using var server = Home();
+            Open(ContentType.GymSyx, "Zwemles");
+            App.WaitFor("edittext_email");
+            App.Type("edittext_email", "ouder");
+            App.Type("edittext_password", "zwem123");
+            App.Tap("login_btn");
+            App.WaitFor("Tim Jansen");
+            App.Tap("Tim Jansen");
+            App.WaitFor("Zwemdiploma A");
+            Device.Run(() => Screen.PickMenu(Device.Top, "Instellingen"));
+            App.WaitFor("Profiel opslaan");
+            App.Tap("Profiel opslaan");
+            App.WaitFor("Je profiel is opgeslagen.");
+            Assert.NotEqual("", UserDataHelper.Prefs_GetString("syx_personid_default", ""));
+            Assert.Equal(UserDataHelper.Prefs_GetString("syx_personid_selected", "x"), UserDataHelper.Prefs_GetString("syx_personid_default", ""));
+        }
+
+        [Fact]
+        public void ClassBoardDetailImageOpensTheCarousel()
+        {
+            using var server = Home(d => d["Content"].AsArray().Single(c => (int)c["Id"] == 1601)["Object"]["ImageLarge"] = "artis.jpg");
+            Setting("ClassBoardSkipSocialLogin", "1");
+            Open(ContentType.ClassBoard, "Klassenbord", id: "112");
+            App.WaitFor("Groep 5");
+            App.Tap("linear_contact_row");
+            App.WaitFor("Vrijdag gaan we met de hele groep naar Artis.");
+            App.Tap("groupItemBottomStrip");
+            App.WaitFor("btn_ClassBoardDetail_Fab");
+            App.Tap("btn_ClassBoardDetail_Fab");
+            App.WaitFor("Button \"1/1\""); // one page per image
+        }
+    }
+}
