@@ -51,8 +51,8 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Setting("ThirdPartyLoginType", "1");
-            Setting("BossBasic", "1");
+            App.Setting("ThirdPartyLoginType", "1");
+            App.Setting("BossBasic", "1");
             App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
             App.WaitFor("login_btn");
             App.Type("edittext_email", "10234");
@@ -74,8 +74,8 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Setting("ThirdPartyLoginType", "1");
-            Setting("DixysBasic", "1");
+            App.Setting("ThirdPartyLoginType", "1");
+            App.Setting("DixysBasic", "1");
             App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
             App.WaitFor("url=https://members.example/login?app=1");
             Device.Run(() => AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Webkit.WebView>().First()
@@ -110,7 +110,7 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Setting("ClassBoardSkipSocialLogin", "1");
+            App.Setting("ClassBoardSkipSocialLogin", "1");
             ClassBoardSection();
             App.Open(ContentType.ClassBoard, "Klassenbord", "112");
 
@@ -194,20 +194,12 @@ namespace CMSApp.Tests
         {
             Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(InAppIntroActivity))));
             App.WaitFor("btnBegin");
-            Setting("AppLoadTitle", "App laden");
-            Setting("AppLoadIntro", "Wil je {0} ({1}) laden?");
+            App.Setting("AppLoadTitle", "App laden");
+            App.Setting("AppLoadIntro", "Wil je {0} ({1}) laden?");
             App.Tap("btnBegin");
             App.WaitFor("searchActivity_textview_homeActivity");
             App.Type("searchActivity_textview_homeActivity", term);
             App.Tap("searchActivity_imageview_btnSearch_homeActivity");
-        }
-
-        // A setting of the app's configuration, as the CMS would have configured it.
-        static void Setting(string key, string value)
-        {
-            var settings = Configuration.I.AppConfig.AppSettings;
-            settings.RemoveAll(k => k.Key == key);
-            settings.Add(new MobileCMS_DTO.Objects.KeyValue { Key = key, Value = value });
         }
     }
 }

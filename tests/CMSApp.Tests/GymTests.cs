@@ -9,19 +9,13 @@ namespace CMSApp.Tests
     // Gym and fitness jobs (F1-F13), opened as a menu tile opens them.
     public class GymTests
     {
-        static Server Home(System.Action<System.Text.Json.Nodes.JsonNode> edit = null)
-        {
-            var server = new Server(edit);
-            App.StartAtHome(server);
-            return server;
-        }
 
 
         [Fact]
         public void HeartRateTestGivesTheMaximumAndTheZones()
         {
-            using var server = Home();
-            Open(ContentType.GymTest, "Fitnesstests");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymTest, "Fitnesstests");
             App.WaitFor("gym_home_button2");
             App.Tap("gym_home_button2");
             App.WaitFor("gymsyx_leeftijdinput");
@@ -35,15 +29,15 @@ namespace CMSApp.Tests
         [Fact]
         public void ExercisesGoFromGroupToExerciseAndWorkoutsListTheirExercises()
         {
-            using var server = Home();
-            Open(ContentType.GymExercise, "Oefeningen");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymExercise, "Oefeningen");
             App.WaitFor("buttonExercises");
             App.Tap("buttonExercises");
             App.WaitFor("Benen");
             App.Row(1);
             App.WaitFor("Lunge");
             App.Row(1);
-            WaitForWebView("90 graden");
+            App.WaitForWebView("90 graden");
             AndroidHost.Device.Back();
             AndroidHost.Device.Back();
             AndroidHost.Device.Back();
@@ -57,72 +51,43 @@ namespace CMSApp.Tests
         [Fact]
         public void TipsGuidelinesOpenTheChosenTip()
         {
-            using var server = Home();
-            Open(ContentType.GymTips, "Tips");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymTips, "Tips");
             App.WaitFor("Richtlijnen");
             App.Tap("btnMap");
             App.WaitFor("Tussendoortjes");
             App.Row(0);
             App.WaitFor("WebView1");
-            WaitForWebView("fruit, noten of yoghurt");
+            App.WaitForWebView("fruit, noten of yoghurt");
         }
 
-        /// <summary>Sets app settings as a gym app's configuration would hold them.</summary>
-        static void Config(params string[] kv) => AndroidHost.Device.Run(() =>
-        {
-            var a = Configuration.I.AppConfig.AppSettings;
-            for (int i = 0; i < kv.Length; i += 2)
-            {
-                a.RemoveAll(k => k.Key == kv[i]);
-                a.Add(new MobileCMS_DTO.Objects.KeyValue(kv[i], kv[i + 1]));
-            }
-        });
 
-        /// <summary>Opens a section that the app's configuration holds, as its menu tile does.</summary>
-        static void Open(ContentType type, string name, string id = "900")
-        {
-            AddSection(type, name, id);
-            App.Open(type, name, id);
-        }
 
         static void AddSection(ContentType type, string name, string id) => AndroidHost.Device.Run(() =>
             Configuration.I.AppConfig.AppSections.Add(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
-
-        static string WaitForWebView(string text)
-        {
-            for (int i = 0; i < 150 && !WebViewText().Contains(text); i++) System.Threading.Thread.Sleep(100);
-            Assert.Contains(text, WebViewText());
-            return WebViewText();
-        }
-
-        static string WebViewText()
-        {
-            string r = "";
-            AndroidHost.Device.Run(() => r = string.Join("\n", AndroidHost.Screen.All(AndroidHost.Device.Top.Window.DecorView)
-                .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
-            return r;
-        }
 
         [Fact]
         public void PersonalInfoLogsInAndShowsTheMembersData()
         {
             // A Boss club logs in with the client number and the birth date.
-            using var server = Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
-            Config("ThirdPartyLoginType", "1", "BossBasic", "1", "SoftwareSocietyBasic", "0");
-            Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
+            App.Setting("ThirdPartyLoginType", "1");
+            App.Setting("BossBasic", "1");
+            App.Setting("SoftwareSocietyBasic", "0");
+            App.OpenNew(ContentType.GymInformationScreen, "Mijn gegevens");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "demo");
             App.Type("edittext_password", "01-01-1980");
             App.Tap("login_btn");
-            WaitForWebView("Demi de Vries");
+            App.WaitForWebView("Demi de Vries");
             Assert.Equal(5001, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
         }
 
         [Fact]
         public void SwimFamilyShowsAChildAndItsLessonGroup()
         {
-            using var server = Home();
-            Open(ContentType.GymSyx, "Zwemles");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymSyx, "Zwemles");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "ouder");
             App.Type("edittext_password", "zwem123");
@@ -137,16 +102,16 @@ namespace CMSApp.Tests
         [Fact]
         public void Synrgy360ShowsItsSectionsAsAMenu()
         {
-            using var server = Home();
-            Open(ContentType.Synrgy360, "Synrgy360");
+            using var server = App.Home();
+            App.OpenNew(ContentType.Synrgy360, "Synrgy360");
             App.WaitFor("Trainingen");
         }
 
         [Fact]
         public void NhnAppointmentsAreListedAfterTheLogin()
         {
-            using var server = Home();
-            Open(ContentType.GymAfsprakenNHNZiekenhuis, "Afspraken");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymAfsprakenNHNZiekenhuis, "Afspraken");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "lid");
             App.Type("edittext_password", "17-05-1990");
@@ -158,34 +123,34 @@ namespace CMSApp.Tests
         public void TechnoGymSignInOpensTheOAuthPageOnly()
         {
             // The mywellness sign-in is an OAuth2 page: the stand-in shows it and grants nothing.
-            using var server = Home();
-            Open(ContentType.TechnoGym, "TechnoGym");
+            using var server = App.Home();
+            App.OpenNew(ContentType.TechnoGym, "TechnoGym");
             App.WaitFor("LoginButton");
             App.Tap("LoginButton");
-            WaitForWebView("mywellness.com/oauth");
+            App.WaitForWebView("mywellness.com/oauth");
             Assert.Equal("", UserDataHelper.Prefs_GetString("technogym_userid", ""));
         }
 
         [Fact]
         public void LifeFitnessSignInOpensTheOAuthPageOnly()
         {
-            using var server = Home();
-            Open(ContentType.GymLifeFitness, "Life Fitness");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymLifeFitness, "Life Fitness");
             App.WaitFor("btnLogin");
             App.Tap("btnLogin");
-            WaitForWebView("lfconnect.example/oauth/authorize");
+            App.WaitForWebView("lfconnect.example/oauth/authorize");
             Assert.Equal("", UserDataHelper.Prefs_GetString("LFconnect_AccessToken", ""));
         }
 
         [Fact]
         public void GamesLoadTheirGame()
         {
-            using var server = Home();
-            Open(ContentType.GameMemory_Memory, "Memory");
-            WaitForWebView("games/Memory/");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GameMemory_Memory, "Memory");
+            App.WaitForWebView("games/Memory/");
             AndroidHost.Device.Back();
-            Open(ContentType.GameMemory_Puzzle, "Puzzel", "901");
-            WaitForWebView("games/Puzzle/");
+            App.OpenNew(ContentType.GameMemory_Puzzle, "Puzzel", id: "901");
+            App.WaitForWebView("games/Puzzle/");
         }
 
         /// <summary>Opens the lesson sign-up of the spinning class (content 1401) as its "book" button does.</summary>
@@ -207,8 +172,9 @@ namespace CMSApp.Tests
         [Fact]
         public void ALessonIsBookedAndCancelledOnTheServer()
         {
-            using var server = Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
-            Config("BossLesson", "1", "BossBasic", "1");
+            using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
+            App.Setting("BossLesson", "1");
+            App.Setting("BossBasic", "1");
             AddSection(ContentType.GymSchedule, "Lesrooster", "109");
             OpenLessonSignup(GymThirdPartyType.Boss);
             App.WaitFor("edittext_email");
@@ -231,8 +197,8 @@ namespace CMSApp.Tests
         [Fact]
         public void AClubPlannerBookingIsCancelledThroughTheOverviewsRemoveReservation()
         {
-            using var server = Home();
-            Config("ClubPlannerLesson", "1");
+            using var server = App.Home();
+            App.Setting("ClubPlannerLesson", "1");
             AddSection(ContentType.GymSchedule, "Lesrooster", "109");
             AndroidHost.Device.Run(() => { UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutInt("thirdparty_clientid", 5001); UserDataHelper.Prefs_EndEdit(); });
             OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);

@@ -118,6 +118,51 @@ namespace CMSApp.Tests
             return home;
         }
 
+        /// <summary>A new server (its data changed by edit first) and a fresh install on its home.</summary>
+        public static Server Home(Action<JsonNode> edit = null)
+        {
+            var server = new Server(edit);
+            StartAtHome(server);
+            return server;
+        }
+
+        /// <summary>A setting of the running configuration, as the CMS would have configured it.</summary>
+        public static void Setting(string key, string value) => Device.Run(() =>
+        {
+            var a = Configuration.I.AppConfig.AppSettings;
+            a.RemoveAll(k => k.Key == key);
+            a.Add(new MobileCMS_DTO.Objects.KeyValue(key, value));
+        });
+
+        /// <summary>Adds a section to the running configuration and opens it as its menu tile does.</summary>
+        public static void OpenNew(MobileCMS_DTO.ContentType type, string name, string data1 = null, MobileCMS_DTO.ContentType specific = default, string id = "900") => Device.Run(() =>
+        {
+            var s = new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific };
+            Configuration.I.AppConfig.AppSections.Add(s);
+            new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
+        });
+
+        /// <summary>Types into the shown text fields of the screen, in order.</summary>
+        public static void Fill(params string[] texts) => Device.Run(() =>
+        {
+            var fields = AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
+            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
+        });
+
+        /// <summary>Waits until a WebView on the screen holds text in its address or HTML; returns them.</summary>
+        public static string WaitForWebView(string text)
+        {
+            string r = "";
+            for (int i = 0; i < 150 && !r.Contains(text); i++)
+            {
+                if (i > 0) Thread.Sleep(100);
+                Device.Run(() => r = string.Join("\n", AndroidHost.Screen.All(Device.Top.Window.DecorView)
+                    .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
+            }
+            Assert.Contains(text, r);
+            return r;
+        }
+
         /// <summary>Opens a section as a tap on its menu tile does (SectionStarter).</summary>
         public static void Open(MobileCMS_DTO.ContentType type, string name, string id = "900") => Device.Run(() =>
             new SectionStarter(Device.Top, Device.Top.Intent).Start(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));

@@ -10,51 +10,20 @@ namespace CMSApp.Tests
     // Screens and Forms pages that were missing from the first commit (JOBS.md (a)), reached as a user reaches them.
     public class ScreensTests
     {
-        static Server Home(System.Action<System.Text.Json.Nodes.JsonNode> edit = null)
-        {
-            var server = new Server(edit);
-            App.StartAtHome(server);
-            return server;
-        }
 
-        /// <summary>Adds a section to the running configuration and opens it as its menu tile does.</summary>
-        static void Open(ContentType type, string name, string data1 = null, ContentType specific = default, string id = "960") => Device.Run(() =>
-        {
-            var s = new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific };
-            Configuration.I.AppConfig.AppSections.Add(s);
-            new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
-        });
 
         static void Pref(string key, string value) => Device.Run(() =>
         {
             UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutString(key, value); UserDataHelper.Prefs_EndEdit();
         });
 
-        static void Setting(string key, string value) => Device.Run(() =>
-        {
-            var a = Configuration.I.AppConfig.AppSettings;
-            a.RemoveAll(k => k.Key == key);
-            a.Add(new KeyValue(key, value));
-        });
 
-        static string WaitForWebView(string text)
-        {
-            string r = "";
-            for (int i = 0; i < 150 && !r.Contains(text); i++)
-            {
-                if (i > 0) System.Threading.Thread.Sleep(100);
-                Device.Run(() => r = string.Join("\n", Screen.All(Device.Top.Window.DecorView)
-                    .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
-            }
-            Assert.Contains(text, r);
-            return r;
-        }
 
         [Fact]
         public void AppViewerLoadsTheAppWhoseIdIsTyped()
         {
-            using var server = Home(d => d["Apps"][0]["Config"]["AppName"] = "Bekeken app");
-            Setting("IsAppViewer", "1");
+            using var server = App.Home(d => d["Apps"][0]["Config"]["AppName"] = "Bekeken app");
+            App.Setting("IsAppViewer", "1");
             Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(MainActivity))));
             // The viewer starts together with the menu that MainActivity opens on top of it.
             Device.WaitIdle();
@@ -69,10 +38,10 @@ namespace CMSApp.Tests
         [Fact]
         public void FitnessVoordeelpasShowsTheStoredCardData()
         {
-            using var server = Home();
+            using var server = App.Home();
             Pref("fitnessvoordeel_user", "FV-123");
             Pref("fitnessvoordeel_data", "Geldig tot 31-12-2027");
-            Open(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
+            App.OpenNew(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
             var screen = App.WaitFor("Geldig tot 31-12-2027");
             Assert.Contains("FV-123", screen);
         }
@@ -80,44 +49,44 @@ namespace CMSApp.Tests
         [Fact]
         public void KlikschemaOpensTheStoredPortal()
         {
-            using var server = Home();
+            using var server = App.Home();
             Pref("klikschema_url", "https://klikschema.example/portal");
-            Open(ContentType.GymKlikschemaLogin, "Klikschema");
-            WaitForWebView("https://klikschema.example/portal");
+            App.OpenNew(ContentType.GymKlikschemaLogin, "Klikschema");
+            App.WaitForWebView("https://klikschema.example/portal");
         }
 
         [Fact]
         public void LifestyleClubLoadsTheSectionsPage()
         {
-            using var server = Home();
-            Open(ContentType.GymClub, "Leefstijlclub", "https://club.example/leefstijl");
-            WaitForWebView("https://club.example/leefstijl");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymClub, "Leefstijlclub", "https://club.example/leefstijl");
+            App.WaitForWebView("https://club.example/leefstijl");
         }
 
         [Fact]
         public void SwimScoreByTrainingLoadsTheSectionsPage()
         {
-            using var server = Home();
-            Open(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining);
-            WaitForWebView("https://zwem.example/score");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining);
+            App.WaitForWebView("https://zwem.example/score");
         }
 
         [Fact]
         public void WeatherRadarWithoutAnAddressLoadsTheRadarSite()
         {
-            using var server = Home();
-            Open(ContentType.WeatherRadar, "Buienradar");
-            WaitForWebView("https://www.buienradar.nl/");
+            using var server = App.Home();
+            App.OpenNew(ContentType.WeatherRadar, "Buienradar");
+            App.WaitForWebView("https://www.buienradar.nl/");
         }
 
         [Fact]
         public void PersonalInboxShowsAReceivedPush()
         {
-            using var server = Home();
+            using var server = App.Home();
             Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
                 .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", "Morgen gesloten").PutExtra("extra", "{\"PI\":1}")));
             Device.WaitIdle();
-            Open(ContentType.PersonalInbox, "Berichten");
+            App.OpenNew(ContentType.PersonalInbox, "Berichten");
             App.WaitFor("Morgen gesloten");
             Assert.False(UserDataHelper.Prefs_GetBool("personal_inbox_push", true));
         }
@@ -125,7 +94,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ADrawnSignatureIsSentWithTheForm()
         {
-            using var server = Home(d => d["Forms"][0]["Form"]["NeedsSignature"] = true);
+            using var server = App.Home(d => d["Forms"][0]["Form"]["NeedsSignature"] = true);
             Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection("105")));
             App.WaitFor("hint=\"Bericht\"");
             App.Tap("formSignatureBtn");
@@ -150,24 +119,19 @@ namespace CMSApp.Tests
             Assert.StartsWith("iVBORw0KGgo", (string)signature["Data"]); // a PNG
         }
 
-        static void Fill(params string[] texts) => Device.Run(() =>
-        {
-            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
-            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
-        });
 
         [Fact]
         public void LoginScreenSendsAnAccountRequest()
         {
-            using var server = Home();
-            Setting("AppUseCombinedGroups", "1");
-            Setting("ThirdPartyLoginType", "1");
-            Setting("BossBasic", "1");
-            Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            using var server = App.Home();
+            App.Setting("AppUseCombinedGroups", "1");
+            App.Setting("ThirdPartyLoginType", "1");
+            App.Setting("BossBasic", "1");
+            App.OpenNew(ContentType.GymInformationScreen, "Mijn gegevens");
             App.WaitFor("register_btn");
             App.Tap("register_btn");
             App.WaitFor("hint=\"Voornaam\"");
-            Fill("Piet", "Puk", "piet@example.com", "0612345678");
+            App.Fill("Piet", "Puk", "piet@example.com", "0612345678");
             App.Tap("Versturen");
             for (int i = 0; i < 100 && server.Data["FormSubmissions"].AsArray().Count == 0; i++) System.Threading.Thread.Sleep(100);
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
@@ -178,8 +142,8 @@ namespace CMSApp.Tests
         [Fact]
         public void SwimChildSettingsMakeTheChildTheDefaultProfile()
         {
-            using var server = Home();
-            Open(ContentType.GymSyx, "Zwemles");
+            using var server = App.Home();
+            App.OpenNew(ContentType.GymSyx, "Zwemles");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "ouder");
             App.Type("edittext_password", "zwem123");
@@ -198,9 +162,9 @@ namespace CMSApp.Tests
         [Fact]
         public void ClassBoardDetailImageOpensTheCarousel()
         {
-            using var server = Home(d => d["Content"].AsArray().Single(c => (int)c["Id"] == 1601)["Object"]["ImageLarge"] = "artis.jpg");
-            Setting("ClassBoardSkipSocialLogin", "1");
-            Open(ContentType.ClassBoard, "Klassenbord", id: "112");
+            using var server = App.Home(d => d["Content"].AsArray().Single(c => (int)c["Id"] == 1601)["Object"]["ImageLarge"] = "artis.jpg");
+            App.Setting("ClassBoardSkipSocialLogin", "1");
+            App.OpenNew(ContentType.ClassBoard, "Klassenbord", id: "112");
             App.WaitFor("Groep 5");
             App.Tap("linear_contact_row");
             App.WaitFor("Vrijdag gaan we met de hele groep naar Artis.");

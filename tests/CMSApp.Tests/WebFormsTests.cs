@@ -11,12 +11,6 @@ namespace CMSApp.Tests
     // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
     public class WebFormsTests
     {
-        /// <summary>Adds a section to the running app's configuration and opens it as a tile tap does.</summary>
-        static void OpenNew(ContentType type, string name, string data1 = null, string id = "950")
-        {
-            Device.Run(() => Configuration.I.AppConfig.AppSections.Add(new AppSection { Id = id, Name = name, SectionType = type, Data1 = data1 }));
-            Open(id);
-        }
 
         /// <summary>Opens a configured section as a tap on its menu tile does (SectionStarter).</summary>
         static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
@@ -31,12 +25,6 @@ namespace CMSApp.Tests
             Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(Device.Top, intent));
         });
 
-        /// <summary>Types into the shown text fields of the screen, in order.</summary>
-        static void Fill(params string[] texts) => Device.Run(() =>
-        {
-            var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
-            for (int i = 0; i < texts.Length; i++) fields[i].Text = texts[i];
-        });
 
         [Fact]
         public void FilteredSearchPicksACategoryAndListsItsEvents()
@@ -71,7 +59,7 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            OpenNew(ContentType.OnlineAppointments, "Afspraken", "https://afspraken.example/algemeen");
+            App.OpenNew(ContentType.OnlineAppointments, "Afspraken", "https://afspraken.example/algemeen", id: "950");
             App.WaitFor("url=https://afspraken.example/centrum");
         }
 
@@ -82,7 +70,7 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             Open("105");
             App.WaitFor("hint=\"Bericht\"");
-            Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
+            App.Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
             Device.Run(() => ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1));
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
@@ -96,10 +84,10 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            OpenNew(ContentType.Webshop_MiraLor, "Menu", "https://menu.example/shop");
+            App.OpenNew(ContentType.Webshop_MiraLor, "Menu", "https://menu.example/shop", id: "950");
             App.WaitFor("url=https://menu.example/shop/id=" + UserDataHelper.Prefs_GetString("miraLor_hash", "?"));
             Device.Back();
-            OpenNew(ContentType.School_Contact, "Oudergesprek", "https://gesprek.example/?s=1", "951");
+            App.OpenNew(ContentType.School_Contact, "Oudergesprek", "https://gesprek.example/?s=1", id: "951");
             var hash = Helper.PasswordHash(UserDataHelper.Prefs_GetString("schoolGesprek_hash", "?"));
             App.WaitFor("url=https://gesprek.example/?s=1&h=" + hash);
             Assert.Contains(hash, server.Data["ThirdPartyData"].ToJsonString());
@@ -110,9 +98,9 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            OpenNew(ContentType.ContactForm, "Contactformulier");
+            App.OpenNew(ContentType.ContactForm, "Contactformulier", id: "950");
             App.WaitFor("hint=\"Bericht\"");
-            Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
+            App.Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
             App.Tap("Versturen");
             App.WaitFor("verstuurd");
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
@@ -127,7 +115,7 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             Start(typeof(CustomForm_ApplyJobsActivity), "105");
             App.WaitFor("buttonUploadImage");
-            Fill("Anna", "de Vries", "anna@example.com", "Ik solliciteer graag.");
+            App.Fill("Anna", "de Vries", "anna@example.com", "Ik solliciteer graag.");
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
@@ -143,7 +131,7 @@ namespace CMSApp.Tests
             Configuration.I.CurrentContentObject = new ContentObject { Title = "Monteur", Val10 = "J-77" };
             Start(typeof(CustomForm_ApplyCarerixActivity));
             App.WaitFor("btnSend");
-            Fill("Kees", "Bakker", "kees@example.com", "linkedin.com/in/kees", "Graag!");
+            App.Fill("Kees", "Bakker", "kees@example.com", "linkedin.com/in/kees", "Graag!");
             App.Tap("btnSend");
             App.WaitFor(Device.Application.GetString(Resource.String.Label_Send));
             var apply = server.Data["JobApplications"].AsArray().Single().ToJsonString();
@@ -158,7 +146,7 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             Start(typeof(CustomForm_PlaceOrderActivity), "105", "[\"2x Spinning\",\"1x Yoga\"]");
             App.WaitFor("2x Spinning");
-            Fill("Bakkerij Kees", "Kees", "Bakker", "kees@example.com", "0612345678");
+            App.Fill("Bakkerij Kees", "Kees", "Bakker", "kees@example.com", "0612345678");
             App.Tap("btnSend");
             App.WaitFor(Device.Application.GetString(Resource.String.OrderPlace_EmailSent));
             App.Answer("positive");
@@ -175,7 +163,7 @@ namespace CMSApp.Tests
             Configuration.I.CurrentContentObject = new ContentObject { Title = "Tip", Val1 = "Tip een nieuwe klant" };
             Start(typeof(InfoFormActivity));
             App.WaitFor("Tip een nieuwe klant");
-            Fill("Klaas", "klaas@example.com", "0611111111", "Jan", "jan@example.com", "Zoekt een sportschool");
+            App.Fill("Klaas", "klaas@example.com", "0611111111", "Jan", "jan@example.com", "Zoekt een sportschool");
             App.Tap("btnSend");
             App.WaitFor(Device.Application.GetString(Resource.String.form_message));
             Assert.Contains("Zoekt een sportschool", server.Data["Prospects"].AsArray().Single().ToJsonString());
@@ -188,7 +176,7 @@ namespace CMSApp.Tests
             App.StartAtHome(server);
             Open("105");
             App.WaitFor("hint=\"Bericht\"");
-            Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
+            App.Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
             Device.Back();
