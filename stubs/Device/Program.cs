@@ -13,8 +13,9 @@ using Host = AndroidHost.Device;
 
 static class Program
 {
-    const string Help = "commands: tap <id|text> | type <id> <text> | row <i> [list-id] | back | dialog <button|item> | "
-        + "menu [item] | push <alert|\"alert\"> [extra] | wait [ms] | show | quit   (# comment)";
+    const string Help = "commands: tap <id|text|hint|type> [#n] | type <id|\"hint\"|n> <text> | stroke <view> x,y x,y.. | row <i> [list-id] | "
+        + "back | dialog <button|item> | menu [item] | link <url> | notifications | notification <i> | scan <text> | token | "
+        + "broadcast [local] <action> [key=value..] | start <activity> | push <alert|\"alert\"> [extra] | wait [ms] | show | quit   (# comment)";
     sealed class DeviceError : Exception { public DeviceError(string m) : base(m) { } }
     static IList<IMenuItem> menu;
     static int logSeen;
@@ -58,12 +59,72 @@ static class Program
             case "tap": Do(() => Tap(Find(rest))); break;
             case "type":
                 {
-                    var sp = rest.IndexOf(' ');
-                    var id = sp < 0 ? rest : rest.Substring(0, sp);
-                    var text = sp < 0 ? "" : rest.Substring(sp + 1);
-                    Do(() => { if (Find(id) is EditText t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
+                    string id, text; int cut;
+                    if (rest.StartsWith("\"") && (cut = rest.IndexOf('"', 1)) > 0) { id = rest.Substring(1, cut - 1); text = rest.Substring(cut + 1).TrimStart(); }
+                    else { var sp = rest.IndexOf(' '); id = sp < 0 ? rest : rest.Substring(0, sp); text = sp < 0 ? "" : rest.Substring(sp + 1); }
+                    Do(() => { if (Field(id) is EditText t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
                     break;
                 }
+            case "stroke":
+                {
+                    var p = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
+                    var pts = new List<(float, float)>();
+                    while (p.Count > 1 && Point(p[^1]) is (float, float) pt) { pts.Insert(0, pt); p.RemoveAt(p.Count - 1); }
+                    if (pts.Count < 2) return false;
+                    Do(() => { if (!Screen.Touch(Find(string.Join(" ", p)), pts.ToArray())) throw new DeviceError("the view takes no touch"); });
+                    break;
+                }
+            case "link":
+                if (rest == "") return false;
+                Do(() => (Screen.All(Top().Window.DecorView).OfType<Android.Webkit.WebView>().FirstOrDefault(w => w.IsShown)
+                    ?? throw new DeviceError("no web page on the screen")).FollowLink(rest));
+                break;
+            case "notifications":
+                lock (Host.Notifications) after = Host.Notifications.Count == 0 ? "Notifications: (none)" : string.Join(Environment.NewLine,
+                    Host.Notifications.Select((n, k) => "Notification [" + k + "] " + n.Title + " - " + n.Text));
+                return true;
+            case "notification":
+                {
+                    if (!int.TryParse(rest, out var k)) return false;
+                    Do(() =>
+                    {
+                        Android.App.Notification n;
+                        lock (Host.Notifications) n = k >= 0 && k < Host.Notifications.Count ? Host.Notifications[k] : throw new DeviceError("no notification " + k);
+                        n.ContentIntent?.Send();
+                        if (n.AutoCancel) lock (Host.Notifications) Host.Notifications.Remove(n);
+                    });
+                    break;
+                }
+            case "scan":
+                if (rest == "") return false;
+                ZXing.Mobile.MobileBarcodeScanner.NextResult = new ZXing.Result(rest, null, null, ZXing.BarcodeFormat.QR_CODE);
+                after = "Camera: the next scan sees QR code \"" + rest + "\"";
+                return true;
+            case "token":
+                Do(() => Host.SendBroadcast(new Android.Content.Intent("com.google.android.gms.iid.InstanceID")));
+                break;
+            case "broadcast":
+                {
+                    var p = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
+                    var local = p.Count > 0 && p[0] == "local";
+                    if (local) p.RemoveAt(0);
+                    if (p.Count == 0 || p.Skip(1).Any(x => x.IndexOf('=') <= 0)) return false;
+                    var intent = new Android.Content.Intent(p[0]);
+                    foreach (var x in p.Skip(1)) intent.PutExtra(x.Substring(0, x.IndexOf('=')), x.Substring(x.IndexOf('=') + 1));
+                    Do(() => { if (local) Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Host.Application).SendBroadcast(intent); else Host.SendBroadcast(intent); });
+                    break;
+                }
+            case "start":
+                if (rest == "") return false;
+                Do(() =>
+                {
+                    // An intent from outside names a registered screen; the screen on top starts it (a fragment screen in its host).
+                    var t = Host.App.GetTypes().FirstOrDefault(x => x.GetCustomAttribute<Android.App.ActivityAttribute>() is Android.App.ActivityAttribute a
+                        && (x.FullName == rest || x.Name == rest || a.Name == rest)) ?? throw new DeviceError("the app registers no activity '" + rest + "'");
+                    var intent = new Android.Content.Intent(Host.Application, t).AddFlags(Android.Content.ActivityFlags.NewTask);
+                    if (Host.Top != null) Host.Top.StartActivity(intent); else Host.Application.StartActivity(intent);
+                });
+                break;
             case "row":
                 {
                     var p = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -119,20 +180,43 @@ static class Program
 
     static Android.App.Activity Top() => Host.Top ?? throw new DeviceError("no activity is showing");
 
+    /// <summary>The shown view that matches (id name, text, hint or view type); "what #n" takes the n-th match (from 0).</summary>
     static View Find(string what)
     {
+        int n = 0, cut = what.LastIndexOf(" #", StringComparison.Ordinal);
+        if (cut > 0 && int.TryParse(what.Substring(cut + 2), out n)) what = what.Substring(0, cut).Trim(); else n = 0;
         if (what == "") throw new DeviceError("say which view");
-        var v = Screen.Find(Top(), what) ?? throw new DeviceError("no view '" + what + "' on the screen");
-        if (!v.IsShown) throw new DeviceError("'" + what + "' is not shown");
-        return v;
+        var all = Screen.FindAll(Top(), what);
+        if (all.Count == 0) throw new DeviceError("no view '" + what + "' on the screen");
+        var shown = all.Where(v => v.IsShown).ToList();
+        if (shown.Count == 0) throw new DeviceError("'" + what + "' is not shown");
+        return n >= 0 && n < shown.Count ? shown[n] : throw new DeviceError("no match #" + n + " of '" + what + "' (matches #0..#" + (shown.Count - 1) + ")");
     }
 
-    /// <summary>A touch goes to the view and, when it does not take it, to its parents; a list takes it as a row tap.</summary>
+    /// <summary>A text field: the n-th shown one of the open dialog, else of the screen, or found as views are.</summary>
+    static View Field(string what)
+    {
+        if (!int.TryParse(what, out var n)) return Find(what);
+        var root = Screen.Dialogs.Count > 0 ? Screen.Dialogs[^1].Window.DecorView : Top().Window.DecorView;
+        var fields = Screen.All(root).OfType<EditText>().Where(v => v.IsShown).ToList();
+        return n >= 0 && n < fields.Count ? fields[n] : throw new DeviceError("no text field " + n + " (fields 0.." + (fields.Count - 1) + ")");
+    }
+
+    static (float, float)? Point(string s)
+    {
+        var xy = s.Split(',');
+        var f = System.Globalization.CultureInfo.InvariantCulture;
+        return xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, f, out var x)
+            && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, f, out var y) ? (x, y) : null;
+    }
+
+    /// <summary>A touch (down, up) goes to the view and, when it does not take it or click, to its parents; a list
+    /// takes it as a row tap.</summary>
     static void Tap(View v)
     {
         for (var x = v; x != null; x = x.Parent as View)
         {
-            if (x.PerformClick() || x is Button || x is ImageButton) return;
+            if (Screen.Touch(x) || x.PerformClick() || x is Button || x is ImageButton) return;
             if (x.Parent is AdapterView av) { var p = av.GetPositionForView(x); av.PerformItemClick(x, p, av.GetItemIdAtPosition(p)); return; }
         }
     }

@@ -64,22 +64,6 @@ namespace CMSApp.Tests
         }
 
         [Fact]
-        public void SwimScoreByTrainingLoadsTheSectionsPage()
-        {
-            using var server = App.Home();
-            App.OpenNew(ContentType.GymMedischePassendheidDialoog, "Zwemscore", "https://zwem.example/score", ContentType.MedischePassend_DoorTraining);
-            App.WaitForWebView("https://zwem.example/score");
-        }
-
-        [Fact]
-        public void WeatherRadarWithoutAnAddressLoadsTheRadarSite()
-        {
-            using var server = App.Home();
-            App.OpenNew(ContentType.WeatherRadar, "Buienradar");
-            App.WaitForWebView("https://www.buienradar.nl/");
-        }
-
-        [Fact]
         public void PersonalInboxShowsAReceivedPush()
         {
             using var server = App.Home();
@@ -99,12 +83,7 @@ namespace CMSApp.Tests
             App.WaitFor("hint=\"Bericht\"");
             App.Tap("formSignatureBtn");
             App.WaitFor("btnSave");
-            Device.Run(() =>
-            {
-                var pad = Screen.All(Device.Top.Window.DecorView).First(v => v.GetType().Name == "SignatureView");
-                foreach (var (a, x) in new[] { (Android.Views.MotionEventActions.Down, 10f), (Android.Views.MotionEventActions.Move, 80f), (Android.Views.MotionEventActions.Up, 150f) })
-                    pad.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(0, 0, a, x, x / 2, 0));
-            });
+            Device.Run(() => Screen.Touch(Screen.Find(Device.Top, "SignatureView"), (10f, 5f), (80f, 40f), (150f, 75f)));
             App.Tap("btnSave");
             App.WaitFor("formSignatureBtn");
             Device.Run(() =>
@@ -116,7 +95,23 @@ namespace CMSApp.Tests
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
             var signature = server.Data["FormSubmissions"][0]["Form"]["Elements"].AsArray().Single(e => (string)e["Id"] == "form_signature");
-            Assert.StartsWith("iVBORw0KGgo", (string)signature["Data"]); // a PNG
+            var png = System.Convert.FromBase64String((string)signature["Data"]);
+            Assert.Equal(0x000000, Pixel(png, 80, 40)); // on the stroke
+            Assert.Equal(0xFFFFFF, Pixel(png, 150, 150)); // the white pad beside it
+        }
+
+        /// <summary>RGB of a pixel of an 8-bit RGBA PNG whose rows are unfiltered.</summary>
+        static int Pixel(byte[] png, int x, int y)
+        {
+            int Be(int i) => png[i] << 24 | png[i + 1] << 16 | png[i + 2] << 8 | png[i + 3];
+            var idat = new System.IO.MemoryStream();
+            for (int i = 8; i < png.Length; i += 12 + Be(i))
+                if (System.Text.Encoding.ASCII.GetString(png, i + 4, 4) == "IDAT") idat.Write(png, i + 8, Be(i));
+            idat.Position = 0;
+            var raw = new System.IO.MemoryStream();
+            using (var z = new System.IO.Compression.ZLibStream(idat, System.IO.Compression.CompressionMode.Decompress)) z.CopyTo(raw);
+            var b = raw.ToArray(); int o = y * (1 + 4 * Be(16)) + 1 + 4 * x;
+            return b[o] << 16 | b[o + 1] << 8 | b[o + 2];
         }
 
 

@@ -192,7 +192,19 @@ namespace AndroidHost
         }
         public static byte[] Bytes(Stream s) { if (s == null) return null; using var m = new MemoryStream(); s.CopyTo(m); s.Dispose(); return m.ToArray(); }
 
-        /// <summary>Drawable for an id: a color value gives a ColorDrawable, an image file a blank BitmapDrawable.</summary>
+        static XElement Xml(byte[] b) { try { return b.Length > 3 && (b[0] == '<' || b[0] == 0xEF && b[3] == '<') ? XDocument.Load(new MemoryStream(b)).Root : null; } catch { return null; } }
+        static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
+        /// <summary>A layer-list item: its android:drawable, else its shape as a GradientDrawable of the shape's solid colour.</summary>
+        static Android.Graphics.Drawables.Drawable Layer(XElement item)
+        {
+            if ((string)item.Attribute(A + "drawable") is string r) return Drawable(RefId(r));
+            var g = new Android.Graphics.Drawables.GradientDrawable();
+            if ((string)item.Descendants("solid").FirstOrDefault()?.Attribute(A + "color") is string c) g.SetColor(Color(c));
+            return g;
+        }
+
+        /// <summary>Drawable for an id: a color value gives a ColorDrawable, a layer-list XML file a LayerDrawable, an image
+        /// file a blank BitmapDrawable.</summary>
         public static Android.Graphics.Drawables.Drawable Drawable(int id)
         {
             if ((uint)id < 0x7f000000) return new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent);
@@ -201,6 +213,8 @@ namespace AndroidHost
             if (e != null) return new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(Color(e.Value)));
             var bytes = Bytes(File(k, n));
             if (bytes == null) return new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent) { ResId = id };
+            if (Xml(bytes) is XElement x && x.Name.LocalName == "layer-list")
+                return new Android.Graphics.Drawables.LayerDrawable(x.Elements("item").Select(Layer).ToArray()) { ResId = id, Name = n };
             var (w, h) = ImageSize(bytes);
             return new Android.Graphics.Drawables.BitmapDrawable(Android.Graphics.Bitmap.CreateBitmap(w, h, Android.Graphics.Bitmap.Config.Argb8888)) { ResId = id, Name = n };
         }

@@ -1,9 +1,11 @@
 // Stand-in for the device screen (Mono.Android host, public AndroidHost API): open dialogs, toasts, the view
-// tree rendered as text, finding views, answering dialogs and the options menu.
+// tree rendered as text, finding views, touching them, answering dialogs and the options menu.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -68,7 +70,7 @@ namespace AndroidHost
             if (v is CompoundButton cb && cb.Checked) st.Add("checked");
             if (v is EditText et && string.IsNullOrEmpty(et.Text) && !string.IsNullOrEmpty(et.Hint)) st.Add("hint=" + Q(et.Hint));
             if (v is ImageView iv && iv.Drawable != null) st.Add(iv.Drawable.Name != null ? "image=" + iv.Drawable.Name : "image");
-            if (v is Android.Webkit.WebView w) st.Add("url=" + (w.Url ?? "") + (w.Data != null ? " html=" + Q(w.Data.Length > 200 ? w.Data.Substring(0, 200) + "..." : w.Data) : ""));
+            if (v is Android.Webkit.WebView w) st.Add("url=" + (w.Url ?? "") + (w.Data != null ? " html=" + Q(PageText(w.Data)) : ""));
             if (v is DatePicker dp) st.Add($"date={dp.Year:D4}-{dp.Month + 1:D2}-{dp.DayOfMonth:D2}");
             if (v is Android.Support.V4.View.ViewPager vp && vp.Adapter != null) st.Add("page " + vp.CurrentItem + "/" + vp.Adapter.Count);
             if (st.Count > 0) sb.Append(" [").Append(string.Join(", ", st)).Append(']');
@@ -84,6 +86,9 @@ namespace AndroidHost
             }
             foreach (var c in Kids(v)) Line(sb, c, depth + 1);
         }
+        /// <summary>The text of a page as a browser shows it: tags, scripts and styles left out, entities decoded.</summary>
+        static string PageText(string html) => Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html,
+            @"<(script|style)\b.*?</\1\s*>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase), "<[^>]*>", " ")), @"\s+", " ").Trim();
         static IEnumerable<View> Kids(View v) { if (v is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) yield return g.GetChildAt(i); }
 
         static void RenderDialog(StringBuilder sb, Dialog d)
@@ -98,24 +103,44 @@ namespace AndroidHost
             foreach (var b in d.ButtonNames) sb.Append("  (").Append(b).AppendLine(")");
         }
 
-        /// <summary>A view of the activity or of an open dialog, by id name first, then by text.</summary>
-        public static View Find(Activity a, string idNameOrText)
+        /// <summary>A view of the activity or of an open dialog, by id name first, then by text, hint or view type.</summary>
+        public static View Find(Activity a, string idNameOrText) => FindAll(a, idNameOrText).FirstOrDefault();
+
+        /// <summary>Every view that matches as Find matches (id name, text, text in any case, hint, view type), shown ones first.</summary>
+        public static List<View> FindAll(Activity a, string what)
         {
             var roots = new List<View> { a.Window.DecorView };
             roots.AddRange(Dialogs.Select(d => d.ContentView).Where(v => v != null));
             var all = roots.SelectMany(All).ToList();
-            bool Shown(View v) => v.IsShown;
-            return all.Where(v => Res.IdName(v.Id) == idNameOrText).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault()
-                ?? all.Where(v => v is TextView t && t.Text == idNameOrText).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault()
-                ?? all.FirstOrDefault(v => v is TextView t && string.Equals(t.Text?.Trim(), idNameOrText.Trim(), StringComparison.OrdinalIgnoreCase));
+            foreach (var match in new Func<View, bool>[] { v => Res.IdName(v.Id) == what, v => v is TextView t && t.Text == what,
+                v => v is TextView t && string.Equals(t.Text?.Trim(), what.Trim(), StringComparison.OrdinalIgnoreCase),
+                v => v is EditText e && e.Hint == what, v => v.GetType().Name == what })
+            {
+                var found = all.Where(match).OrderBy(v => v.IsShown ? 0 : 1).ToList();
+                if (found.Count > 0) return found;
+            }
+            return new List<View>();
         }
 
-        /// <summary>A finger tap on a view: the nearest view (itself or an ancestor) that handles clicks gets the
-        /// click; inside an adapter view's row the row is clicked (ItemClick).</summary>
+        /// <summary>A finger on a view: down at the first point, moves, up at the last (one point, or none: a tap
+        /// at its middle), through its touch listener and OnTouchEvent. False when the view does not take the down.</summary>
+        public static bool Touch(View v, params (float x, float y)[] points)
+        {
+            if (points.Length == 0) points = new[] { (v.Width / 2f, v.Height / 2f) };
+            MotionEvent E(MotionEventActions a, (float x, float y) p) => MotionEvent.Obtain(0, 0, a, p.x, p.y, 0);
+            if (!v.DispatchTouchEvent(E(MotionEventActions.Down, points[0]))) return false;
+            foreach (var p in points.Skip(1).Take(points.Length - 2)) v.DispatchTouchEvent(E(MotionEventActions.Move, p));
+            v.DispatchTouchEvent(E(MotionEventActions.Up, points[points.Length - 1]));
+            return true;
+        }
+
+        /// <summary>A finger tap on a view: the nearest view (itself or an ancestor) that takes the touch or handles
+        /// clicks gets it; inside an adapter view's row the row is clicked (ItemClick).</summary>
         public static bool Tap(View v)
         {
             for (var x = v; x != null; x = x.Parent as View)
             {
+                if (Touch(x)) return true;
                 if (x.HasClick && x.Enabled) return x.PerformClick();
                 if (x.Parent is AdapterView av) { int i = av.GetPositionForView(x); return av.PerformItemClick(x, i, av.GetItemIdAtPosition(i)); }
             }
