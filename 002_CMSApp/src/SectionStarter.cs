@@ -70,8 +70,9 @@ namespace CMSApp
 		{
 			// Null means the section cannot be opened, and Start then does nothing.
 			if (section.SectionType == MobileCMS_DTO.ContentType.UNDEFINED) return null;
-            Intent intent = ActivityHelper.ConvertToActivityIntent(Context, ActivityHelper.GetIntent(section.SectionType, section, Context));
+            Intent intent = ActivityHelper.GetIntent(section.SectionType, section, Context);
             if (intent == null) return null;
+            intent = ActivityHelper.ConvertToActivityIntent(Context, intent);
             Starter starter = new Starter();
 			starter.Modefier = OverrideAppSettings;
 

@@ -172,11 +172,21 @@ namespace CMSApp.Tests
         [Fact]
         public void ALessonIsBookedAndCancelledOnTheServer()
         {
+            // Lesson filter (FilterList section) -> lesson list -> the lesson's detail -> its book button.
             using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
             App.Setting("BossLesson", "1");
             App.Setting("BossBasic", "1");
-            AddSection(ContentType.GymSchedule, "Lesrooster", "109");
-            OpenLessonSignup(GymThirdPartyType.Boss);
+            AndroidHost.Device.Run(() =>
+            {
+                var s = new MobileCMS_DTO.Objects.AppSection { Id = "109", Name = "Lesrooster", SectionType = ContentType.FilterList, DesignTemplate = "lesson1", DesignDetailTemplate = "detail1" };
+                Configuration.I.AppConfig.AppSections.Add(s);
+                new SectionStarter(AndroidHost.Device.Top, AndroidHost.Device.Top.Intent).Start(s);
+            });
+            App.WaitFor("Categorie | Alle");
+            App.Tap("btnSearch");
+            App.WaitFor("Spinning | Maandag");
+            App.Row(0);
+            BookButton();
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "demo");
             App.Type("edittext_password", "01-01-1980");
@@ -185,13 +195,21 @@ namespace CMSApp.Tests
             App.Row(0);
             for (int i = 0; i < 50 && Bookings(server).Count == 0; i++) System.Threading.Thread.Sleep(100);
             Assert.Equal(501, (int)Bookings(server).Single()["LessonId"]);
-            OpenLessonSignup(GymThirdPartyType.Boss);
+            BookButton();
             App.WaitFor("04 January 2027");
             App.Row(0);
             for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
             App.Answer("positive");
             for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
             Assert.Empty(Bookings(server));
+        }
+
+        static void BookButton()
+        {
+            App.WaitFor("#contentdetail_favoritibutton \"");
+            App.Tap("contentdetail_favoritibutton");
+            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Answer("positive");
         }
 
         [Fact]

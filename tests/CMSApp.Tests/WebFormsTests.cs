@@ -26,6 +26,22 @@ namespace CMSApp.Tests
         });
 
 
+        /// <summary>Opens the job of the vacancies (a JobList section) from its list; returns the detail's page.</summary>
+        static string OpenJob()
+        {
+            Device.Run(() =>
+            {
+                var s = new AppSection { Id = "113", Name = "Vacatures", SectionType = ContentType.JobList, DesignTemplate = "job1", DesignDetailTemplate = "detail1" };
+                Configuration.I.AppConfig.AppSections.Add(s);
+                new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
+            });
+            App.WaitFor("Categorie | Alle");
+            App.Tap("btnSearch");
+            App.WaitFor("Sportinstructeur");
+            App.Row(0);
+            return App.WaitForWebView("<h1>");
+        }
+
         [Fact]
         public void FilteredSearchPicksACategoryAndListsItsEvents()
         {
@@ -37,6 +53,11 @@ namespace CMSApp.Tests
             App.WaitFor("Cultuur");
             App.Tap("Cultuur");
             App.WaitFor("Categorie | Cultuur");
+            // An explicit "Alle maanden" is the untouched default.
+            App.Row(0, "listFilters");
+            App.WaitFor("Alle maanden");
+            App.Tap("Alle maanden");
+            App.WaitFor("btnSearch");
             App.Tap("btnSearch");
             var screen = App.WaitFor("Open podium");
             Assert.DoesNotContain("Wintertoernooi", screen);
@@ -113,7 +134,10 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Start(typeof(CustomForm_ApplyJobsActivity), "105");
+            App.Setting("JobApplyCarerix", "0");
+            var job = OpenJob();
+            Assert.Contains("<h1>Sportinstructeur</h1><p class=\"sub\">Fitness - Amsterdam</p>", job);
+            App.Tap("contentdetail_favoritibutton1");
             App.WaitFor("buttonUploadImage");
             App.Fill("Anna", "de Vries", "anna@example.com", "Ik solliciteer graag.");
             App.Tap("btnSend");
@@ -128,8 +152,9 @@ namespace CMSApp.Tests
         {
             using var server = new Server();
             App.StartAtHome(server);
-            Configuration.I.CurrentContentObject = new ContentObject { Title = "Monteur", Val10 = "J-77" };
-            Start(typeof(CustomForm_ApplyCarerixActivity));
+            App.Setting("JobApplyCarerix", "1");
+            OpenJob();
+            App.Tap("contentdetail_favoritibutton3");
             App.WaitFor("btnSend");
             App.Fill("Kees", "Bakker", "kees@example.com", "linkedin.com/in/kees", "Graag!");
             App.Tap("btnSend");

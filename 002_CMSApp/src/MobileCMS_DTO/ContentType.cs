@@ -8,9 +8,9 @@ namespace MobileCMS_DTO
         Unknown = -1,
         None = 0,
         ContentList = 1, ContentDetail = 2, Contents = 3, News = 4, PreviewList = 6,
-        // Event and job lists carry the numbers the content list checks (140, 180); their result
-        // lists are the same sections (EventSection, JobSection).
-        GenericList = 7, FilterList = 8, EventList = 140, JobList = 180, Location = 11, Link = 12,
+        // Lesson, event and job lists carry the numbers the content list checks (10000, 140, 180);
+        // their result lists are the same sections (GymLessonRequests, EventSection, JobSection).
+        GenericList = 7, FilterList = 10000, EventList = 140, JobList = 180, Location = 11, Link = 12,
         Poll = 13, SettingsNew = 14, Favorite = 15, ContactForm = 16, OnlineAppointments = 17,
         Category = 18, Chat = 19, ChatMessage = 220, ClassBoard = 21, InstructorList = 22, Newsboard = 23,
         RegistrationListForEachTraining = 24, BranchIntroduction = 25, GymTest = 26, GymExercise = 27,
@@ -24,14 +24,15 @@ namespace MobileCMS_DTO
         PhotoGallery = 61, Gallery = 62, GalleryGrid = 63, Albums = 64, Postcards = 65, NewsPagePhoto = 66,
         TextImageList = 67, Board = 69, EventSection = EventList, JobSection = JobList,
         ContactSection = 73, LocationSection = 74, LocationZipCode = 75, GenericListSection = 76,
-        GymInstructorSection = 77, GymTrainingSection = 78, GymTrainingsTimes = 79, GymSchedule = 80,
-        GymLesson = 81, GymLessonRequests = 82, Lesson_Boss = 83, Lesson_Boss2 = 84, Lesson_Dixys = 85,
+        GymInstructorSection = 77, GymTrainingSection = 78, GymTrainingsTimes = 79, GymSchedule = FilterList,
+        GymLesson = 81, GymLessonRequests = FilterList, Lesson_Boss = 83, Lesson_Boss2 = 84, Lesson_Dixys = 85,
         Lesson_ClubPlanner = 86, Lesson_Logifit = 87, Lesson_Velrivel = 88, Lesson_ControlPlus = 89,
         UsersGroups = 90, USR_CATEGORY = 91, ProfileImage = 92, Mail = 93, Folder = 94, Generic = 95,
-        WelkNieuwsItem1 = 96, WelkNieuwsItem2 = 97, MeeldenInsurance_REMOVED = 98, SWIMSYX_MYPAGE = 99,
+        WelkNieuwsItem1 = 96, WelkNieuwsItem2 = JobList, MeeldenInsurance_REMOVED = 98, SWIMSYX_MYPAGE = 99,
         UNDEFINED = 100,
         // Names the detail screen uses for the routed section types it shows: a news item is shown
-        // by the News section, an article by the ContentDetail page, an agenda item by the EventList.
+        // by the News section, an article by the ContentDetail page, an agenda item by the EventList,
+        // a lesson (GymSchedule) by the FilterList and a job (WelkNieuwsItem2) by the JobList.
         NewsItem = News, Article = ContentDetail, Agenda = EventList,
         // What a section shows within its type (AppSection.ContentSpecificValue).
         GymlessonsSection = 90000, Scheduled = 90001, AgendaContent = 90002, FotoAlbum = 90003,

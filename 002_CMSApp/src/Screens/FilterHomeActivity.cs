@@ -22,7 +22,7 @@ namespace CMSApp
 	{
 		class Filter
 		{
-			public string Key, Label, Value, Id;
+			public string Key, Label, Value, Id, All;
 		}
 
 		AppSection section;
@@ -95,7 +95,7 @@ namespace CMSApp
 
 		void Add (string key, int label, string all)
 		{
-			filters.Add (new Filter { Key = key, Label = GetString (label), Value = all });
+			filters.Add (new Filter { Key = key, Label = GetString (label), Value = all, All = all });
 		}
 
 		void Refresh ()
@@ -140,6 +140,9 @@ namespace CMSApp
 				return;
 			Filter filter = filters [requestCode - 1];
 			filter.Value = data.GetStringExtra ("SelectedValue");
+			// The picker's first entry ("Alle maanden", "Alle dagen", "Alle") is the untouched default.
+			if (filter.Value == GetString (Resource.String.calendar_month) || filter.Value == GetString (Resource.String.calendar_day) || filter.Value == GetString (Resource.String.all))
+				filter.Value = filter.All;
 			filter.Id = null;
 			if (filter.Key == "category")
 				filter.Id = categories.Where (c => c.Name == filter.Value).Select (c => c.ContribId.ToString ()).FirstOrDefault ();
