@@ -26,7 +26,7 @@ using MobileCMSWebservice = Velrivel.CMSApi.MobileCMSWebservice;
 
 namespace CMSApp
 {
-	[Activity (Label = "TabActivity", Theme = "@style/CustomTheme", NoHistory = true)]
+	[Activity (Label = "TabActivity", Theme = "@style/CustomTheme")]
 	public class MainActivity : 
         BaseFragmentActivity
 	{
@@ -177,7 +177,8 @@ namespace CMSApp
 								bool IsSelectingInterestzones = Velrivel.CMSApi.UserDataHelper.Prefs_GetBool ("IsSelectingInterestZones", false);
 
 								if (!IsSelectingInterestzones) { 
-									LoadLayout (bundle);
+									if (!LoadedLayout)
+										LoadLayout (bundle);
 
 									Intent izIntent = new Intent (this, typeof(InterestZonesActivity));
 									izIntent.PutExtra ("CustomTitle", "1");	
@@ -270,11 +271,12 @@ namespace CMSApp
 
             if (requestCode == 1)
             {
-                // Makes OnResume rebuild the layout from here on, once a branch has been chosen.
+                // Lets OnResume build the layout, if none was built yet, once a branch has been chosen.
                 ReturnedFromResult = true;
 
 				if (!ShouldCloseMainForLayout ()) {
-					LoadLayout (null);
+					if (!LoadedLayout)
+						LoadLayout (null);
 					Finish ();
 				}					
 			}
@@ -675,7 +677,9 @@ namespace CMSApp
             // completes asynchronously.
             CheckRegistrationID();
 
-            if (ReturnedFromResult)
+            Android.Support.V4.Content.LocalBroadcastManager.GetInstance(this).RegisterReceiver(receiver, filter);
+
+            if (ReturnedFromResult && !LoadedLayout)
                 LoadLayout(null);
         }
 

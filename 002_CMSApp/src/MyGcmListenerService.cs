@@ -80,6 +80,7 @@ namespace CMSApp
                 Velrivel.CMSApi.UserDataHelper.Prefs_PutBool("personal_inbox_push", true);
                 Velrivel.CMSApi.UserDataHelper.Prefs_PutBool("show_notification_icon", true);
                 Velrivel.CMSApi.UserDataHelper.Prefs_EndEdit();
+                Velrivel.Forms.MessagesOverviewPage.AddMessage(alert);
             }
             ApplicationInfo applicationInfo;
             try

@@ -80,14 +80,19 @@ namespace CMSApp.Tests
         }
 
         [Fact]
-        public void PersonalInboxShowsAReceivedPush()
+        public void PersonalInboxShowsEveryReceivedPush()
         {
             using var server = App.Home();
-            Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
-                .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", "Morgen gesloten").PutExtra("extra", "{\"PI\":1}")));
-            Device.WaitIdle();
+            foreach (var alert in new[] { "Morgen gesloten", "Les verzet", "Nieuw rooster" })
+            {
+                Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
+                    .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", alert).PutExtra("extra", "{\"PI\":1}")));
+                Device.WaitIdle();
+            }
             App.OpenNew(ContentType.PersonalInbox, "Berichten");
-            App.WaitFor("Morgen gesloten");
+            var inbox = App.WaitFor("Nieuw rooster");
+            Assert.Contains("Morgen gesloten", inbox);
+            Assert.Contains("Les verzet", inbox);
             Assert.False(UserDataHelper.Prefs_GetBool("personal_inbox_push", true));
         }
 

@@ -80,16 +80,31 @@ namespace CMSApp.Tests
             using var server = new Server();
             App.StartAtHome(server);
             SetMenuType("0");
+            Configuration.I.SelectedBranch = null;
+            Device.Run(() => UserDataHelper.Prefs_Remove("branchSerialized"));
             LaunchFromSplash();
+            App.WaitFor("Kies je vestiging");
             App.DismissDialogs();
+            App.Row(0);
             var tabs = App.WaitFor("Kerstconcert");
             Assert.IsType<MainActivity>(Device.Top);
             Assert.DoesNotContain("Social media", tabs);
+            App.Row(0);
+            App.WaitFor("contentdetail_webview");
+            Device.Back();
+            App.WaitFor("Kerstconcert");
             App.Tap("Meer");
             var more = App.WaitFor("Social media");
             Assert.Contains("Chat", more);
             App.Tap("Instellingen");
             App.WaitFor("Vestiging kiezen");
+            Device.Back();
+            App.WaitFor("Social media");
+            // The beacon SDK's region broadcast reaches the tab home while it is in front.
+            bool heard = false;
+            Device.Run(() => heard = Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Device.Top)
+                .SendBroadcast(new Intent(RalvoBex.BeaconEventReceiver.EnterRegionAction)));
+            Assert.True(heard);
         }
 
         [Fact]

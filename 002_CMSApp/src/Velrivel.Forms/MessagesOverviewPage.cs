@@ -8,26 +8,24 @@ using MobileCMS_DTO.Helpers;
 namespace Velrivel.Forms
 {
 	/// <summary>
-	/// Personal inbox: the push messages received, newest first. The push handlers keep only the
-	/// last one (prefs last_alert, last_alertdate); this page adds it to its own list (pref
-	/// personal_inbox_messages) when it opens, and clears the "new message" flags.
+	/// Personal inbox: the personal-inbox push messages received, newest first, which the push
+	/// handlers add (AddMessage) to pref personal_inbox_messages as they arrive. Opening it clears
+	/// the "new message" flags.
 	/// </summary>
 	public class MessagesOverviewPage : ContentPage
 	{
+		public static void AddMessage (string alert)
+		{
+			var messages = ObjectSerializer.DeserializeObject<List<string>> (UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty)) ?? new List<string> ();
+			messages.Insert (0, DateTime.Now.ToString ("g") + "\n" + alert);
+			UserDataHelper.Prefs_PutString ("personal_inbox_messages", ObjectSerializer.SerializeObject (messages));
+		}
+
 		public MessagesOverviewPage (AppSection section)
 		{
 			var context = Android.App.Application.Context;
 			Title = context.GetString (CMSApp.Resource.String.messages_title);
-			string json = UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty);
-			var messages = (string.IsNullOrEmpty (json) ? null : ObjectSerializer.DeserializeObject<List<string>> (json)) ?? new List<string> ();
-			string alert = UserDataHelper.Prefs_GetString ("last_alert", string.Empty);
-			if (!string.IsNullOrEmpty (alert)) {
-				string entry = new DateTime (UserDataHelper.Prefs_GetLong ("last_alertdate", 0)).ToString ("g") + "\n" + alert;
-				if (messages.Count == 0 || messages [0] != entry) {
-					messages.Insert (0, entry);
-					UserDataHelper.Prefs_PutString ("personal_inbox_messages", ObjectSerializer.SerializeObject (messages));
-				}
-			}
+			var messages = ObjectSerializer.DeserializeObject<List<string>> (UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty)) ?? new List<string> ();
 			var layout = new StackLayout { Padding = 12 };
 			if (messages.Count == 0)
 				layout.Children.Add (new Label { Text = context.GetString (CMSApp.Resource.String.nopush_message) });

@@ -224,6 +224,7 @@ namespace PushSharp.ClientSample.MonoForAndroid
 				UserDataHelper.Prefs_PutBool ("personal_inbox_push", true);
 				UserDataHelper.Prefs_PutBool ("show_notification_icon", true);
 				UserDataHelper.Prefs_EndEdit ();
+				Velrivel.Forms.MessagesOverviewPage.AddMessage (alert);
 			}
 
 			ApplicationInfo applicationInfo;
