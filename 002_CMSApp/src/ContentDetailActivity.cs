@@ -127,9 +127,7 @@ namespace CMSApp
 
             if (Configuration.I.GetValue("ChildSectionsInMainMenu") == "0" || isMultiMedia)
             {
-                // AppSection is dereferenced here without a null check, while LoadControls checks
-                // it for null.
-                if (AppSection.ChildSections.Count != 0)
+                if (AppSection != null && AppSection.ChildSections.Count != 0)
                 {
                     InitSubMenu();
                 }

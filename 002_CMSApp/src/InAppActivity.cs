@@ -69,7 +69,7 @@ namespace CMSApp
 			ImageView imgLogo = FindViewById<ImageView> (Resource.Id.imgLogo);
 
 			if (AppId != -1) {
-				string url = "http://www.appcontent.example/app/"+AppId.ToString()+"/app_icon@2x.png";
+				string url = VelrivelAppsUrl+AppId.ToString()+"/app_icon@2x.png";
 				HttpImageToImageViewDownloader imageDownloader = HttpImageToImageViewDownloader.Create (this, url, imgLogo);
 				imageDownloader.DownloadImage_ASync (delegate(int UID, ImageObjects.ImageStatus status) {
 				});
@@ -86,12 +86,24 @@ namespace CMSApp
 			
 		}
 		 
+		// An ultimate app viewer that starts this screen sets itself here and the screen takes it
+		// over: its GetMods, its fields and its GetModVal then stand for AppViewerModefiers,
+		// FillModefier and GetModVal.
+		internal static UltimateAppViewerActivity Viewer;
+		UltimateAppViewerActivity viewer;
+
 		void LoadModifiers ()
+		{
+			viewer = Viewer;
+			Viewer = null;
+			LoadModifiers (viewer != null ? viewer.Mods : Velrivel.CMSApi.Configuration.I.GetValue ("AppViewerModefiers"), FillModefier);
+		}
+
+		internal static void LoadModifiers (string modList, Func<string, string> fillModefier)
 		{
 			modifiers.Clear ();
 			// Comma-separated entries, each either a bare key name or "key:NAME|type:TYPE". A part
 			// inside the pipe form without ':' makes Substring throw, since IndexOf returns -1.
-			string modList = Velrivel.CMSApi.Configuration.I.GetValue ("AppViewerModefiers");
 			if (!string.IsNullOrEmpty (modList)) {
 				// AppViewerModefiers is gevuld.
 				List<string> mods = modList.Split (',').ToList<string> ();
@@ -120,7 +132,7 @@ namespace CMSApp
 					}
 					
 					//vul modifier met waarde van overervingen class
-					string templateValue = FillModefier (newMod.KeyName);
+					string templateValue = fillModefier (newMod.KeyName);
 					// Only a non-empty template value sets Input; a modifier without Input is
 					// skipped by ApplyModefiers, so it leaves the config untouched.
 					if (!string.IsNullOrEmpty (templateValue)) {
@@ -132,11 +144,14 @@ namespace CMSApp
 		}
 
 		/// <summary>
-		/// Override point for subclasses. Here the only value ever returned is "1" for
-		/// AppUseTestEnvironment, and only when UseTestEnvironment is set.
+		/// Override point for subclasses. For an ultimate app viewer it is what the viewer's field
+		/// holds; else the only value ever returned is "1" for AppUseTestEnvironment, and only when
+		/// UseTestEnvironment is set.
 		/// </summary>
 		protected virtual string FillModefier (string Key)
 		{
+			if (viewer != null)
+				return viewer.FieldValue (Key);
 			if (UseTestEnvironment) {
 				if (Key == "AppUseTestEnvironment") {
 					return "1";
@@ -401,7 +416,7 @@ namespace CMSApp
 
 			// The shortcut always uses the xhdpi icon, whatever the screen density. A failed
 			// download throws here, because ByteCount is read on a null bitmap.
-			Bitmap sampleBitmap = GetImageBitmapFromUrl (string.Format("http://www.appcontent.example/app/{0}/drawable-xhdpi/app_icon.png", appId));
+			Bitmap sampleBitmap = GetImageBitmapFromUrl (string.Format(VelrivelAppsUrl + "{0}/drawable-xhdpi/app_icon.png", appId));
 
 			System.Console.WriteLine ("BYTE COUNT: " +  sampleBitmap.ByteCount);
 
@@ -459,7 +474,7 @@ namespace CMSApp
 		
 		protected virtual string GetModVal(string Key, string Val) {
 			//  als modefier details worden behandel is hier een plek voor.
-			return Val;
+			return viewer != null ? viewer.ModVal (Key, Val) : Val;
 		}
 		private class Modifier {
 			//KeyName:...|type:...|NAME:...|DESC:...|DEFAULT:...|PLACEHOLDER:...|INPUT:text|
@@ -470,7 +485,9 @@ namespace CMSApp
 		}
 		
 		
-		static string VelrivelAppsUrl = "http://www.appcontent.example/app/";
+		// Where the apps' files are: the setting AppContentUrl of the configuration that is loaded
+		// when this screen is made (the container's own), else the fixed address.
+		string VelrivelAppsUrl = string.IsNullOrEmpty (Configuration.I.GetValue ("AppContentUrl")) ? "http://www.appcontent.example/app/" : Configuration.I.GetValue ("AppContentUrl");
 		
 		/// <summary>
 		/// The source URLs are built from the currently loaded AppId, which ViewApp has just set to

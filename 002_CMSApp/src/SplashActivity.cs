@@ -65,7 +65,8 @@ namespace CMSApp
             bool isInAppWithAppSaved = UserDataHelper.Prefs_GetBool("IsInAppWithAppSaved", false);
             if (isInAppWithAppSaved)
             {
-                var smallImageViewBitmap = GetImageBitmapFromUrl("http://www.app-assets.example/app/" + Velrivel.CMSApi.Configuration.I.AppConfig.AppId + "/drawable-xhdpi/logo.png");
+                string appContentUrl = Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl");
+                var smallImageViewBitmap = GetImageBitmapFromUrl((appContentUrl == string.Empty ? "http://www.app-assets.example/app/" : appContentUrl) + Velrivel.CMSApi.Configuration.I.AppConfig.AppId + "/drawable-xhdpi/logo.png");
                 smallImageView.SetImageBitmap(smallImageViewBitmap);
             }
 

@@ -2,7 +2,7 @@
 // (WCF, basic HTTP binding) and MobileCMSWebservice.asmx (ASMX), both SOAP 1.1. It answers every
 // operation the app calls from a JSON data file that it loads at start and writes back whenever a
 // request stores something (forms, bookings, contributions, poll answers, push registrations,
-// accounts).
+// accounts). It also serves each app's files (icon, logo) from the data, as the app content host.
 // usage: CMSServer --port 8080 --data sample-data.json
 using System;
 using System.Collections.Generic;
@@ -52,6 +52,23 @@ namespace CMSServer
         static void Handle(HttpListenerContext ctx, Operations ops, Store store)
         {
             string path = ctx.Request.Url.AbsolutePath;
+            // An app's files (icon, logo) under /app/<AppId>/[<folder>/]<name>: the app's "Files"
+            // in the data, by name (base64).
+            var parts = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+            if (ctx.Request.HttpMethod == "GET" && parts.Length > 2 && parts[0] == "app")
+            {
+                string file;
+                lock (store)
+                    file = Store.Str(store.All("Apps").FirstOrDefault(a => Store.Str(a["AppId"]) == parts[1])?["Files"]?[parts[^1]]);
+                ctx.Response.StatusCode = file == null ? 404 : 200;
+                Console.WriteLine(path + " -> " + ctx.Response.StatusCode);
+                if (file != null)
+                {
+                    ctx.Response.ContentType = "image/png";
+                    ctx.Response.OutputStream.Write(Convert.FromBase64String(file));
+                }
+                return;
+            }
             if (ctx.Request.HttpMethod != "POST")
             {
                 ctx.Response.StatusCode = 404;

@@ -153,23 +153,39 @@ namespace CMSApp.Tests
         }
 
         // G2: choosing the app loads its configuration from the server (WCF GetAppConfig, WS
-        // DownloadAndroidSettings) and applies it. Saving it and starting MainActivity come after the
-        // launcher shortcut, whose icon is downloaded from the fixed branding host, which this
-        // device cannot reach (see the report).
+        // DownloadAndroidSettings), takes its icon and logo from the app content address (setting
+        // AppContentUrl), saves the configuration and opens the installed app's menu.
         [Fact]
-        public void ChoosingAnAppLoadsItsConfigurationFromTheServer()
+        public void ChoosingAnAppInstallsItAndOpensItsMenu()
         {
-            using var server = new Server(d => d["Apps"][0]["Config"]["AppName"] = "Testschool");
+            using var server = new Server(d => d["Apps"][0]["Config"]["AppSections"][0]["Name"] = "Schoolnieuws");
             App.StartAtHome(server);
             SearchApps("Amsterdam");
+            App.Setting("AppContentUrl", server.Url + "app/");
             App.WaitFor("CMSApp demo");
             App.Tap("CMSApp demo");
             App.WaitFor("Wil je CMSApp demo (Amsterdam) laden?");
             App.Answer("positive");
-            var end = System.DateTime.Now.AddSeconds(10);
-            while (Configuration.I.AppConfig.AppName != "Testschool" && System.DateTime.Now < end)
-                System.Threading.Thread.Sleep(100);
-            Assert.Equal("Testschool", Configuration.I.AppConfig.AppName);
+            App.WaitFor("Schoolnieuws");
+            Assert.True(UserDataHelper.Prefs_GetBool("IsInAppConfigSaved", false));
+        }
+
+        // G3: an ultimate app viewer (started by no screen, so started directly) loads the typed
+        // app with what its modifier fields hold: the Delivery viewer's RefreshAppconfigFromServer
+        // (0) replaces the app's own (1) in the saved configuration.
+        [Fact]
+        public void UltimateAppViewerSavesTheLoadedAppWithItsModifiers()
+        {
+            using var server = new Server();
+            App.StartAtHome(server);
+            App.Setting("AppContentUrl", server.Url + "app/");
+            Device.Run(() => new ActivityStarter(Device.Top).StartActivity(new Android.Content.Intent(Device.Top, typeof(UltimateAppViewerActivityDelivery))));
+            App.WaitFor("RefreshAppconfigFromServer");
+            App.Type("txtAppCode", "1");
+            App.Tap("btnStartApp");
+            App.WaitFor("Nieuws");
+            var saved = System.IO.File.ReadAllText(UserDataHelper.Prefs_GetString("fileNameAppConfig", ""));
+            Assert.Equal("0", Configuration.I.DeserializeAppConfig(saved).AppSettings.Find(k => k.Key == "RefreshAppconfigFromServer").Value);
         }
 
         // G4: the app starter (referenced by no screen, so started directly) offers the store page of

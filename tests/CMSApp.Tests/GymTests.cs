@@ -73,7 +73,6 @@ namespace CMSApp.Tests
             using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
             App.Setting("ThirdPartyLoginType", "1");
             App.Setting("BossBasic", "1");
-            App.Setting("SoftwareSocietyBasic", "0");
             App.OpenNew(ContentType.GymInformationScreen, "Mijn gegevens");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "demo");
@@ -105,6 +104,8 @@ namespace CMSApp.Tests
             using var server = App.Home();
             App.OpenNew(ContentType.Synrgy360, "Synrgy360");
             App.WaitFor("Trainingen");
+            App.Tap("Trainingen");
+            App.WaitFor("Kracht en core");
         }
 
         [Fact]

@@ -31,6 +31,7 @@ namespace CMSApp
 				return;
 			}
 			FindViewById (Resource.Id.StartingAppProgressBar).Visibility = ViewStates.Visible;
+			InAppActivity.Viewer = this as UltimateAppViewerActivity;
 			Intent intent = new Intent (Base, typeof(InAppActivity));
 			intent.PutExtra ("appidIntent", appId);
 			StartActivity_ForceNewWindow (intent);

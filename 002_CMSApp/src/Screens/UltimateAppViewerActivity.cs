@@ -6,8 +6,9 @@ namespace CMSApp
 {
 	/// <summary>
 	/// App viewer with editable modifiers: GetMods lists them ("key:NAME|type:TYPE", comma
-	/// separated); each gets a field under the app code, filled with FillModefier(key).
-	/// GetModValue gives the typed value of a field, GetModVal the value to use for it.
+	/// separated), read by InAppActivity's LoadModifiers; each gets a field under the app code,
+	/// filled with FillModefier(key). When the app is started, InAppActivity takes the fields' values
+	/// (GetModValue) as the modifiers' values and GetModVal as the value to put in the configuration.
 	/// </summary>
 	public class UltimateAppViewerActivity : AppViewerActivity
 	{
@@ -17,19 +18,18 @@ namespace CMSApp
 		{
 			base.OnCreate (bundle);
 			LinearLayout panel = FindViewById<LinearLayout> (Resource.Id.modpanel);
-			foreach (string mod in (GetMods () ?? string.Empty).Split (',')) {
-				string key = null;
-				foreach (string part in mod.Split ('|'))
-					if (part.StartsWith ("key:"))
-						key = part.Substring (4);
-				if (string.IsNullOrEmpty (key))
-					continue;
+			InAppActivity.LoadModifiers (GetMods (), key => {
 				panel.AddView (new TextView (Base) { Text = key });
 				var field = new EditText (Base) { Text = FillModefier (key) ?? string.Empty };
 				panel.AddView (field);
 				fields [key] = field;
-			}
+				return field.Text;
+			});
 		}
+
+		internal string Mods => GetMods ();
+		internal string FieldValue (string Key) => GetModValue (Key);
+		internal string ModVal (string Key, string Val) => GetModVal (Key, Val);
 
 		protected virtual string FillModefier (string Key)
 		{

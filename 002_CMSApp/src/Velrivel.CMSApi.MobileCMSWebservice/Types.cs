@@ -25,7 +25,7 @@ namespace Velrivel.CMSApi.MobileCMSWebservice
 
     public enum GymThirdPartyType
     {
-        NoType, Boss, SoftwareSociety, Boss_2012, Milato, Dixys, ClubPlanner, Logifit, Velrivel, ControlPlus,
+        NoType = int.MaxValue, Boss = 1, SoftwareSociety, Boss_2012, Milato, Dixys, ClubPlanner, Logifit, Velrivel, ControlPlus,
         Basecamp, Direct365, ClubPlanet, ExercitiaVisimo, PerfectStudio, Ingenium, FysiogeconnectCrebas,
         ClubPlaner, ClubPlanerPXL,
     }
@@ -34,7 +34,7 @@ namespace Velrivel.CMSApi.MobileCMSWebservice
 
     public enum ThirdPartyDataType
     {
-        None, NoType, Gymdata, Boss2, Boss2School, SoftwareSociety, FitnessVoordeel, Klikschema, KlikSchema,
+        None, NoType = int.MaxValue, Gymdata = 2, Boss2, Boss2School, SoftwareSociety, FitnessVoordeel, Klikschema, KlikSchema,
         Clubplanner, ClubPlanner, Logifit, Velrivel, Schedule, ParentLogin, SingleLogin, SchoolGesprek,
     }
 

@@ -90,7 +90,7 @@ namespace Velrivel.CMSApi
         {
             if (key == "ServiceUrl" && !string.IsNullOrEmpty(ServiceUrlOverride))
                 return ServiceUrlOverride;
-            return AppConfig?.AppSettings?.Find(k => k.Key == key)?.Value;
+            return AppConfig?.AppSettings?.Find(k => k.Key == key)?.Value ?? string.Empty;
         }
 
         public bool GetValue_Bool(string key)
