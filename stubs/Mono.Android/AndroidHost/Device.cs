@@ -42,6 +42,8 @@ namespace AndroidHost
         {
             if (Looper.MainLooper != null) { Run(Kill); Looper.MainLooper.Quit(); Looper.MainLooper = null; }
             App = app; DataDir = dataDir; Directory.CreateDirectory(dataDir);
+            // Personal (MyDocuments) is the app's files folder, as on Android.
+            System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Android.OS.Environment.Dir("files").AbsolutePath);
             Res.App = app; Prefs.Reset(); Application = null;
             lock (services) services.Clear();
             lock (receivers) receivers.Clear();
