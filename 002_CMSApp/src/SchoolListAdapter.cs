@@ -90,7 +90,8 @@ namespace CMSApp
 
                 // The icon URL is built from AppId; status rows with AppId -1 still request an
                 // icon, which is then hidden.
-                string imgurl = "http://www.appicons.example/app/" + items[position].AppId + "/app_icon@2x.png";
+                string appContentUrl = Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl");
+                string imgurl = (appContentUrl == string.Empty ? "http://www.appicons.example/app/" : appContentUrl) + items[position].AppId + "/app_icon@2x.png";
 
                 HttpImageToImageViewDownloader.Create(this.context, imgurl, image).DownloadImage_ASync(new ImageObjects.ImageDownloadedDelegate((a, b) => {
                 }));

@@ -122,7 +122,9 @@ static class Program
                     var t = Host.App.GetTypes().FirstOrDefault(x => x.GetCustomAttribute<Android.App.ActivityAttribute>() is Android.App.ActivityAttribute a
                         && (x.FullName == rest || x.Name == rest || a.Name == rest)) ?? throw new DeviceError("the app registers no activity '" + rest + "'");
                     var intent = new Android.Content.Intent(Host.Application, t).AddFlags(Android.Content.ActivityFlags.NewTask);
-                    if (Host.Top != null) Host.Top.StartActivity(intent); else Host.Application.StartActivity(intent);
+                    if (Host.Top != null) Host.Top.StartActivity(intent);
+                    else if (typeof(Android.App.Activity).IsAssignableFrom(t)) Host.Application.StartActivity(intent);
+                    else throw new DeviceError("'" + rest + "' is a fragment screen: it opens in its host activity, so start it while the app is running");
                 });
                 break;
             case "row":
