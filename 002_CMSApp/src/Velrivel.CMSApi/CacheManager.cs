@@ -65,15 +65,7 @@ namespace Velrivel.CMSApi
                 {
                     if (e.Error != null || e.Result?.ContentItems == null)
                         return;
-                    var items = new List<ContentObject>();
-                    foreach (var content in e.Result.ContentItems)
-                    {
-                        var item = ObjectSerializer.DeserializeObject<ContentObject>(content.ContentObject);
-                        if (item == null)
-                            continue;
-                        item.ContentId = content.Id;
-                        items.Add(item);
-                    }
+                    var items = Velrivel.Core.PCL.WS.ContentObjects(e.Result.ContentItems);
                     File.WriteAllText(SectionFile(section.Id), ObjectSerializer.SerializeObject(items));
                     var images = items.Where(i => !string.IsNullOrEmpty(i.ImageLarge)).Select(i => DataHelper.GetImagePath(section, i)).ToList();
                     Task.Run(() => Download(images));

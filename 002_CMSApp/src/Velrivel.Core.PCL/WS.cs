@@ -32,22 +32,23 @@ namespace Velrivel.Core.PCL
             request.Hash = Helper.PasswordHash(section.Id + Configuration.I.AppConfig.AppId + branch);
             var wcf = Helper.GetWcfService();
             wcf.GetContentItemsCompleted += (s, e) =>
-            {
-                var items = new List<ContentObject>();
-                if (e.Error == null && e.Result?.ContentItems != null)
-                {
-                    foreach (var content in e.Result.ContentItems)
-                    {
-                        var item = ObjectSerializer.DeserializeObject<ContentObject>(content.ContentObject);
-                        if (item == null)
-                            continue;
-                        item.ContentId = content.Id;
-                        items.Add(item);
-                    }
-                }
-                onLoaded(items);
-            };
+                onLoaded(e.Error == null && e.Result?.ContentItems != null ? ContentObjects(e.Result.ContentItems) : new List<ContentObject>());
             wcf.GetContentItemsAsync(request);
+        }
+
+        // The items of a GetContentItems answer, each with its content id; unreadable ones are left out.
+        internal static List<ContentObject> ContentObjects(MobileCMSServiceReference.Content[] contents)
+        {
+            var items = new List<ContentObject>();
+            foreach (var content in contents)
+            {
+                var item = ObjectSerializer.DeserializeObject<ContentObject>(content.ContentObject);
+                if (item == null)
+                    continue;
+                item.ContentId = content.Id;
+                items.Add(item);
+            }
+            return items;
         }
     }
 }
