@@ -14,8 +14,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ChatShowsRoomsAndMessagesButNoSendPanelWithoutSocialLogin()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.Chat, "Chat", "107");
             var rooms = App.WaitFor("Algemeen");
             Assert.Contains("Wil je inloggen zodat anderen je profiel kunnen zien?", rooms);
@@ -31,8 +30,7 @@ namespace CMSApp.Tests
         [Fact]
         public void SocialLoginFromTheChatIsRefusedAndNothingIsStored()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.Chat, "Chat", "107");
             App.WaitFor("Wil je inloggen");
             App.Answer("positive");
@@ -49,8 +47,7 @@ namespace CMSApp.Tests
         [Fact]
         public void MemberLoginRefusesAWrongBirthDateAndStoresTheClientIdOfAKnownMember()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("ThirdPartyLoginType", "1");
             App.Setting("BossBasic", "1");
             App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
@@ -72,8 +69,7 @@ namespace CMSApp.Tests
         [Fact]
         public void WebLoginOpensTheClubsPageAndStoresTheMemberItReturns()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("ThirdPartyLoginType", "1");
             App.Setting("DixysBasic", "1");
             App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
@@ -88,8 +84,7 @@ namespace CMSApp.Tests
         [Fact]
         public void SwimSchoolLoginRefusesAWrongPasswordAndStoresThePersonId()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.GymSyx, "Zwemles");
             App.WaitFor("login_btn");
             App.Type("edittext_email", "ouder");
@@ -108,8 +103,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ClassBoardShowsGroupItemAndCommentsAndAsksForSignInToLike()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("ClassBoardSkipSocialLogin", "1");
             ClassBoardSection();
             App.Open(ContentType.ClassBoard, "Klassenbord", "112");
@@ -128,8 +122,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ClassBoardGroupNeedsASocialLoginUnlessSkipped()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             ClassBoardSection();
             App.Open(ContentType.ClassBoard, "Klassenbord", "112");
             App.WaitFor("Groep 5");
@@ -146,8 +139,7 @@ namespace CMSApp.Tests
         [Fact]
         public void InAppSearchListsTheMatchingApps()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             SearchApps("Amsterdam");
             Assert.Contains("[0] CMSApp demo | AMSTERDAM", App.WaitFor("CMSApp demo"));
         }
@@ -158,8 +150,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ChoosingAnAppInstallsItAndOpensItsMenu()
         {
-            using var server = new Server(d => d["Apps"][0]["Config"]["AppSections"][0]["Name"] = "Schoolnieuws");
-            App.StartAtHome(server);
+            using var server = App.Home(d => d["Apps"][0]["Config"]["AppSections"][0]["Name"] = "Schoolnieuws");
             SearchApps("Amsterdam");
             App.Setting("AppContentUrl", server.Url + "app/");
             App.WaitFor("CMSApp demo");
@@ -176,8 +167,7 @@ namespace CMSApp.Tests
         [Fact]
         public void UltimateAppViewerSavesTheLoadedAppWithItsModifiers()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("AppContentUrl", server.Url + "app/");
             Device.Run(() => new ActivityStarter(Device.Top).StartActivity(new Android.Content.Intent(Device.Top, typeof(UltimateAppViewerActivityDelivery))));
             App.WaitFor("RefreshAppconfigFromServer");
@@ -193,8 +183,7 @@ namespace CMSApp.Tests
         [Fact]
         public void AppStarterOpensTheStorePageOfAnAppThatIsNotInstalled()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Device.Run(() => Device.Top.StartActivity(new Android.Content.Intent(Device.Top, typeof(AppStarterActivity))
                 .PutExtra("ProcessName", "com.example.fitapp").PutExtra("AppName", "FitApp").PutExtra("HeaderImage", "icon")));
             App.WaitFor("StartAppButton");

@@ -11,8 +11,7 @@ namespace CMSApp.Tests
         [Fact]
         public void NewsListShowsTheItemsAndATapOpensTheDetail()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Tap("Nieuws");
             App.WaitFor("Kerstconcert");
             App.Row(0);
@@ -24,8 +23,7 @@ namespace CMSApp.Tests
         [Fact]
         public void AboutPageShowsItsItemInTheTemplate()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Tap("Over ons");
             Assert.Contains("<h1>Over ons</h1>", Html());
             // The item's form opens from the button under the page.
@@ -37,8 +35,7 @@ namespace CMSApp.Tests
         [Fact]
         public void AgendaGroupsTheEventsByDateAndATapShowsTheEvent()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             OpenEventsByDate();
             var screen = App.WaitFor("Open podium");
             Assert.True(screen.IndexOf("16 January") < screen.IndexOf("Wintertoernooi") && screen.IndexOf("Wintertoernooi") < screen.IndexOf("6 February"));
@@ -52,8 +49,7 @@ namespace CMSApp.Tests
         [Fact]
         public void AStarredEventShowsInTheFavoritesList()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             OpenEventsByDate();
             App.WaitFor("Wintertoernooi");
             App.Tap("Wintertoernooi");
@@ -70,8 +66,7 @@ namespace CMSApp.Tests
         [Fact]
         public void MapShowsTheLocationsAndItsInfoWindowOpensTheContact()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Tap("Locaties");
             // The markers are the locations of the chosen branch (Centrum) and those of no branch.
             var map = App.WaitFor("Sportpark Oost (Amsterdam) >");
@@ -84,8 +79,7 @@ namespace CMSApp.Tests
         [Fact]
         public void GalleryShowsThePhotosAndAThumbnailOpensTheCarousel()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Tap("Fotoalbum");
             App.WaitFor("PreviewView");
             AndroidHost.Device.Run(() => AndroidHost.Screen.Tap(AndroidHost.Screen.All(AndroidHost.Device.Top.Window.DecorView).First(v => v.GetType().Name == "PreviewView")));

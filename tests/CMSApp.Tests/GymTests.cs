@@ -86,14 +86,7 @@ namespace CMSApp.Tests
         public void SwimFamilyShowsAChildAndItsLessonGroup()
         {
             using var server = App.Home();
-            App.OpenNew(ContentType.GymSyx, "Zwemles");
-            App.WaitFor("edittext_email");
-            App.Type("edittext_email", "ouder");
-            App.Type("edittext_password", "zwem123");
-            App.Tap("login_btn");
-            App.WaitFor("Tim Jansen");
-            App.Tap("Tim Jansen");
-            App.WaitFor("Zwemdiploma A");
+            App.OpenSwimChild();
             App.Tap("Diploma B, dinsdag 17:00");
             App.WaitFor("lessonName");
         }

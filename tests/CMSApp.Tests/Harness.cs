@@ -142,6 +142,19 @@ namespace CMSApp.Tests
             new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
         });
 
+        /// <summary>Opens a swim-school family section, logs in as the sample parent and opens the child Tim Jansen.</summary>
+        public static void OpenSwimChild()
+        {
+            OpenNew(MobileCMS_DTO.ContentType.GymSyx, "Zwemles");
+            WaitFor("edittext_email");
+            Type("edittext_email", "ouder");
+            Type("edittext_password", "zwem123");
+            Tap("login_btn");
+            WaitFor("Tim Jansen");
+            Tap("Tim Jansen");
+            WaitFor("Zwemdiploma A");
+        }
+
         /// <summary>Types into the shown text fields of the screen, in order.</summary>
         public static void Fill(params string[] texts) => Device.Run(() =>
         {

@@ -10,17 +10,15 @@ namespace CMSApp.Tests
         [Fact]
         public void TheHomeFetchesTheServersConfigurationAndKeepsIt()
         {
-            using var server = new Server(d => d["Apps"][0]["Config"]["AppSettings"].AsArray()
+            using var server = App.Home(d => d["Apps"][0]["Config"]["AppSettings"].AsArray()
                 .Add(new System.Text.Json.Nodes.JsonObject { ["Key"] = "MenuBackgroundAlpha", ["Value"] = "0.42" }));
-            App.StartAtHome(server);
             Assert.Contains("0.42", UserDataHelper.Prefs_GetString("LatestAppConfig", ""));
         }
 
         [Fact]
         public void BmiTestGivesTheIndexAndItsAdvice()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.GymTest, "Fitnesstests");
             App.WaitFor("gym_home_button1");
             App.Tap("gym_home_button1");

@@ -143,14 +143,7 @@ namespace CMSApp.Tests
         public void SwimChildSettingsMakeTheChildTheDefaultProfile()
         {
             using var server = App.Home();
-            App.OpenNew(ContentType.GymSyx, "Zwemles");
-            App.WaitFor("edittext_email");
-            App.Type("edittext_email", "ouder");
-            App.Type("edittext_password", "zwem123");
-            App.Tap("login_btn");
-            App.WaitFor("Tim Jansen");
-            App.Tap("Tim Jansen");
-            App.WaitFor("Zwemdiploma A");
+            App.OpenSwimChild();
             Device.Run(() => Screen.PickMenu(Device.Top, "Instellingen"));
             App.WaitFor("Profiel opslaan");
             App.Tap("Profiel opslaan");

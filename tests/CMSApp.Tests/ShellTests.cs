@@ -40,8 +40,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ALaunchThatDiedBeforeTheSplashClearsTheCacheOnTheNextStart()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             var junk = Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "broken.img");
             File.WriteAllText(junk, "x");
             Device.Run(() => UserDataHelper.Prefs_PutInt("RestartAttemptNumber", 1));
@@ -54,8 +53,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ASecondStartGoesStraightToTheHomeOfTheSavedBranch()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Relaunch();
             var home = App.WaitFor("Over ons");
             Assert.DoesNotContain("Kies je vestiging", home);
@@ -68,8 +66,7 @@ namespace CMSApp.Tests
         [Fact]
         public void TheMenuGridOpensTheTappedSection()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Tap("Instellingen");
             App.WaitFor("Vestiging kiezen");
         }
@@ -77,8 +74,7 @@ namespace CMSApp.Tests
         [Fact]
         public void TheTabHomeShowsFourSectionsAndMoreForTheRest()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             SetMenuType("0");
             Configuration.I.SelectedBranch = null;
             Device.Run(() => UserDataHelper.Prefs_Remove("branchSerialized"));
@@ -110,8 +106,7 @@ namespace CMSApp.Tests
         [Fact]
         public void TheFlyoutHomeOpensASectionFromItsDrawer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             SetMenuType("10");
             LaunchFromSplash();
             App.DismissDialogs();
@@ -125,8 +120,7 @@ namespace CMSApp.Tests
         [Fact]
         public void APushIsStoredNotifiedAndShownWhenItsNotificationIsTapped()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Push("Morgen gesloten", "{\"PI\":1}");
             Device.WaitIdle();
             Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
@@ -145,8 +139,7 @@ namespace CMSApp.Tests
         [Fact]
         public void TheStartRegistersForPushAndATokenRefreshRegistersTheDeviceAtTheServer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             var deviceId = UserDataHelper.Prefs_GetString("DeviceId", "");
             Assert.NotEqual("", deviceId);
             Assert.StartsWith("APA91", UserDataHelper.Prefs_GetString("pushtoken", ""));
@@ -177,8 +170,7 @@ namespace CMSApp.Tests
         [Fact]
         public void TheHomeShareButtonSendsTheStoreLinksFromTheServer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             AndroidHost.Screen.PickMenu(Device.Top, "Delen");
             var sent = Device.Log.Last(l => l.Contains("android.intent.action.SEND"));
             Assert.Contains("https://apps.example/android/cmsapp-demo", sent);
@@ -187,8 +179,7 @@ namespace CMSApp.Tests
         [Fact]
         public void SettingsChangeTheBranch()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.SettingsNew, "Instellingen");
             App.WaitFor("button_branch");
             App.Tap("button_branch");
@@ -201,8 +192,7 @@ namespace CMSApp.Tests
         [Fact]
         public void LoggingOutInTheSettingsForgetsTheBranchAndAsksAgain()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Open(ContentType.SettingsNew, "Instellingen");
             App.WaitFor("button_logout");
             App.Tap("button_logout");
@@ -215,8 +205,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ASectionWithChildSectionsShowsThemAsASubMenuThatOpensThem()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Configuration.I.GetAppSection("102").ChildSections = new() {
                 new MobileCMS_DTO.Objects.AppSection { Id = "121", Name = "Fitnesstests", SectionType = ContentType.GymTest },
                 new MobileCMS_DTO.Objects.AppSection { Id = "122", Name = "Verborgen", SectionType = ContentType.GymTest, PublishToApp = false } };
@@ -227,12 +216,14 @@ namespace CMSApp.Tests
             App.WaitFor("gym_home_button1");
         }
 
+        // The server offers one interest group (a USR_CATEGORY item), Zwemmen.
+        static void AddInterestGroup(System.Text.Json.Nodes.JsonNode d) => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+            "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}"));
+
         [Fact]
         public void InterestGroupsChosenInTheSettingsAreKeptForPush()
         {
-            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
-                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
-            App.StartAtHome(server);
+            using var server = App.Home(AddInterestGroup);
             App.Open(ContentType.SettingsNew, "Instellingen");
             App.WaitFor("button_childs");
             App.Tap("button_childs");
@@ -245,9 +236,7 @@ namespace CMSApp.Tests
         [Fact]
         public void AnInterestZonesAppAsksForTheZonesOnceAtTheStart()
         {
-            using var server = new Server(d => d["Contrib"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
-                "{\"Id\":51,\"AppId\":1,\"ContentType\":\"USR_CATEGORY\",\"ContentTypeId\":91,\"Object\":{\"ContribId\":51,\"Name\":\"Zwemmen\"}}")));
-            App.StartAtHome(server);
+            using var server = App.Home(AddInterestGroup);
             Configuration.I.AppConfig.AppType = MobileCMS_DTO.Objects.AppType.InterestZones;
             Configuration.I.SelectedBranch = null;
             LaunchFromSplash();

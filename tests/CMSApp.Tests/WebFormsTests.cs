@@ -45,8 +45,7 @@ namespace CMSApp.Tests
         [Fact]
         public void FilteredSearchPicksACategoryAndListsItsEvents()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Open("103");
             App.WaitFor("Categorie | Alle");
             App.Row(1, "listFilters");
@@ -66,8 +65,7 @@ namespace CMSApp.Tests
         [Fact]
         public void SocialMediaShowsTheBranchsFacebookAndTwitterPages()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Open("106");
             App.WaitFor("WebView #WebViewContent [url=https://twitter.com/sportcentrum]");
             App.Tap("Facebook");
@@ -78,8 +76,7 @@ namespace CMSApp.Tests
         [Fact]
         public void OnlineAppointmentsOpenTheBranchsBookingPage()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.OpenNew(ContentType.OnlineAppointments, "Afspraken", "https://afspraken.example/algemeen", id: "950");
             App.WaitFor("url=https://afspraken.example/centrum");
         }
@@ -87,8 +84,7 @@ namespace CMSApp.Tests
         [Fact]
         public void CmsFormIsFilledAndSentToTheServer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Open("105");
             App.WaitFor("hint=\"Bericht\"");
             App.Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
@@ -103,8 +99,7 @@ namespace CMSApp.Tests
         [Fact]
         public void EmbeddedWebPagesCarryTheDevicesIdAndRegisterIt()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.OpenNew(ContentType.Webshop_MiraLor, "Menu", "https://menu.example/shop", id: "950");
             App.WaitFor("url=https://menu.example/shop/id=" + UserDataHelper.Prefs_GetString("miraLor_hash", "?"));
             Device.Back();
@@ -117,8 +112,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ContactFormSectionShowsTheFormsPageAndSendsIt()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.OpenNew(ContentType.ContactForm, "Contactformulier", id: "950");
             App.WaitFor("hint=\"Bericht\"");
             App.Fill("Piet", "piet@example.com", "0612345678", "Bel me terug");
@@ -132,8 +126,7 @@ namespace CMSApp.Tests
         [Fact]
         public void VideoCvApplicationIsSentToTheJobAddress()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("JobApplyCarerix", "0");
             var job = OpenJob();
             Assert.Contains("<h1>Sportinstructeur</h1><p class=\"sub\">Fitness - Amsterdam</p>", job);
@@ -150,8 +143,7 @@ namespace CMSApp.Tests
         [Fact]
         public void CarerixApplicationIsStoredByTheServer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             App.Setting("JobApplyCarerix", "1");
             OpenJob();
             App.Tap("contentdetail_favoritibutton3");
@@ -167,8 +159,7 @@ namespace CMSApp.Tests
         [Fact]
         public void OrderIsSentToTheOrderAddress()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Start(typeof(CustomForm_PlaceOrderActivity), "105", "[\"2x Spinning\",\"1x Yoga\"]");
             App.WaitFor("2x Spinning");
             App.Fill("Bakkerij Kees", "Kees", "Bakker", "kees@example.com", "0612345678");
@@ -183,8 +174,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ProspectTipIsStoredByTheServer()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Configuration.I.CurrentContentObject = new ContentObject { Title = "Tip", Val1 = "Tip een nieuwe klant" };
             Start(typeof(InfoFormActivity));
             App.WaitFor("Tip een nieuwe klant");
@@ -197,8 +187,7 @@ namespace CMSApp.Tests
         [Fact]
         public void ASentCmsFormIsOfferedForRefillNextTime()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Open("105");
             App.WaitFor("hint=\"Bericht\"");
             App.Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
@@ -215,8 +204,7 @@ namespace CMSApp.Tests
         [Fact]
         public void HiddenFilterScreenListsAllResultsAtOnce()
         {
-            using var server = new Server();
-            App.StartAtHome(server);
+            using var server = App.Home();
             Device.Run(() => Configuration.I.AppConfig.AppSettings.Add(new KeyValue { Key = "HideEventFilterScreen", Value = "1" }));
             Open("103");
             var screen = App.WaitFor("Open podium");
