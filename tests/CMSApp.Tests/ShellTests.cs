@@ -79,7 +79,7 @@ namespace CMSApp.Tests
             Configuration.I.SelectedBranch = null;
             Device.Run(() => UserDataHelper.Prefs_Remove("branchSerialized"));
             LaunchFromSplash();
-            App.WaitFor("Kies je vestiging");
+            App.WaitFor("Amsterdam Centrum");
             App.DismissDialogs();
             App.Row(0);
             var tabs = App.WaitFor("Kerstconcert");
