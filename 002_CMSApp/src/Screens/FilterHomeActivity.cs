@@ -154,19 +154,19 @@ namespace CMSApp
 		void ShowResults ()
 		{
 			bool events = section.SectionType == ContentType.EventList && section.DesignTemplate == "event3";
+			// The catalogue list (plain content list) filters by category id.
+			bool catalogue = section.SectionType != ContentType.FilterList && section.SectionType != ContentType.EventList && section.SectionType != ContentType.JobList;
 			Intent intent = new Intent (Base, events ? typeof(EventActivity) : typeof(ContentListActivity));
 			PutAllExtras (Base, intent);
 			foreach (Filter f in filters) {
 				intent.PutExtra (f.Key, f.Key == "branch" ? (f.Id ?? "all") : f.Value);
 				if (f.Key == "category" && f.Id != null) {
 					intent.PutExtra ("category_id", f.Id);
-					// The catalogue list (plain content list) filters by category id.
-					if (section.SectionType != ContentType.FilterList && section.SectionType != ContentType.EventList && section.SectionType != ContentType.JobList)
+					if (catalogue)
 						intent.PutExtra ("category", f.Id);
 				}
 			}
-			if (section.SectionType != ContentType.FilterList && section.SectionType != ContentType.EventList && section.SectionType != ContentType.JobList
-				&& filters.All (f => f.Id == null))
+			if (catalogue && filters.All (f => f.Id == null))
 				intent.RemoveExtra ("category");
 			intent.PutExtra ("SectionId", section.Id);
 			intent.PutExtra ("AppSection", ObjectSerializer.SerializeObject (section));

@@ -50,7 +50,7 @@ namespace CMSApp
 				SetView (layoutId);
 			else
 				SetView (content);
-			AppSection section = Section ?? WebViewPageActivity.GetPageSection (Intent) ?? new AppSection ();
+			AppSection section = Section ?? new AppSection ();
 			if (section.SectionType == ContentType.PhotoGallery)
 				ContentObject = Configuration.I.CurrentPhotoGalleryObject;
 			LoadImages (Base, section, OnDataCollected, ContentObject, string.Empty);

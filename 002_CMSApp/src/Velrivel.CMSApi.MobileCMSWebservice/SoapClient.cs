@@ -38,11 +38,7 @@ namespace Velrivel.CMSApi.MobileCMSWebservice
         }
 
         // Parameterless clients: the service address of the app configuration plus the client's path.
-        protected static string ServiceAddress(string path)
-        {
-            string root = Configuration.I.GetValue("ServiceUrl") ?? string.Empty;
-            return (root.EndsWith("/") ? root : root + "/") + path;
-        }
+        protected static string ServiceAddress(string path) => Velrivel.Core.PCL.DataHelper.ServiceRoot() + path;
 
         // A synchronous operation, named after the calling method.
         protected T Call<T>(object[] args, [CallerMemberName] string op = null) =>

@@ -58,7 +58,7 @@ namespace Velrivel.CMSApi
         // Fetches the content of every section and its images into the cache, in the background.
         public void CacheAppASync(Activity activity, Intent intent)
         {
-            foreach (var section in AllSections(Configuration.I.AppConfig.AppSections))
+            foreach (var section in Configuration.AllSections(Configuration.I.AppConfig.AppSections))
             {
                 var wcf = Helper.GetWcfService();
                 wcf.GetContentItemsCompleted += (s, e) =>
@@ -71,16 +71,6 @@ namespace Velrivel.CMSApi
                     Task.Run(() => Download(images));
                 };
                 wcf.GetContentItemsAsync(CMSApp.WebServiceHelper.WcfGetRequest_GetContentItems(activity, section, null));
-            }
-        }
-
-        static IEnumerable<AppSection> AllSections(List<AppSection> sections)
-        {
-            foreach (var s in sections ?? new List<AppSection>())
-            {
-                yield return s;
-                foreach (var c in AllSections(s.ChildSections))
-                    yield return c;
             }
         }
 

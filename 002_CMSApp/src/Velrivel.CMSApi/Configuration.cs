@@ -117,21 +117,17 @@ namespace Velrivel.CMSApi
         public Android.Graphics.Color GetValue_Color(string key, Android.Graphics.Color defValue) =>
             GetValue_Color(key) ?? defValue;
 
-        public AppSection GetAppSection(string id) => FindSection(AppConfig?.AppSections, id);
+        public AppSection GetAppSection(string id) => AllSections(AppConfig?.AppSections).FirstOrDefault(s => s.Id == id);
 
-        static AppSection FindSection(List<AppSection> sections, string id)
+        // The sections and, after each, its child sections, all the way down.
+        public static IEnumerable<AppSection> AllSections(List<AppSection> sections)
         {
-            if (sections == null)
-                return null;
-            foreach (var s in sections)
+            foreach (var s in sections ?? new List<AppSection>())
             {
-                if (s.Id == id)
-                    return s;
-                var child = FindSection(s.ChildSections, id);
-                if (child != null)
-                    return child;
+                yield return s;
+                foreach (var c in AllSections(s.ChildSections))
+                    yield return c;
             }
-            return null;
         }
 
         // The selected branch's value of a setting, else the app's own.

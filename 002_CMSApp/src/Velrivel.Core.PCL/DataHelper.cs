@@ -26,7 +26,7 @@ namespace Velrivel.Core.PCL
         // The CMS server's address, ending in '/'.
         public static string ServiceRoot()
         {
-            string url = Configuration.I.GetValue("ServiceUrl") ?? string.Empty;
+            string url = Configuration.I.GetValue("ServiceUrl");
             return url.EndsWith("/") ? url : url + "/";
         }
 
