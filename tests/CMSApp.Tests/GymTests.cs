@@ -187,14 +187,14 @@ namespace CMSApp.Tests
             App.Tap("login_btn");
             App.WaitFor("04 January 2027");
             App.Row(0);
-            for (int i = 0; i < 50 && Bookings(server).Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => Bookings(server).Count > 0);
             Assert.Equal(501, (int)Bookings(server).Single()["LessonId"]);
             BookButton();
             App.WaitFor("04 January 2027");
             App.Row(0);
-            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
             App.Answer("positive");
-            for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => Bookings(server).Count == 0);
             Assert.Empty(Bookings(server));
         }
 
@@ -202,7 +202,7 @@ namespace CMSApp.Tests
         {
             App.WaitFor("#contentdetail_favoritibutton \"");
             App.Tap("contentdetail_favoritibutton");
-            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
             App.Answer("positive");
         }
 
@@ -216,14 +216,14 @@ namespace CMSApp.Tests
             OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);
             App.WaitFor("4 January 19:00");
             App.Row(0);
-            for (int i = 0; i < 50 && Bookings(server).Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => Bookings(server).Count > 0);
             Assert.Equal(501, (int)Bookings(server).Single()["LessonId"]);
             OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);
             App.WaitFor("4 January 19:00");
             App.Row(0);
-            for (int i = 0; i < 50 && AndroidHost.Screen.Dialogs.Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
             App.Answer("positive");
-            for (int i = 0; i < 50 && Bookings(server).Count > 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => Bookings(server).Count == 0);
             Assert.Empty(Bookings(server));
         }
     }

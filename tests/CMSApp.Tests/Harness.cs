@@ -90,6 +90,12 @@ namespace CMSApp.Tests
             return null;
         }
 
+        /// <summary>Waits until done holds or ms pass (the assertion after it says what was missed).</summary>
+        public static void Until(Func<bool> done, int ms = 5000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); !done() && DateTime.Now < end;) Thread.Sleep(100);
+        }
+
         public static void Tap(string idOrText) => Device.Run(() =>
         {
             var v = AndroidHost.Screen.Find(Device.Top, idOrText) ?? throw new Exception("no view '" + idOrText + "' on:\n" + Screen);
@@ -166,12 +172,12 @@ namespace CMSApp.Tests
         public static string WaitForWebView(string text)
         {
             string r = "";
-            for (int i = 0; i < 150 && !r.Contains(text); i++)
+            Until(() =>
             {
-                if (i > 0) Thread.Sleep(100);
                 Device.Run(() => r = string.Join("\n", AndroidHost.Screen.All(Device.Top.Window.DecorView)
                     .OfType<Android.Webkit.WebView>().Select(w => w.Url + " " + w.Data)));
-            }
+                return r.Contains(text);
+            }, 15000);
             Assert.Contains(text, r);
             return r;
         }

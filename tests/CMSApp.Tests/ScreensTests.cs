@@ -31,7 +31,7 @@ namespace CMSApp.Tests
             App.WaitFor("txtAppCode");
             App.Type("txtAppCode", "1");
             App.Tap("btnStartApp");
-            for (int i = 0; i < 100 && Configuration.I.AppConfig.AppName != "Bekeken app"; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => Configuration.I.AppConfig.AppName == "Bekeken app", 10000);
             Assert.Equal("Bekeken app", Configuration.I.AppConfig.AppName);
         }
 
@@ -133,7 +133,7 @@ namespace CMSApp.Tests
             App.WaitFor("hint=\"Voornaam\"");
             App.Fill("Piet", "Puk", "piet@example.com", "0612345678");
             App.Tap("Versturen");
-            for (int i = 0; i < 100 && server.Data["FormSubmissions"].AsArray().Count == 0; i++) System.Threading.Thread.Sleep(100);
+            App.Until(() => server.Data["FormSubmissions"].AsArray().Count > 0, 10000);
             var sent = server.Data["FormSubmissions"].AsArray().Single().ToJsonString();
             Assert.Contains("loginrequest", sent);
             Assert.Contains("piet@example.com", sent);
