@@ -487,7 +487,7 @@ namespace CMSApp
 		
 		// Where the apps' files are: the setting AppContentUrl of the configuration that is loaded
 		// when this screen is made (the container's own), else the fixed address.
-		string VelrivelAppsUrl = string.IsNullOrEmpty (Configuration.I.GetValue ("AppContentUrl")) ? "http://www.appcontent.example/app/" : Configuration.I.GetValue ("AppContentUrl");
+		string VelrivelAppsUrl = Configuration.I.GetValue ("AppContentUrl", "http://www.appcontent.example/app/");
 		
 		/// <summary>
 		/// The source URLs are built from the currently loaded AppId, which ViewApp has just set to

@@ -177,8 +177,7 @@ namespace CMSApp
 								bool IsSelectingInterestzones = Velrivel.CMSApi.UserDataHelper.Prefs_GetBool ("IsSelectingInterestZones", false);
 
 								if (!IsSelectingInterestzones) { 
-									if (!LoadedLayout)
-										LoadLayout (bundle);
+									LoadLayout (bundle);
 
 									Intent izIntent = new Intent (this, typeof(InterestZonesActivity));
 									izIntent.PutExtra ("CustomTitle", "1");	
@@ -275,8 +274,7 @@ namespace CMSApp
                 ReturnedFromResult = true;
 
 				if (!ShouldCloseMainForLayout ()) {
-					if (!LoadedLayout)
-						LoadLayout (null);
+					LoadLayout (null);
 					Finish ();
 				}					
 			}
@@ -284,6 +282,9 @@ namespace CMSApp
 
         void LoadLayout(Bundle bundle)
         {
+            // The layout is loaded once; OnCreate, OnActivityResult and OnResume may each ask for it.
+            if (LoadedLayout)
+                return;
             string MenuTypeString = Velrivel.CMSApi.Configuration.I.GetValue("MenuType");
             bool IsAppViewer = Velrivel.CMSApi.Configuration.I.GetValue("IsAppViewer") == "1";
             bool IsInApp = Velrivel.CMSApi.Configuration.I.GetValue("IsInApp") == "1";
@@ -679,7 +680,7 @@ namespace CMSApp
 
             Android.Support.V4.Content.LocalBroadcastManager.GetInstance(this).RegisterReceiver(receiver, filter);
 
-            if (ReturnedFromResult && !LoadedLayout)
+            if (ReturnedFromResult)
                 LoadLayout(null);
         }
 

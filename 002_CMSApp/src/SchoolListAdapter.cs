@@ -90,8 +90,7 @@ namespace CMSApp
 
                 // The icon URL is built from AppId; status rows with AppId -1 still request an
                 // icon, which is then hidden.
-                string appContentUrl = Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl");
-                string imgurl = (appContentUrl == string.Empty ? "http://www.appicons.example/app/" : appContentUrl) + items[position].AppId + "/app_icon@2x.png";
+                string imgurl = Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl", "http://www.appicons.example/app/") + items[position].AppId + "/app_icon@2x.png";
 
                 HttpImageToImageViewDownloader.Create(this.context, imgurl, image).DownloadImage_ASync(new ImageObjects.ImageDownloadedDelegate((a, b) => {
                 }));

@@ -65,8 +65,7 @@ namespace CMSApp
             bool isInAppWithAppSaved = UserDataHelper.Prefs_GetBool("IsInAppWithAppSaved", false);
             if (isInAppWithAppSaved)
             {
-                string appContentUrl = Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl");
-                var smallImageViewBitmap = GetImageBitmapFromUrl((appContentUrl == string.Empty ? "http://www.app-assets.example/app/" : appContentUrl) + Velrivel.CMSApi.Configuration.I.AppConfig.AppId + "/drawable-xhdpi/logo.png");
+                var smallImageViewBitmap = GetImageBitmapFromUrl(Velrivel.CMSApi.Configuration.I.GetValue("AppContentUrl", "http://www.app-assets.example/app/") + Velrivel.CMSApi.Configuration.I.AppConfig.AppId + "/drawable-xhdpi/logo.png");
                 smallImageView.SetImageBitmap(smallImageViewBitmap);
             }
 

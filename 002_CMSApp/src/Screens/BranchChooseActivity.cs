@@ -34,7 +34,7 @@ namespace CMSApp
 			FindViewById<TextView> (Resource.Id.textIntro).Text = GetString (Resource.String.branch_intro);
 			ListView list = FindViewById<ListView> (Resource.Id.listview);
 			list.ItemClick += (sender, e) => Choose (branches [e.Position]);
-			LoadBranches (loaded => RunOnUiThread (() => {
+			LoadContrib<Branch> (MobileCMS_DTO.ContentType.Branch, loaded => RunOnUiThread (() => {
 				branches = loaded;
 				list.Adapter = new GenericListAdapter<Branch> (BaseAsActivity, branches, Resource.Layout.generic_chooser_listitem,
 					(b, index, tv) => tv.Text = b.Name);
@@ -42,20 +42,20 @@ namespace CMSApp
 		}
 
 		/// <summary>
-		/// The app's branches (contributed content of type Branch), by name; none on a failure.
+		/// The app's contributed content of a type (branches, categories), by name; none on a failure.
 		/// </summary>
-		public static void LoadBranches (Action<List<Branch>> onLoaded)
+		public static void LoadContrib<T> (MobileCMS_DTO.ContentType type, Action<List<T>> onLoaded) where T : ContribContentObject
 		{
 			var ws = Helper.GetWebService ();
 			ws.GetContribContentItemsCompleted += (sender, args) => {
 				if (args.Error != null || args.Result == null) {
-					onLoaded (new List<Branch> ());
+					onLoaded (new List<T> ());
 					return;
 				}
-				onLoaded (args.Result.Select (c => ObjectSerializer.DeserializeObject<Branch> (c.ContribContentObject))
-					.Where (b => b != null).OrderBy (b => b.Name).ToList ());
+				onLoaded (args.Result.Select (c => ObjectSerializer.DeserializeObject<T> (c.ContribContentObject))
+					.Where (c => c != null).OrderBy (c => c.Name).ToList ());
 			};
-			ws.GetContribContentItemsAsync (MobileCMS_DTO.ContentType.Branch, Configuration.I.AppConfig.AppId);
+			ws.GetContribContentItemsAsync (type, Configuration.I.AppConfig.AppId);
 		}
 
 		void Choose (Branch branch)
@@ -65,11 +65,11 @@ namespace CMSApp
 			UserDataHelper.Prefs_PutString ("branchSerialized", ObjectSerializer.SerializeObject (branch));
 			UserDataHelper.Prefs_PutString ("branchName", branch.Name ?? string.Empty);
 			UserDataHelper.Prefs_PutString ("branchId", branch.ContribId.ToString ());
-			UserDataHelper.Prefs_PutString ("branchEmail", Configuration.I.GetBranchData ("CustomerEmail") ?? string.Empty);
-			UserDataHelper.Prefs_PutString ("branchPhone", Configuration.I.GetBranchData ("CustomerPhone") ?? string.Empty);
-			UserDataHelper.Prefs_PutString ("branchWebsite", Configuration.I.GetBranchData ("CustomerWebsite") ?? string.Empty);
-			UserDataHelper.Prefs_PutString ("branchFacebook", Configuration.I.GetBranchData ("CustomerFacebook") ?? string.Empty);
-			UserDataHelper.Prefs_PutString ("branchTwitter", Configuration.I.GetBranchData ("CustomerTwitter") ?? string.Empty);
+			UserDataHelper.Prefs_PutString ("branchEmail", Configuration.I.GetBranchData ("CustomerEmail"));
+			UserDataHelper.Prefs_PutString ("branchPhone", Configuration.I.GetBranchData ("CustomerPhone"));
+			UserDataHelper.Prefs_PutString ("branchWebsite", Configuration.I.GetBranchData ("CustomerWebsite"));
+			UserDataHelper.Prefs_PutString ("branchFacebook", Configuration.I.GetBranchData ("CustomerFacebook"));
+			UserDataHelper.Prefs_PutString ("branchTwitter", Configuration.I.GetBranchData ("CustomerTwitter"));
 			UserDataHelper.Prefs_EndEdit ();
 
 			Toast.MakeText (Base, GetString (Resource.String.selected_branch) + " " + branch.Name, ToastLength.Short).Show ();

@@ -31,7 +31,7 @@ namespace CMSApp
 			base.OnCreate (bundle);
 			SetView (Resource.Layout.contact);
 
-			var section = WebViewPageActivity.GetPageSection (Intent);
+			var section = Section;
 			bool branchCard = section != null && section.SectionType == ContentType.Location && section.ContentSpecificValue == ContentSpecificType.OnlineContactPlus;
 			ContentObject item = branchCard ? null : Configuration.I.CurrentContentObject;
 			string name, address, phone, email, site, tags = null, hours = null, route;

@@ -63,7 +63,7 @@ namespace CMSApp
 		{
 			base.OnCreate (bundle);
 			SetView (Resource.Layout.filtermenu);
-			section = WebViewPageActivity.GetPageSection (Intent) ?? new AppSection ();
+			section = Section ?? new AppSection ();
 			FindViewById<TextView> (Resource.Id.textTitle).Text = Intent.GetStringExtra ("Title");
 			FindViewById<TextView> (Resource.Id.textIntro).Text = Intent.GetStringExtra ("Description");
 
@@ -88,9 +88,9 @@ namespace CMSApp
 			FindViewById<Button> (Resource.Id.btnSearch).Click += (sender, e) => ShowResults ();
 
 			if (filters.Any (f => f.Key == "category"))
-				LoadCategories ();
+				BranchChooseActivity.LoadContrib<Category> (ContentType.Category, loaded => categories = loaded);
 			if (filters.Any (f => f.Key == "branch"))
-				BranchChooseActivity.LoadBranches (loaded => branches = loaded);
+				BranchChooseActivity.LoadContrib<Branch> (ContentType.Branch, loaded => branches = loaded);
 		}
 
 		void Add (string key, int label, string all)
@@ -102,18 +102,6 @@ namespace CMSApp
 		{
 			list.Adapter = new GenericListAdapter<Filter> (BaseAsActivity, filters, Resource.Layout.filter1_listitem,
 				(f, index, tv) => tv.Text = index == 0 ? f.Label : f.Value);
-		}
-
-		void LoadCategories ()
-		{
-			var ws = Helper.GetWebService ();
-			ws.GetContribContentItemsCompleted += (sender, args) => {
-				if (args.Error != null || args.Result == null)
-					return;
-				categories = args.Result.Select (c => ObjectSerializer.DeserializeObject<Category> (c.ContribContentObject))
-					.Where (c => c != null).OrderBy (c => c.Name).ToList ();
-			};
-			ws.GetContribContentItemsAsync (ContentType.Category, Configuration.I.AppConfig.AppId);
 		}
 
 		void Choose (Filter filter)

@@ -98,13 +98,7 @@ namespace CMSApp
 		/// </summary>
 		public static ImageItem CreateImageItem (Context context, AppSection section, ContentObject item, ContribConnection connection)
 		{
-			string url;
-			if (connection == null)
-				url = ResourceHelper.GetImageUrl (section, item);
-			else if (connection.Description.ToLower ().StartsWith ("http"))
-				url = connection.Description;
-			else
-				url = System.IO.Path.Combine (Velrivel.Core.PCL.DataHelper.GetImageBasePath (section.SectionType, section), connection.Description);
+			string url = ResourceHelper.GetImageUrl (section, connection == null ? item : new ContentObject { ImageLarge = connection.Description });
 			return new ImageItem { Title = item.Title, Text = item.Title, ImageUrl = url, Link = url };
 		}
 	}

@@ -51,20 +51,10 @@ namespace CMSApp
 		{
 			string url = Intent.GetStringExtra ("Url");
 			if (string.IsNullOrEmpty (url)) {
-				AppSection section = GetPageSection (Intent);
-				if (section != null)
-					url = section.Data1;
+				if (Section != null)
+					url = Section.Data1;
 			}
 			return url ?? string.Empty;
-		}
-
-		internal static AppSection GetPageSection (Intent intent)
-		{
-			string json = intent.GetStringExtra ("AppSection");
-			if (!string.IsNullOrEmpty (json))
-				return ObjectSerializer.DeserializeObject<AppSection> (json);
-			string id = intent.GetStringExtra ("SectionId");
-			return string.IsNullOrEmpty (id) ? null : Configuration.I.GetAppSection (id);
 		}
 
 		public override void OnBackPressed ()

@@ -93,6 +93,13 @@ namespace Velrivel.CMSApi
             return AppConfig?.AppSettings?.Find(k => k.Key == key)?.Value ?? string.Empty;
         }
 
+        // The setting, else defValue when the configuration has none or leaves it empty.
+        public string GetValue(string key, string defValue)
+        {
+            string v = GetValue(key);
+            return v == string.Empty ? defValue : v;
+        }
+
         public bool GetValue_Bool(string key)
         {
             string v = GetValue(key);

@@ -20,16 +20,12 @@ namespace Velrivel.Core.PCL
         // GetContentItems: the section's items of the given type in the given category.
         public static void Call(Action<IList> onLoaded, WebserviceMethod method, AppSection section, string category, ContentType type)
         {
-            string branch = Configuration.I.GetBranchString(section);
-            var request = new MobileCMSServiceReference.GetContentItemsRequest();
-            Helper.ApplyWcfAppIDAndBranchID(request, branch);
-            request.SectionId = section.Id;
+            var request = CMSApp.WebServiceHelper.WcfGetRequest_GetContentItems(Android.App.Application.Context, section, null);
             request.CategoryFilter = new MobileCMSServiceReference.GetContentItemsRequest.CategoryFilterData
             {
                 Categories = string.IsNullOrEmpty(category) ? null : new[] { category },
                 ContentType = (int)type,
             };
-            request.Hash = Helper.PasswordHash(section.Id + Configuration.I.AppConfig.AppId + branch);
             var wcf = Helper.GetWcfService();
             wcf.GetContentItemsCompleted += (s, e) =>
                 onLoaded(e.Error == null && e.Result?.ContentItems != null ? ContentObjects(e.Result.ContentItems) : new List<ContentObject>());

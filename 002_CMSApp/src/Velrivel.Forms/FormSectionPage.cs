@@ -54,7 +54,7 @@ namespace Velrivel.Forms
 
 		void Send ()
 		{
-			string mail = Configuration.I.GetBranchData ("CustomerEmail") ?? string.Empty;
+			string mail = Configuration.I.GetBranchData ("CustomerEmail");
 			var form = new CustomForm (formId, Title, mail, mail);
 			foreach (var pair in entries) {
 				if (string.IsNullOrWhiteSpace (pair.Value.Text)) {
