@@ -56,12 +56,10 @@ static class Program
     {
         switch (cmd)
         {
-            case "tap": Do(() => Tap(Find(rest))); break;
+            case "tap": Do(() => Screen.Tap(Find(rest), buttonsTakeTap: true)); break;
             case "type":
                 {
-                    string id, text; int cut;
-                    if (rest.StartsWith("\"") && (cut = rest.IndexOf('"', 1)) > 0) { id = rest.Substring(1, cut - 1); text = rest.Substring(cut + 1).TrimStart(); }
-                    else { var sp = rest.IndexOf(' '); id = sp < 0 ? rest : rest.Substring(0, sp); text = sp < 0 ? "" : rest.Substring(sp + 1); }
+                    if (!Quoted(rest, out var id, out var text)) { var sp = rest.IndexOf(' '); id = sp < 0 ? rest : rest.Substring(0, sp); text = sp < 0 ? "" : rest.Substring(sp + 1); }
                     Do(() => { if (Field(id) is EditText t) t.Text = text; else throw new DeviceError("'" + id + "' is not a text field"); });
                     break;
                 }
@@ -157,9 +155,11 @@ static class Program
                 break;
             case "push":
                 {
-                    string alert = rest, extra = null; int cut;
-                    if (rest.StartsWith("\"") && (cut = rest.IndexOf('"', 1)) > 0) { alert = rest.Substring(1, cut - 1); extra = rest.Substring(cut + 1).Trim(); }
-                    else if ((cut = rest.IndexOf(" {", StringComparison.Ordinal)) > 0) { alert = rest.Substring(0, cut); extra = rest.Substring(cut + 1); }
+                    if (!Quoted(rest, out var alert, out var extra))
+                    {
+                        var cut = rest.IndexOf(" {", StringComparison.Ordinal);
+                        alert = cut > 0 ? rest.Substring(0, cut) : rest; extra = cut > 0 ? rest.Substring(cut + 1) : null;
+                    }
                     var intent = new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE");
                     intent.PutExtra("alert", alert);
                     if (!string.IsNullOrEmpty(extra)) intent.PutExtra("extra", extra);
@@ -182,11 +182,19 @@ static class Program
 
     static Android.App.Activity Top() => Host.Top ?? throw new DeviceError("no activity is showing");
 
+    /// <summary>A command's first word in quotes ("a b" rest): the quoted words and the rest after them.</summary>
+    static bool Quoted(string s, out string first, out string after)
+    {
+        int cut = s.StartsWith("\"") ? s.IndexOf('"', 1) : -1;
+        first = cut > 0 ? s.Substring(1, cut - 1) : null; after = cut > 0 ? s.Substring(cut + 1).Trim() : null;
+        return cut > 0;
+    }
+
     /// <summary>The shown view that matches (id name, text, hint or view type); "what #n" takes the n-th match (from 0).</summary>
     static View Find(string what)
     {
         int n = 0, cut = what.LastIndexOf(" #", StringComparison.Ordinal);
-        if (cut > 0 && int.TryParse(what.Substring(cut + 2), out n)) what = what.Substring(0, cut).Trim(); else n = 0;
+        if (cut > 0 && int.TryParse(what.Substring(cut + 2), out n)) what = what.Substring(0, cut).Trim();
         if (what == "") throw new DeviceError("say which view");
         var all = Screen.FindAll(Top(), what);
         if (all.Count == 0) throw new DeviceError("no view '" + what + "' on the screen");
@@ -210,17 +218,6 @@ static class Program
         var f = System.Globalization.CultureInfo.InvariantCulture;
         return xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, f, out var x)
             && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, f, out var y) ? (x, y) : null;
-    }
-
-    /// <summary>A touch (down, up) goes to the view and, when it does not take it or click, to its parents; a list
-    /// takes it as a row tap.</summary>
-    static void Tap(View v)
-    {
-        for (var x = v; x != null; x = x.Parent as View)
-        {
-            if (Screen.Touch(x) || x.PerformClick() || x is Button || x is ImageButton) return;
-            if (x.Parent is AdapterView av) { var p = av.GetPositionForView(x); av.PerformItemClick(x, p, av.GetItemIdAtPosition(p)); return; }
-        }
     }
 
     static void Row(int i, string name)

@@ -32,7 +32,6 @@ namespace Android.App
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public IWindowManager WindowManager => Window.WindowManager;
         public Application Application => AndroidHost.Device.Application;
-        public override Context ApplicationContext => (Context)AndroidHost.Device.Application ?? this;
         public Activity Parent { get; internal set; }
         public bool IsChild => Parent != null;
         public bool IsFinishing => Finishing;

@@ -68,7 +68,6 @@ namespace Android.App
         internal EventHandler<DialogClickEventArgs> ItemsHandler;
         readonly SortedDictionary<int, Button> buttons = new SortedDictionary<int, Button>();
         public Drawable Icon { get; private set; }
-        public override void SetTitle(string title) => TitleText = title;
         public void SetMessage(string message) => MessageText = message;
         public void SetIcon(int resId) => Icon = resId == 0 ? null : AndroidHost.Res.Drawable(resId);
         public void SetIcon(Drawable icon) => Icon = icon;

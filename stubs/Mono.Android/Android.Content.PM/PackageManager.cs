@@ -63,7 +63,7 @@ namespace Android.Content.PM
         public Intent GetLaunchIntentForPackage(string packageName)
         {
             if (packageName != AndroidHost.Device.PackageName) return null;
-            var main = AndroidHost.Device.App?.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            var main = AndroidHost.Device.MainActivity();
             return main == null ? null : new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetComponent(new ComponentName(AndroidHost.Device.Fallback, main));
         }
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags)

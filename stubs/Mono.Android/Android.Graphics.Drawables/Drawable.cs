@@ -15,7 +15,6 @@ namespace Android.Graphics.Drawables
     {
         protected Drawable() { }
         protected Drawable(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        internal int ResId;
         /// <summary>Resource or asset name, shown by the host's screen text.</summary>
         internal string Name;
         public Rect Bounds { get; set; } = new Rect();
@@ -95,7 +94,6 @@ namespace Android.Graphics.Drawables
         public void SetLayerInset(int index, int l, int t, int r, int b) { }
         public override void Draw(Canvas canvas) { foreach (var d in layers) { d.Bounds = Bounds; d.Draw(canvas); } }
         protected override bool OnStateChange(int[] state) { bool c = false; foreach (var d in layers) c |= d.SetState(state); return c; }
-        public override Drawable Mutate() => this;
     }
 
     public class RippleDrawable : LayerDrawable

@@ -1,6 +1,5 @@
 // Stand-in for Android.Locations (Mono.Android): the device has no GPS fix; providers are off until a
 // location is set, listeners get what is set.
-using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -26,7 +25,6 @@ namespace Android.Locations
     {
         public const string GpsProvider = "gps", NetworkProvider = "network", PassiveProvider = "passive";
         internal static readonly LocationManager Instance = new LocationManager();
-        readonly List<ILocationListener> ls = new List<ILocationListener>();
         Location last;
         public bool IsProviderEnabled(string provider) => last != null;
     }

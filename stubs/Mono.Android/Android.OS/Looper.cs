@@ -31,6 +31,17 @@ namespace Android.OS
             }
         }
         internal bool IsCurrent => System.Threading.Thread.CurrentThread == Os;
+        /// <summary>Runs the action on the looper's thread and waits until it has run; what it threw, else null.</summary>
+        internal Exception RunAndWait(Action a)
+        {
+            Exception err = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Post(() => { try { a(); } catch (Exception e) { err = e; } finally { done.Set(); } }, 0);
+                done.Wait();
+            }
+            return err;
+        }
         /// <summary>True when nothing runs, no work is due within the window and no async operation is pending
         /// (one that has shown no progress for 3 s no longer counts).</summary>
         internal bool Idle(long windowMs) { lock (q) return Busy == 0 && (Ops <= 0 || Now - last > 3000) && (q.Count == 0 || q[0].Due > Now + windowMs); }
@@ -65,9 +76,8 @@ namespace Android.OS
         public override void Send(SendOrPostCallback d, object state)
         {
             if (l.IsCurrent) { d(state); return; }
-            Exception err = null; using var done = new ManualResetEventSlim();
-            l.Post(() => { try { d(state); } catch (Exception e) { err = e; } finally { done.Set(); } }, 0);
-            done.Wait(); if (err != null) throw err;
+            var err = l.RunAndWait(() => d(state));
+            if (err != null) throw err;
         }
         public override void OperationStarted() => l.Op(1);
         public override void OperationCompleted() => l.Op(-1);

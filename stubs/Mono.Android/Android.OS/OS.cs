@@ -43,8 +43,7 @@ namespace Android.OS
 
     public sealed class StrictMode
     {
-        public static void SetVmPolicy(VmPolicy p) => Vm = p;
-        internal static VmPolicy Vm;
+        public static void SetVmPolicy(VmPolicy p) { }
         public sealed class VmPolicy : Java.Lang.Object
         {
             public sealed class Builder : Java.Lang.Object

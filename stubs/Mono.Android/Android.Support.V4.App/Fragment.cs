@@ -17,12 +17,12 @@ namespace Android.Support.V4.App
     public class Fragment : Java.Lang.Object
     {
         internal enum St { None, Created, ViewCreated, Started, Resumed }
-        internal St State; internal int Container; internal bool InBackStack;
+        internal St State; internal int Container;
         public Fragment() { }
         protected Fragment(IntPtr h, JniHandleOwnership t) : base(h, t) { }
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
-        public Android.Content.Res.Resources Resources => (Activity ?? (Context)AndroidHost.Device.Application ?? AndroidHost.Device.Fallback).Resources;
+        public Android.Content.Res.Resources Resources => (Activity ?? Android.App.Application.Context).Resources;
         public FragmentManager FragmentManager { get; internal set; }
         public Bundle Arguments { get; set; }
         public View View { get; internal set; }
@@ -163,7 +163,7 @@ namespace Android.Support.V4.App
         internal sealed class Op { public K Kind; public Fragment F; public int Container; public List<Fragment> Replaced; }
         internal readonly List<Op> Ops = new List<Op>();
         readonly FragmentManager fm; bool committed;
-        internal bool ToBack; internal string Name;
+        internal bool ToBack;
         internal FragmentTransaction(FragmentManager fm) { this.fm = fm; }
         FragmentTransaction O(K k, Fragment f, int c = 0, string tag = null) { if (tag != null) f.Tag = tag; Ops.Add(new Op { Kind = k, F = f, Container = c }); return this; }
         public FragmentTransaction Add(int containerViewId, Fragment f) => O(K.Add, f, containerViewId);
@@ -176,7 +176,7 @@ namespace Android.Support.V4.App
         public FragmentTransaction Show(Fragment f) => O(K.Show, f);
         public FragmentTransaction Detach(Fragment f) => O(K.Detach, f);
         public FragmentTransaction Attach(Fragment f) => O(K.Attach, f);
-        public FragmentTransaction AddToBackStack(string name) { ToBack = true; Name = name; return this; }
+        public FragmentTransaction AddToBackStack(string name) { ToBack = true; return this; }
         public FragmentTransaction SetTransition(int transit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public int Commit() { if (committed) throw new Java.Lang.IllegalStateException("commit already called"); committed = true; return fm.Enqueue(this); }

@@ -22,7 +22,7 @@ namespace Android.Support.V4.Content
         public bool SendBroadcast(Intent intent)
         {
             List<BroadcastReceiver> hit; lock (rs) hit = rs.Where(x => x.f.Matches(intent)).Select(x => x.r).ToList();
-            var ctx = (Context)AndroidHost.Device.Application ?? AndroidHost.Device.Fallback;
+            var ctx = Android.App.Application.Context;
             foreach (var r in hit) Android.OS.Looper.MainLooper?.Post(() => r.OnReceive(ctx, intent), 0);
             return hit.Count > 0;
         }

@@ -50,7 +50,6 @@ namespace Android.Views
             return null;
         }
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
-        public override bool DispatchTouchEvent(MotionEvent e) => base.DispatchTouchEvent(e);
 
         IOnHierarchyChangeListener onHierarchy;
         public void SetOnHierarchyChangeListener(IOnHierarchyChangeListener l) => onHierarchy = l;

@@ -41,9 +41,8 @@ namespace Android.Views
         public void AddFlags(WindowManagerFlags f) { }
         public bool RequestFeature(WindowFeatures f) => true;
         public void SetStatusBarColor(Color c) { }
-        internal string Title;
         public void MakeActive() { }
-        public void SetTitle(string t) => Title = t;
+        public void SetTitle(string t) { }
     }
 
     public interface IWindowManager : IViewManager { Display DefaultDisplay { get; } }
@@ -165,7 +164,7 @@ namespace Android.Views
             if (v is ViewGroup g) Children(x, g);
             return v;
         }
-        static object Call(ConstructorInfo c, params object[] a) { try { return c.Invoke(a); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; } }
+        static object Call(ConstructorInfo c, params object[] a) => AndroidHost.Device.Unwrapped(() => c.Invoke(a));
 
         static ViewGroup.LayoutParams Params(XElement x, ViewGroup parent)
         {
@@ -216,16 +215,13 @@ namespace Android.Views
                 }
                 asms.AddRange(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && !asms.Contains(a) && a.GetReferencedAssemblies().Any(r => r.Name == "Mono.Android")));
                 foreach (var a in asms)
-                {
-                    Type[] ts; try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
-                    foreach (var t in ts)
+                    foreach (var t in AndroidHost.Device.LoadedTypes(a))
                         if (typeof(View).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
                         {
                             var n = t.FullName.Replace('+', '.');
                             d.TryAdd(n, t);
                             d.TryAdd("*" + t.Name, t);
                         }
-                }
                 types = d;
             }
             if (!tag.Contains('.')) { foreach (var p in prefixes) if (types.TryGetValue(p + tag, out var w)) return w; return null; }

@@ -27,8 +27,7 @@ namespace Android.Webkit
         public WebSettings Settings { get; } = new WebSettings();
         WebViewClient WebViewClient;
         public void SetWebViewClient(WebViewClient client) => WebViewClient = client;
-        internal readonly Dictionary<string, Java.Lang.Object> JsObjects = new Dictionary<string, Java.Lang.Object>();
-        public void AddJavascriptInterface(Java.Lang.Object obj, string name) => JsObjects[name] = obj;
+        public void AddJavascriptInterface(Java.Lang.Object obj, string name) { }
         public View ZoomControls => null;
 
         public void LoadUrl(string url)
@@ -42,8 +41,13 @@ namespace Android.Webkit
         {
             if (Url != null) history.Add(Url);
             Url = url; Data = data; Title = url;
-            WebViewClient?.OnPageStarted(this, url, null);
-            AndroidHost.Ui.Post(() => { if (Url == url) { WebViewClient?.OnPageFinished(this, url); } }, 0);
+            Load(url);
+        }
+        /// <summary>The client hears the current page start now and finish on the UI thread's next turn, if it is still current.</summary>
+        void Load(string u)
+        {
+            WebViewClient?.OnPageStarted(this, u, null);
+            AndroidHost.Ui.Post(() => { if (Url == u) WebViewClient?.OnPageFinished(this, u); }, 0);
         }
         /// <summary>Host: the user follows a link in the page; the client may take it over, else it loads.</summary>
         public void FollowLink(string url)
@@ -62,8 +66,7 @@ namespace Android.Webkit
             if (history.Count == 0) return;
             var u = history[history.Count - 1]; history.RemoveAt(history.Count - 1);
             Url = u; Data = null;
-            WebViewClient?.OnPageStarted(this, u, null);
-            AndroidHost.Ui.Post(() => { if (Url == u) WebViewClient?.OnPageFinished(this, u); }, 0);
+            Load(u);
         }
         public void Reload() { if (Url != null) { var u = Url; WebViewClient?.OnPageStarted(this, u, null); AndroidHost.Ui.Post(() => WebViewClient?.OnPageFinished(this, u), 0); } }
         public void ClearCache(bool includeDiskFiles) { }

@@ -58,8 +58,7 @@ namespace AndroidHost
                 var at = Types<Application>().OrderBy(x => x.GetCustomAttribute<ApplicationAttribute>() == null).FirstOrDefault() ?? typeof(Application);
                 Application = (Application)New(at);
                 Application.OnCreate();
-                var main = Types<Activity>().FirstOrDefault(x => x.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
-                    ?? throw new InvalidOperationException("the app has no [Activity(MainLauncher = true)]");
+                var main = MainActivity() ?? throw new InvalidOperationException("the app has no [Activity(MainLauncher = true)]");
                 var i = new Intent(Application, main).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
                 Launch(i, null, -1);
             });
@@ -70,12 +69,7 @@ namespace AndroidHost
         {
             var l = Looper.MainLooper ?? throw new InvalidOperationException("the device is not started");
             if (l.IsCurrent) { a(); return; }
-            Exception err = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                l.Post(() => { try { a(); } catch (Exception e) { err = e; } finally { done.Set(); } }, 0);
-                done.Wait();
-            }
+            var err = l.RunAndWait(a);
             if (err != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(err).Throw();
             WaitIdle();
         }
@@ -98,37 +92,47 @@ namespace AndroidHost
         public static void Back() => Run(() => Top?.OnBackPressed());
 
         // ---- work off the UI thread that idleness waits for
-        internal static void Background(Action a)
+        /// <summary>Runs the action on a new background thread (with the name, if given); what it throws goes to AndroidEnvironment.Raise.</summary>
+        internal static Thread Background(Action a, string name = null)
         {
             Interlocked.Increment(ref bg);
-            new Thread(() => { try { a(); } catch (Exception e) { Android.Runtime.AndroidEnvironment.Raise(e); } finally { Interlocked.Decrement(ref bg); } }) { IsBackground = true }.Start();
+            var t = new Thread(() => { try { a(); } catch (Exception e) { Android.Runtime.AndroidEnvironment.Raise(e); } finally { Interlocked.Decrement(ref bg); } }) { IsBackground = true, Name = name };
+            t.Start();
+            return t;
         }
-        internal static void Busy(int d) => Interlocked.Add(ref bg, d);
         static void Post(Action a) { var l = Looper.MainLooper; if (l == null) a(); else l.Post(a, 0); }
 
         // ---- types of the app
-        static IEnumerable<Type> Types<T>()
+        /// <summary>The assembly's types; when some fail to load, the ones that did.</summary>
+        internal static Type[] LoadedTypes(Assembly a)
         {
-            if (App == null) return Enumerable.Empty<Type>();
-            Type[] all; try { all = App.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types.Where(t => t != null).ToArray(); }
-            return all.Where(t => typeof(T).IsAssignableFrom(t) && !t.IsAbstract);
+            try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
         }
+        /// <summary>Runs a reflection call; an exception of the called code comes out as itself, its stack trace kept.</summary>
+        internal static object Unwrapped(Func<object> call)
+        {
+            try { return call(); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+        static IEnumerable<Type> Types<T>() => App == null ? Enumerable.Empty<Type>() : LoadedTypes(App).Where(t => typeof(T).IsAssignableFrom(t) && !t.IsAbstract);
         internal static object New(Type t)
         {
             var c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            try
+            return Unwrapped(() =>
             {
                 var o = c != null ? c.Invoke(null) : Activator.CreateInstance(t, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
                 (o as ContextWrapper)?.Attach(Fallback);
                 return o;
-            }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            });
         }
         internal static Activity Create(Type t) => (Activity)New(t);
         static string Name(Type t) => t.GetCustomAttribute<ActivityAttribute>()?.Name ?? t.GetCustomAttribute<ServiceAttribute>()?.Name ?? t.GetCustomAttribute<BroadcastReceiverAttribute>()?.Name;
         static Type ByName<T>(ComponentName c) => c.Type != null ? (typeof(T).IsAssignableFrom(c.Type) && !c.Type.IsAbstract ? c.Type : null) : Types<T>().FirstOrDefault(t => t.FullName == c.ClassName || Name(t) == c.ClassName || t.Name == c.ClassName);
-        static IEnumerable<Type> ByAction<T>(Intent i) => i.Action == null ? Enumerable.Empty<Type>() :
-            Types<T>().Where(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(i.Action) == true));
+        /// <summary>App types with an [IntentFilter] that names the intent's action (and, when asked, every category of the intent).</summary>
+        static IEnumerable<Type> ByAction<T>(Intent i, bool categories = false) => i.Action == null ? Enumerable.Empty<Type>() :
+            Types<T>().Where(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(i.Action) == true && (!categories || i.Categories.All(c => f.Categories?.Contains(c) == true))));
+        /// <summary>The app's [Activity(MainLauncher = true)], or null.</summary>
+        internal static Type MainActivity() => Types<Activity>().FirstOrDefault(x => x.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
         /// <summary>The app activity an intent names (component, else an [IntentFilter] action other than MAIN), or null.</summary>
         internal static Type Resolve(Intent i) => i.Component != null ? ByName<Activity>(i.Component) : i.Action == Intent.ActionMain ? null : ByAction<Activity>(i).FirstOrDefault();
         internal static string Label(Type t) => t.GetCustomAttribute<ActivityAttribute>()?.Label is string s && s.StartsWith("@string/") ? Res.Resources.GetString(Res.RefId(s)) : t.GetCustomAttribute<ActivityAttribute>()?.Label;
@@ -288,9 +292,8 @@ namespace AndroidHost
             intent = new Intent(intent);
             List<(Context, BroadcastReceiver, IntentFilter)> dyn; lock (receivers) dyn = receivers.Where(r => r.f.Matches(intent)).ToList();
             // A receiver's filter matches when it names the action and every category of the intent (Android's rule).
-            var stat = intent.Component != null ? new[] { ByName<BroadcastReceiver>(intent.Component) }.Where(t => t != null) : ByAction<BroadcastReceiver>(intent)
-                .Where(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(intent.Action) == true && intent.Categories.All(c => f.Categories?.Contains(c) == true)));
-            var ctx = (Context)Application ?? Fallback;
+            var stat = intent.Component != null ? new[] { ByName<BroadcastReceiver>(intent.Component) }.Where(t => t != null) : ByAction<BroadcastReceiver>(intent, categories: true);
+            var ctx = Android.App.Application.Context;
             foreach (var (c, r, _) in dyn) Post(() => r.OnReceive(c, intent));
             foreach (var t in stat) Post(() => ((BroadcastReceiver)New(t)).OnReceive(ctx, intent));
             if (intent.Component == null) foreach (var t in ByAction<Service>(intent)) StartService(new Intent(intent).SetComponent(new ComponentName(PackageName, t.FullName)));

@@ -171,13 +171,6 @@ namespace AndroidHost
             return s.EndsWith("sp") ? f * d.ScaledDensity : s.EndsWith("dp") || s.EndsWith("dip") ? f * d.Density : f;
         }
 
-        /// <summary>Width/height of a PNG (IHDR) or (1,1) for anything else.</summary>
-        public static (int w, int h) ImageSize(byte[] b)
-        {
-            if (b != null && b.Length > 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
-                return (b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]);
-            return (1, 1);
-        }
         /// <summary>Java-style format (%s, %d, %1$s, %.2f) applied with .NET formatting.</summary>
         public static string Format(string fmt, object[] args)
         {
@@ -212,11 +205,11 @@ namespace AndroidHost
             var e = Value(k, n);
             if (e != null) return new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(Color(e.Value)));
             var bytes = Bytes(File(k, n));
-            if (bytes == null) return new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent) { ResId = id };
+            if (bytes == null) return new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent);
             if (Xml(bytes) is XElement x && x.Name.LocalName == "layer-list")
-                return new Android.Graphics.Drawables.LayerDrawable(x.Elements("item").Select(Layer).ToArray()) { ResId = id, Name = n };
-            var (w, h) = ImageSize(bytes);
-            return new Android.Graphics.Drawables.BitmapDrawable(Android.Graphics.Bitmap.CreateBitmap(w, h, Android.Graphics.Bitmap.Config.Argb8888)) { ResId = id, Name = n };
+                return new Android.Graphics.Drawables.LayerDrawable(x.Elements("item").Select(Layer).ToArray()) { Name = n };
+            var b = Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length) ?? Android.Graphics.Bitmap.CreateBitmap(1, 1, Android.Graphics.Bitmap.Config.Argb8888);
+            return new Android.Graphics.Drawables.BitmapDrawable(b) { Name = n };
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Android.App;
-using Android.Content;
 using Android.Views;
 using Android.Widget;
 
@@ -135,13 +134,15 @@ namespace AndroidHost
         }
 
         /// <summary>A finger tap on a view: the nearest view (itself or an ancestor) that takes the touch or handles
-        /// clicks gets it; inside an adapter view's row the row is clicked (ItemClick).</summary>
-        public static bool Tap(View v)
+        /// clicks gets it; inside an adapter view's row the row is clicked (ItemClick). With buttonsTakeTap a Button or
+        /// ImageButton keeps the tap even when it does nothing with it (no click handler, or disabled).</summary>
+        public static bool Tap(View v, bool buttonsTakeTap = false)
         {
             for (var x = v; x != null; x = x.Parent as View)
             {
                 if (Touch(x)) return true;
                 if (x.HasClick && x.Enabled) return x.PerformClick();
+                if (buttonsTakeTap && (x is Button || x is ImageButton)) return false;
                 if (x.Parent is AdapterView av) { int i = av.GetPositionForView(x); return av.PerformItemClick(x, i, av.GetItemIdAtPosition(i)); }
             }
             return false;
@@ -191,13 +192,5 @@ namespace AndroidHost
             public void RemoveView(View view) { }
         }
         public static readonly IWindowManager WindowManager = new WM();
-        /// <summary>The UI system services for Context.GetSystemService: layout_inflater, window, input_method; else null.</summary>
-        public static Java.Lang.Object Service(Context c, string name) => name switch
-        {
-            Context.LayoutInflaterService => LayoutInflater.From(c),
-            Context.WindowService => (Java.Lang.Object)WindowManager,
-            Context.InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
-            _ => null
-        };
     }
 }

@@ -16,7 +16,10 @@ namespace AndroidHost
             Context.ActivityService => am,
             Context.TelephonyService => new Android.Telephony.TelephonyManager(),
             Context.ClipboardService => clip,
-            _ => Ui.Service(c, name)
+            Context.LayoutInflaterService => Android.Views.LayoutInflater.From(c),
+            Context.WindowService => (Java.Lang.Object)Ui.WindowManager,
+            Context.InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
+            _ => null
         };
     }
 }

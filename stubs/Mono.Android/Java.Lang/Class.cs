@@ -20,8 +20,7 @@ namespace Java.Lang
             var jn = name.Replace('.', '/');
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
             {
-                System.Type[] ts; try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
-                var t = ts.FirstOrDefault(x => x.GetCustomAttribute<RegisterAttribute>(false)?.Name == jn || x.FullName == name);
+                var t = AndroidHost.Device.LoadedTypes(a).FirstOrDefault(x => x.GetCustomAttribute<RegisterAttribute>(false)?.Name == jn || x.FullName == name);
                 if (t != null) return new Class(t);
             }
             throw new ClassNotFoundException(name);

@@ -74,7 +74,7 @@ namespace Java.Lang
     /// <summary>java.lang.Thread on a real background thread; idleness of the device waits for it.</summary>
     public class Thread : Object, IRunnable
     {
-        readonly IRunnable target; readonly Action act; System.Threading.Thread t; volatile bool interrupted;
+        readonly IRunnable target; readonly Action act; System.Threading.Thread t;
         [ThreadStatic] static Thread current;
         public Thread() { }
         public Thread(Action a) { act = a; }
@@ -85,13 +85,7 @@ namespace Java.Lang
         public void Start()
         {
             if (t != null) throw new IllegalThreadStateException("Thread already started");
-            AndroidHost.Device.Busy(1);
-            t = new System.Threading.Thread(() =>
-            {
-                current = this;
-                try { Run(); } catch (System.Exception e) { Android.Runtime.AndroidEnvironment.Raise(e); } finally { AndroidHost.Device.Busy(-1); }
-            }) { IsBackground = true, Name = Name };
-            t.Start();
+            t = AndroidHost.Device.Background(() => { current = this; Run(); }, Name);
         }
         public static Thread CurrentThread() => current ??= new Thread { Name = System.Threading.Thread.CurrentThread.Name };
         public static void Sleep(long ms) => System.Threading.Thread.Sleep((int)ms);
