@@ -43,9 +43,10 @@ namespace CMSApp.Tests
         }
     
 
-        // B4: the member (third-party) login, here a Boss club: member number and birth date.
+        // B4: the member (third-party) login, here a Boss club: member number and birth date; the
+        // personal info page then shows the member's data (member 5002 is Bram Visser).
         [Fact]
-        public void MemberLoginRefusesAWrongBirthDateAndStoresTheClientIdOfAKnownMember()
+        public void MemberLoginRefusesAWrongBirthDateThenStoresTheClientIdAndShowsTheMembersData()
         {
             using var server = App.Home();
             App.Setting("ThirdPartyLoginType", "1");
@@ -60,6 +61,7 @@ namespace CMSApp.Tests
             App.Type("edittext_password", "17-05-1990");
             App.Tap("login_btn");
             App.WaitFor("html=");
+            App.WaitForWebView("Bram Visser");
             Assert.Contains("Je bent ingelogd.", AndroidHost.Screen.Toasts);
             Assert.Equal(5002, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
         }
@@ -105,8 +107,7 @@ namespace CMSApp.Tests
         {
             using var server = App.Home();
             App.Setting("ClassBoardSkipSocialLogin", "1");
-            ClassBoardSection();
-            App.Open(ContentType.ClassBoard, "Klassenbord", "112");
+            App.OpenNew(ContentType.ClassBoard, "Klassenbord", id: "112");
 
             App.WaitFor("Groep 5");
             App.Tap("linear_contact_row");
@@ -123,16 +124,12 @@ namespace CMSApp.Tests
         public void ClassBoardGroupNeedsASocialLoginUnlessSkipped()
         {
             using var server = App.Home();
-            ClassBoardSection();
-            App.Open(ContentType.ClassBoard, "Klassenbord", "112");
+            App.OpenNew(ContentType.ClassBoard, "Klassenbord", id: "112");
             App.WaitFor("Groep 5");
             App.Tap("linear_contact_row");
             var screen = App.WaitFor("Log eerst in met een social media account.");
             Assert.DoesNotContain("Vrijdag gaan we", screen);
         }
-
-        static void ClassBoardSection() => Configuration.I.AppConfig.AppSections.Add(
-            new MobileCMS_DTO.Objects.AppSection { Id = "112", Name = "Klassenbord", SectionType = ContentType.ClassBoard });
 
         // G1: the container's intro (what MainActivity.LoadInAppLayout opens) -> search: WCF
         // SearchForContainerApps lists the apps that match.

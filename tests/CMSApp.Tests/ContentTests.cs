@@ -88,13 +88,12 @@ namespace CMSApp.Tests
         }
 
         // The agenda as the event3 template without the filter screen shows it (EventActivity).
-        static void OpenEventsByDate() => AndroidHost.Device.Run(() =>
+        static void OpenEventsByDate()
         {
-            var section = Configuration.I.GetAppSection("103");
-            section.DesignTemplate = "event3";
-            Configuration.I.AppConfig.AppSettings.Add(new MobileCMS_DTO.Objects.KeyValue { Key = "HideEventFilterScreen", Value = "1" });
-            new SectionStarter(AndroidHost.Device.Top, AndroidHost.Device.Top.Intent).Start(section);
-        });
+            AndroidHost.Device.Run(() => Configuration.I.GetAppSection("103").DesignTemplate = "event3");
+            App.Setting("HideEventFilterScreen", "1");
+            App.Open("103");
+        }
 
         // The page of the detail screen's web view, once it is filled.
         static string Html()

@@ -67,22 +67,6 @@ namespace CMSApp.Tests
             Configuration.I.AppConfig.AppSections.Add(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
 
         [Fact]
-        public void PersonalInfoLogsInAndShowsTheMembersData()
-        {
-            // A Boss club logs in with the client number and the birth date.
-            using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
-            App.Setting("ThirdPartyLoginType", "1");
-            App.Setting("BossBasic", "1");
-            App.OpenNew(ContentType.GymInformationScreen, "Mijn gegevens");
-            App.WaitFor("edittext_email");
-            App.Type("edittext_email", "demo");
-            App.Type("edittext_password", "01-01-1980");
-            App.Tap("login_btn");
-            App.WaitForWebView("Demi de Vries");
-            Assert.Equal(5001, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
-        }
-
-        [Fact]
         public void SwimFamilyShowsAChildAndItsLessonGroup()
         {
             using var server = App.Home();
@@ -170,12 +154,7 @@ namespace CMSApp.Tests
             using var server = App.Home(d => d["Accounts"][0]["Password"] = "01-01-1980");
             App.Setting("BossLesson", "1");
             App.Setting("BossBasic", "1");
-            AndroidHost.Device.Run(() =>
-            {
-                var s = new MobileCMS_DTO.Objects.AppSection { Id = "109", Name = "Lesrooster", SectionType = ContentType.FilterList, DesignTemplate = "lesson1", DesignDetailTemplate = "detail1" };
-                Configuration.I.AppConfig.AppSections.Add(s);
-                new SectionStarter(AndroidHost.Device.Top, AndroidHost.Device.Top.Intent).Start(s);
-            });
+            App.OpenNew(ContentType.FilterList, "Lesrooster", id: "109", template: "lesson1", detailTemplate: "detail1");
             App.WaitFor("Categorie | Alle");
             App.Tap("btnSearch");
             App.WaitFor("Spinning | Maandag");
@@ -192,8 +171,7 @@ namespace CMSApp.Tests
             BookButton();
             App.WaitFor("04 January 2027");
             App.Row(0);
-            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
-            App.Answer("positive");
+            App.Confirm();
             App.Until(() => Bookings(server).Count == 0);
             Assert.Empty(Bookings(server));
         }
@@ -202,8 +180,7 @@ namespace CMSApp.Tests
         {
             App.WaitFor("#contentdetail_favoritibutton \"");
             App.Tap("contentdetail_favoritibutton");
-            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
-            App.Answer("positive");
+            App.Confirm();
         }
 
         [Fact]
@@ -221,8 +198,7 @@ namespace CMSApp.Tests
             OpenLessonSignup(GymThirdPartyType.ClubPlanerPXL);
             App.WaitFor("4 January 19:00");
             App.Row(0);
-            App.Until(() => AndroidHost.Screen.Dialogs.Count > 0);
-            App.Answer("positive");
+            App.Confirm();
             App.Until(() => Bookings(server).Count == 0);
             Assert.Empty(Bookings(server));
         }

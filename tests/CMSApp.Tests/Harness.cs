@@ -65,13 +65,13 @@ namespace CMSApp.Tests
 
     public static class App
     {
-        /// <summary>A fresh install: empty data folder, the configuration loaded anew, pointed at serviceUrl.</summary>
-        public static void Start(string serviceUrl)
+        /// <summary>A fresh install (an empty data folder), or with dataDir a new launch on that device data:
+        /// the configuration loaded anew, pointed at serviceUrl.</summary>
+        public static void Start(string serviceUrl, string dataDir = null)
         {
             Configuration.ServiceUrlOverride = serviceUrl;
             typeof(Configuration).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var dir = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
-            Device.Start(typeof(MainApp).Assembly, dir);
+            Device.Start(typeof(MainApp).Assembly, dataDir ?? Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N")));
         }
 
         public static string Screen => Device.Top == null ? "" : AndroidHost.Screen.Render(Device.Top);
@@ -79,15 +79,10 @@ namespace CMSApp.Tests
         /// <summary>Waits until the screen shows text (the app works on its own thread and the server).</summary>
         public static string WaitFor(string text, int ms = 15000)
         {
-            var end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end)
-            {
-                var s = Screen;
-                if (s.Contains(text)) return s;
-                Thread.Sleep(100);
-            }
-            Assert.Fail("the screen never showed '" + text + "':\n" + Screen);
-            return null;
+            var s = "";
+            Until(() => (s = Screen).Contains(text), ms);
+            if (!s.Contains(text)) Assert.Fail("the screen never showed '" + text + "':\n" + Screen);
+            return s;
         }
 
         /// <summary>Waits until done holds or ms pass (the assertion after it says what was missed).</summary>
@@ -105,6 +100,13 @@ namespace CMSApp.Tests
         public static void Type(string id, string text) => Device.Run(() => ((Android.Widget.TextView)AndroidHost.Screen.Find(Device.Top, id)).Text = text);
 
         public static void Answer(string button) => Device.Run(() => AndroidHost.Screen.AnswerDialog(button));
+
+        /// <summary>Waits until a dialog shows and answers it with its positive button.</summary>
+        public static void Confirm()
+        {
+            Until(() => AndroidHost.Screen.Dialogs.Count > 0);
+            Answer("positive");
+        }
 
         /// <summary>Answers every open dialog with its negative button (the poll prompt, notices).</summary>
         public static void DismissDialogs()
@@ -141,9 +143,11 @@ namespace CMSApp.Tests
         });
 
         /// <summary>Adds a section to the running configuration and opens it as its menu tile does.</summary>
-        public static void OpenNew(MobileCMS_DTO.ContentType type, string name, string data1 = null, MobileCMS_DTO.ContentType specific = default, string id = "900") => Device.Run(() =>
+        public static void OpenNew(MobileCMS_DTO.ContentType type, string name, string data1 = null, MobileCMS_DTO.ContentType specific = default, string id = "900",
+            string template = "", string detailTemplate = null) => Device.Run(() =>
         {
-            var s = new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific };
+            var s = new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type, Data1 = data1, ContentSpecificValue = specific,
+                DesignTemplate = template, DesignDetailTemplate = detailTemplate };
             Configuration.I.AppConfig.AppSections.Add(s);
             new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
         });
@@ -185,6 +189,14 @@ namespace CMSApp.Tests
         /// <summary>Opens a section as a tap on its menu tile does (SectionStarter).</summary>
         public static void Open(MobileCMS_DTO.ContentType type, string name, string id = "900") => Device.Run(() =>
             new SectionStarter(Device.Top, Device.Top.Intent).Start(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));
+
+        /// <summary>Opens a section of the running configuration as a tap on its menu tile does.</summary>
+        public static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
+
+        /// <summary>A push as Google Play Services delivers it (category: the app's package).</summary>
+        public static void Push(string alert, string extra) => Device.Run(() => Device.SendBroadcast(
+            new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName)
+                .PutExtra("alert", alert).PutExtra("extra", extra)));
 
         public static void Row(int index, string listId = null) => Device.Run(() =>
         {

@@ -69,8 +69,7 @@ namespace CMSApp.Tests
             using var server = App.Home();
             foreach (var alert in new[] { "Morgen gesloten", "Les verzet", "Nieuw rooster" })
             {
-                Device.Run(() => Device.SendBroadcast(new Android.Content.Intent("com.google.android.c2dm.intent.RECEIVE")
-                    .AddCategory(Android.App.Application.Context.PackageName).PutExtra("alert", alert).PutExtra("extra", "{\"PI\":1}")));
+                App.Push(alert, "{\"PI\":1}");
                 Device.WaitIdle();
             }
             App.OpenNew(ContentType.PersonalInbox, "Berichten");
@@ -84,19 +83,15 @@ namespace CMSApp.Tests
         public void ADrawnSignatureIsSentWithTheForm()
         {
             using var server = App.Home(d => d["Forms"][0]["Form"]["NeedsSignature"] = true);
-            Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection("105")));
+            App.Open("105");
             App.WaitFor("hint=\"Bericht\"");
             App.Tap("formSignatureBtn");
             App.WaitFor("btnSave");
             Device.Run(() => Screen.Touch(Screen.Find(Device.Top, "SignatureView"), (10f, 5f), (80f, 40f), (150f, 75f)));
             App.Tap("btnSave");
             App.WaitFor("formSignatureBtn");
-            Device.Run(() =>
-            {
-                var fields = Screen.All(Device.Top.Window.DecorView).OfType<Android.Widget.EditText>().Where(v => v.IsShown).ToList();
-                fields[0].Text = "Jan Jansen"; fields[1].Text = "jan@example.com"; fields[2].Text = "Graag bellen";
-                ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1);
-            });
+            App.Fill("Jan Jansen", "jan@example.com", "Graag bellen");
+            Device.Run(() => ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1));
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
             var signature = server.Data["FormSubmissions"][0]["Form"]["Elements"].AsArray().Single(e => (string)e["Id"] == "form_signature");

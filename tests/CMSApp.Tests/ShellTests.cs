@@ -13,29 +13,20 @@ namespace CMSApp.Tests
     public class ShellTests
     {
         /// <summary>The process ends and the app is launched again on the same device data.</summary>
-        static void Relaunch()
-        {
-            typeof(Configuration).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Device.Start(typeof(MainApp).Assembly, Device.DataDir);
-        }
+        static void Relaunch(Server server) => App.Start(server.Url, Device.DataDir);
 
         /// <summary>Only the bundled config decides the home (MenuType), so a test sets it in memory and starts
         /// again from the splash. The first section (news) then shows inside the home; the bundled config gives it
         /// no DesignTemplate, which its list needs, so the test gives it "news1".</summary>
         static void SetMenuType(string value)
         {
-            Configuration.I.AppConfig.AppSettings.Find(k => k.Key == "MenuType").Value = value;
+            App.Setting("MenuType", value);
             Configuration.I.GetAppSection("101").DesignTemplate = "news1";
         }
 
         /// <summary>Starts the app anew from the splash, as a launch with the current configuration does.</summary>
         static void LaunchFromSplash() => Device.Run(() =>
             Device.Top.StartActivity(new Intent(Device.Top, typeof(SplashActivity)).SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask)));
-
-        /// <summary>A push as Google Play Services delivers it (category: the app's package).</summary>
-        static void Push(string alert, string extra) => Device.Run(() => Device.SendBroadcast(
-            new Intent("com.google.android.c2dm.intent.RECEIVE").AddCategory(Android.App.Application.Context.PackageName)
-                .PutExtra("alert", alert).PutExtra("extra", extra)));
 
         [Fact]
         public void ALaunchThatDiedBeforeTheSplashClearsTheCacheOnTheNextStart()
@@ -44,7 +35,7 @@ namespace CMSApp.Tests
             var junk = Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "broken.img");
             File.WriteAllText(junk, "x");
             Device.Run(() => UserDataHelper.Prefs_PutInt("RestartAttemptNumber", 1));
-            Relaunch();
+            Relaunch(server);
             App.WaitFor("Over ons");
             Assert.False(File.Exists(junk));
             Assert.Equal(0, UserDataHelper.Prefs_GetInt("RestartAttemptNumber", -1));
@@ -54,7 +45,7 @@ namespace CMSApp.Tests
         public void ASecondStartGoesStraightToTheHomeOfTheSavedBranch()
         {
             using var server = App.Home();
-            Relaunch();
+            Relaunch(server);
             var home = App.WaitFor("Over ons");
             Assert.DoesNotContain("Kies je vestiging", home);
             Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);
@@ -121,7 +112,7 @@ namespace CMSApp.Tests
         public void APushIsStoredNotifiedAndShownWhenItsNotificationIsTapped()
         {
             using var server = App.Home();
-            Push("Morgen gesloten", "{\"PI\":1}");
+            App.Push("Morgen gesloten", "{\"PI\":1}");
             Device.WaitIdle();
             Assert.Equal("Morgen gesloten", UserDataHelper.Prefs_GetString("last_alert", ""));
             Assert.True(UserDataHelper.Prefs_GetBool("personal_inbox_push", false));

@@ -13,11 +13,7 @@ namespace CMSApp.Tests
         public void FirstStartAsksForABranchThenTheHomeListsTheSections()
         {
             using var server = new Server();
-            App.Start(server.Url);
-            App.WaitFor("Amsterdam Centrum");
-            App.DismissDialogs();
-            App.Row(0);
-            var home = App.WaitFor("Over ons");
+            var home = App.StartAtHome(server);
             Assert.Contains("Nieuws", home);
             Assert.Equal("Amsterdam Centrum", UserDataHelper.Prefs_GetString("branchName", ""));
             Assert.Equal("Amsterdam Centrum", Configuration.I.SelectedBranch.Name);

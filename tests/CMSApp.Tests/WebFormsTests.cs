@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using AndroidHost;
 using MobileCMS_DTO;
-using MobileCMS_DTO.Objects;
 using Velrivel.CMSApi;
 using Xunit;
 
@@ -11,9 +10,6 @@ namespace CMSApp.Tests
     // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
     public class WebFormsTests
     {
-
-        /// <summary>Opens a configured section as a tap on its menu tile does (SectionStarter).</summary>
-        static void Open(string id) => Device.Run(() => new SectionStarter(Device.Top, Device.Top.Intent).Start(Configuration.I.GetAppSection(id)));
 
         /// <summary>Starts a screen as the app's buttons do (a fragment screen inside its host activity).</summary>
         static void Start(System.Type screen, string sectionId = null, string ordersOverview = null) => Device.Run(() =>
@@ -29,12 +25,7 @@ namespace CMSApp.Tests
         /// <summary>Opens the job of the vacancies (a JobList section) from its list; returns the detail's page.</summary>
         static string OpenJob()
         {
-            Device.Run(() =>
-            {
-                var s = new AppSection { Id = "113", Name = "Vacatures", SectionType = ContentType.JobList, DesignTemplate = "job1", DesignDetailTemplate = "detail1" };
-                Configuration.I.AppConfig.AppSections.Add(s);
-                new SectionStarter(Device.Top, Device.Top.Intent).Start(s);
-            });
+            App.OpenNew(ContentType.JobList, "Vacatures", id: "113", template: "job1", detailTemplate: "detail1");
             App.WaitFor("Categorie | Alle");
             App.Tap("btnSearch");
             App.WaitFor("Sportinstructeur");
@@ -46,7 +37,7 @@ namespace CMSApp.Tests
         public void FilteredSearchPicksACategoryAndListsItsEvents()
         {
             using var server = App.Home();
-            Open("103");
+            App.Open("103");
             App.WaitFor("Categorie | Alle");
             App.Row(1, "listFilters");
             App.WaitFor("Cultuur");
@@ -66,7 +57,7 @@ namespace CMSApp.Tests
         public void SocialMediaShowsTheBranchsFacebookAndTwitterPages()
         {
             using var server = App.Home();
-            Open("106");
+            App.Open("106");
             App.WaitFor("WebView #WebViewContent [url=https://twitter.com/sportcentrum]");
             App.Tap("Facebook");
             var screen = App.WaitFor("WebView #webViewSocial1 [url=https://m.facebook.com/sportcentrum]");
@@ -85,7 +76,7 @@ namespace CMSApp.Tests
         public void CmsFormIsFilledAndSentToTheServer()
         {
             using var server = App.Home();
-            Open("105");
+            App.Open("105");
             App.WaitFor("hint=\"Bericht\"");
             App.Fill("Jan Jansen", "jan@example.com", "Wanneer is de sporthal open?");
             Device.Run(() => ((Android.Widget.Spinner)Screen.Find(Device.Top, "ControlItems")).SetSelection(1));
@@ -188,13 +179,13 @@ namespace CMSApp.Tests
         public void ASentCmsFormIsOfferedForRefillNextTime()
         {
             using var server = App.Home();
-            Open("105");
+            App.Open("105");
             App.WaitFor("hint=\"Bericht\"");
             App.Fill("Jan Jansen", "jan@example.com", "Eerste vraag");
             App.Tap("btnSend");
             App.WaitFor("Het formulier is verstuurd.");
             Device.Back();
-            Open("105");
+            App.Open("105");
             App.WaitFor(Device.Application.GetString(Resource.String.awno));
             App.Answer(Device.Application.GetString(Resource.String.Ja));
             var screen = App.WaitFor("EditText \"Jan Jansen\"");
@@ -205,8 +196,8 @@ namespace CMSApp.Tests
         public void HiddenFilterScreenListsAllResultsAtOnce()
         {
             using var server = App.Home();
-            Device.Run(() => Configuration.I.AppConfig.AppSettings.Add(new KeyValue { Key = "HideEventFilterScreen", Value = "1" }));
-            Open("103");
+            App.Setting("HideEventFilterScreen", "1");
+            App.Open("103");
             var screen = App.WaitFor("Open podium");
             Assert.Contains("Wintertoernooi", screen);
         }
