@@ -142,7 +142,7 @@ namespace CMSServer
                 ["KlikschemaPasscodeAuthentication"] = a => KlikschemaPasscode(a),
                 ["GetBookableLessons"] = a => Arr(ForApp("Lessons", a.I("appId"), a.I("branchId"))
                     .Where(l => (a.I("lessonId") == 0 || Int(l["ContentId"]) == a.I("lessonId")) &&
-                        (a.S("date") == null || Date(l["LessonDate"]).Date == Date(JsonValue.Create(a.S("date"))).Date)).Select(BookableLesson)),
+                        (a.S("date") == null || Date(l["LessonDate"]).Date == Date(a.S("date")).Date)).Select(BookableLesson)),
                 ["GetBookedLessons"] = a => BookedLessons(a),
                 ["MakeBookingThirdParty"] = a => Book(a, null),
                 ["MakeBookingThirdPartyWithDate"] = a => Book(a, a.S("date")),
@@ -158,10 +158,10 @@ namespace CMSServer
         JsonObject App(int appId) =>
             db.All("Apps").FirstOrDefault(x => Int(x["AppId"]) == appId) ?? throw new Fault("UnknownApp " + appId);
 
-        // The objects of a list that belong to an app and to a branch (those without a branch
-        // belong to every branch; branch 0 asks for all).
-        IEnumerable<JsonObject> ForApp(string list, int appId, int branchId) =>
-            db.All(list).Where(x => Int(x["AppId"]) == appId && (branchId == 0 || Int(x["BranchId"]) == 0 || Int(x["BranchId"]) == branchId));
+        // The objects of a list that belong to an app (null: any) and to a branch (those without a
+        // branch belong to every branch; branch 0 asks for all).
+        IEnumerable<JsonObject> ForApp(string list, int? appId, int branchId) =>
+            db.All(list).Where(x => (appId == null || Int(x["AppId"]) == appId) && (branchId == 0 || Int(x["BranchId"]) == 0 || Int(x["BranchId"]) == branchId));
 
         JsonNode Stored(string list, JsonObject item)
         {
@@ -215,8 +215,7 @@ namespace CMSServer
         IEnumerable<JsonObject> Items(int? appId, string sectionId, string branch)
         {
             int.TryParse(branch, out int branchId);
-            return db.All("Content").Where(c => (appId == null || Int(c["AppId"]) == appId) && Str(c["SectionId"]) == sectionId &&
-                (branchId == 0 || Int(c["BranchId"]) == 0 || Int(c["BranchId"]) == branchId));
+            return ForApp("Content", appId, branchId).Where(c => Str(c["SectionId"]) == sectionId);
         }
 
         static bool InCategory(JsonObject c, string category) =>
@@ -294,10 +293,8 @@ namespace CMSServer
             var categories = r.O("CategoryFilter").L("Categories");
             int type = r.O("CategoryFilter").I("ContentType");
             var filters = r.Items("CustomOperations").SelectMany(o => o.Items("Parameters")).ToList();
-            int branchId = r.I("BranchId");
-            return db.All("Content").Where(c => Int(c["AppId"]) == r.I("AppId") &&
+            return ForApp("Content", r.I("AppId"), r.I("BranchId")).Where(c =>
                 (r.S("SectionId") == null || Str(c["SectionId"]) == r.S("SectionId")) &&
-                (branchId == 0 || Int(c["BranchId"]) == 0 || Int(c["BranchId"]) == branchId) &&
                 (categories.Length == 0 || categories.Any(k => InCategory(c, k))) &&
                 (type == 0 || Int(c["ContentType"]) == type) &&
                 filters.All(p => Filter(c, p.S("ParameterName"), p.S("Value"))));
@@ -370,7 +367,7 @@ namespace CMSServer
 
         JsonNode Authenticate(Args r)
         {
-            DateTime.TryParse(r.S("BirthDay"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var birthday);
+            var birthday = Date(r.S("BirthDay"));
             var acc = Account("clubplanner", r.I("AppId"), x => Str(x["User"]) == r.S("UserName") &&
                 DateTime.TryParse(Str(x["BirthDay"]), CultureInfo.InvariantCulture, DateTimeStyles.None, out var b) && b.Date == birthday.Date);
             return acc == null ? null : new JsonObject { ["ClientId"] = Int(acc["ClientId"]), ["ClientIdString"] = Str(acc["ClientIdString"]) };
@@ -408,8 +405,10 @@ namespace CMSServer
         static JsonObject PersonOf(JsonObject p) =>
             new JsonObject { ["Id"] = Str(p["Id"]), ["FirstName"] = Str(p["FirstName"]), ["LastName"] = Str(p["LastName"]) };
 
-        static DateTime Date(JsonNode n) =>
-            DateTime.TryParse(Str(n), CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.MinValue;
+        static DateTime Date(string s) =>
+            DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.MinValue;
+
+        static DateTime Date(JsonNode n) => Date(Str(n));
 
         IEnumerable<JsonObject> Bookings(int lessonId) => db.All("Bookings").Where(b => Int(b["LessonId"]) == lessonId);
 
@@ -460,7 +459,7 @@ namespace CMSServer
             var booking = db.All("Bookings").Where(b => Int(b["LessonId"]) == a.I("lessonId") || db.All("Lessons").Any(l =>
                     Int(l["Id"]) == Int(b["LessonId"]) && Int(l["ContentId"]) == content))
                 .FirstOrDefault(b => Int(b["ClientId"]) == a.I("clientId") &&
-                (date == null || Date(b["LessonDate"]).Date == Date(JsonValue.Create(date)).Date));
+                (date == null || Date(b["LessonDate"]).Date == Date(date).Date));
             if (booking == null)
                 return Reservation("Reservation_UnknownError", "Geen reservering gevonden");
             db.List("Bookings").Remove(booking);

@@ -22,8 +22,8 @@ namespace GCMSharp.Client
 
         public static void Register(Context context, params string[] senderIds)
         {
-            var service = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } })
-                .FirstOrDefault(t => !t.IsAbstract && typeof(GCMBaseIntentService).IsAssignableFrom(t));
+            // The app's service is in the app's assembly, where the device finds its other components.
+            var service = AndroidHost.Device.App?.GetTypes().FirstOrDefault(t => !t.IsAbstract && typeof(GCMBaseIntentService).IsAssignableFrom(t));
             if (service == null) throw new InvalidOperationException("No GCMBaseIntentService in the app");
             var seed = string.Join(",", senderIds) + "|" + context.PackageName + "|" + context.FilesDir?.AbsolutePath;
             var intent = new Intent(context, service);

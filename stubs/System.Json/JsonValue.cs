@@ -35,7 +35,9 @@ namespace System.Json
         };
 
         /// <summary>The value as JSON text (a string comes out quoted).</summary>
-        public override string ToString() { var sb = new StringBuilder(); Write(sb, this); return sb.ToString(); }
+        public override string ToString() => Text(this);
+
+        static string Text(JsonValue v) { var sb = new StringBuilder(); Write(sb, v); return sb.ToString(); }
 
         static void Write(StringBuilder sb, JsonValue v)
         {
@@ -44,10 +46,10 @@ namespace System.Json
                 case null: sb.Append("null"); break;
                 case JsonObject o:
                     sb.Append('{');
-                    sb.Append(string.Join(",", o.Select(p => JsonSerializer.Serialize(p.Key) + ":" + (p.Value == null ? "null" : p.Value.ToString()))));
+                    sb.Append(string.Join(",", o.Select(p => JsonSerializer.Serialize(p.Key) + ":" + Text(p.Value))));
                     sb.Append('}'); break;
                 case JsonArray a:
-                    sb.Append('[').Append(string.Join(",", a.Select(x => x == null ? "null" : x.ToString()))).Append(']'); break;
+                    sb.Append('[').Append(string.Join(",", a.Select(Text))).Append(']'); break;
                 case JsonPrimitive p:
                     sb.Append(p.Raw ?? JsonSerializer.Serialize(p.Value)); break;
             }

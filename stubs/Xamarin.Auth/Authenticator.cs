@@ -63,7 +63,7 @@ namespace Xamarin.Auth
             this.clientId = clientId; this.scope = scope; this.authorizeUrl = authorizeUrl; this.redirectUrl = redirectUrl;
         }
 
-        protected override Uri PageUrl => new Uri(authorizeUrl + (authorizeUrl.Query.Length > 0 ? "&" : "?") +
+        protected override Uri PageUrl => authorizeUrl.WithQuery(
             "client_id=" + Uri.EscapeDataString(clientId ?? "") + "&redirect_uri=" + Uri.EscapeDataString(redirectUrl.AbsoluteUri) +
             "&response_type=token&scope=" + Uri.EscapeDataString(scope ?? ""));
     }

@@ -32,7 +32,7 @@ namespace Xamarin.Auth
         protected virtual Uri GetPreparedUrl()
         {
             if (HasBody || Parameters.Count == 0) return Url;
-            return new Uri(Url + (Url.Query.Length > 0 ? "&" : "?") + Form(Parameters));
+            return Url.WithQuery(Form(Parameters));
         }
 
         /// <summary>The request that GetResponseAsync sends; callers may add headers to it first.</summary>
@@ -67,7 +67,7 @@ namespace Xamarin.Auth
         {
             var u = base.GetPreparedUrl();
             if (Account != null && Account.Properties.TryGetValue("access_token", out var token))
-                u = new Uri(u + (u.Query.Length > 0 ? "&" : "?") + "access_token=" + Uri.EscapeDataString(token));
+                u = u.WithQuery("access_token=" + Uri.EscapeDataString(token));
             return u;
         }
     }
@@ -76,6 +76,12 @@ namespace Xamarin.Auth
     public class OAuth1Request : Request
     {
         public OAuth1Request(string method, Uri url, IDictionary<string, string> parameters, Account account, bool includeMultipartsInSignature = false) : base(method, url, parameters, account) { }
+    }
+
+    static class UriQuery
+    {
+        /// <summary>The address with query appended to the query it already has.</summary>
+        internal static Uri WithQuery(this Uri u, string query) => new Uri(u + (u.Query.Length > 0 ? "&" : "?") + query);
     }
 
     public class Response

@@ -19,8 +19,6 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        static bool alerts;
-
         public static bool IsInitialized { get; private set; }
 
         /// <summary>The context of the last Init (the activity about to show Forms pages).</summary>
@@ -35,8 +33,6 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<SystemResources>();
             IsInitialized = true;
-            if (alerts) return;
-            alerts = true;
             MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Forms), Page.AlertSignalName, (page, args) =>
                 Platform.Android.PageHost.ShowAlert(args));
         }
