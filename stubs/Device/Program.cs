@@ -15,7 +15,7 @@ static class Program
 {
     const string Help = "commands: tap <id|text|hint|type> [#n] | type <id|\"hint\"|n> <text> | stroke <view> x,y x,y.. | row <i> [list-id] | "
         + "back | dialog <button|item> | menu [item] | link <url> | notifications | notification <i> | scan <text> | token | "
-        + "broadcast [local] <action> [key=value..] | start <activity> | push <alert|\"alert\"> [extra] | wait [ms] | show | quit   (# comment)";
+        + "broadcast [local] <action> [key=value..] | start <activity> [key=value..] | push <alert|\"alert\"> [extra] | wait [ms] | show | quit   (# comment)";
     sealed class DeviceError : Exception { public DeviceError(string m) : base(m) { } }
     static IList<IMenuItem> menu;
     static int logSeen;
@@ -50,6 +50,13 @@ static class Program
         }
         Environment.Exit(0);
         return 0;
+    }
+
+    // The key=value words after the first as string extras, as an intent from outside the app carries them.
+    static Android.Content.Intent WithExtras(Android.Content.Intent intent, IEnumerable<string> words)
+    {
+        foreach (var x in words.Skip(1)) intent.PutExtra(x.Substring(0, x.IndexOf('=')), x.Substring(x.IndexOf('=') + 1));
+        return intent;
     }
 
     static bool Step(string cmd, string rest)
@@ -107,24 +114,27 @@ static class Program
                     var local = p.Count > 0 && p[0] == "local";
                     if (local) p.RemoveAt(0);
                     if (p.Count == 0 || p.Skip(1).Any(x => x.IndexOf('=') <= 0)) return false;
-                    var intent = new Android.Content.Intent(p[0]);
-                    foreach (var x in p.Skip(1)) intent.PutExtra(x.Substring(0, x.IndexOf('=')), x.Substring(x.IndexOf('=') + 1));
+                    var intent = WithExtras(new Android.Content.Intent(p[0]), p);
                     Do(() => { if (local) Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Host.Application).SendBroadcast(intent); else Host.SendBroadcast(intent); });
                     break;
                 }
             case "start":
-                if (rest == "") return false;
-                Do(() =>
                 {
-                    // An intent from outside names a registered screen; the screen on top starts it (a fragment screen in its host).
-                    var t = Host.App.GetTypes().FirstOrDefault(x => x.GetCustomAttribute<Android.App.ActivityAttribute>() is Android.App.ActivityAttribute a
-                        && (x.FullName == rest || x.Name == rest || a.Name == rest)) ?? throw new DeviceError("the app registers no activity '" + rest + "'");
-                    var intent = new Android.Content.Intent(Host.Application, t).AddFlags(Android.Content.ActivityFlags.NewTask);
-                    if (Host.Top != null) Host.Top.StartActivity(intent);
-                    else if (typeof(Android.App.Activity).IsAssignableFrom(t)) Host.Application.StartActivity(intent);
-                    else throw new DeviceError("'" + rest + "' is a fragment screen: it opens in its host activity, so start it while the app is running");
-                });
-                break;
+                    var p = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (p.Length == 0 || p.Skip(1).Any(x => x.IndexOf('=') <= 0)) return false;
+                    var name = p[0];
+                    Do(() =>
+                    {
+                        // An intent from outside names a registered screen; the screen on top starts it (a fragment screen in its host).
+                        var t = Host.App.GetTypes().FirstOrDefault(x => x.GetCustomAttribute<Android.App.ActivityAttribute>() is Android.App.ActivityAttribute a
+                            && (x.FullName == name || x.Name == name || a.Name == name)) ?? throw new DeviceError("the app registers no activity '" + name + "'");
+                        var intent = WithExtras(new Android.Content.Intent(Host.Application, t).AddFlags(Android.Content.ActivityFlags.NewTask), p);
+                        if (Host.Top != null) Host.Top.StartActivity(intent);
+                        else if (typeof(Android.App.Activity).IsAssignableFrom(t)) Host.Application.StartActivity(intent);
+                        else throw new DeviceError("'" + name + "' is a fragment screen: it opens in its host activity, so start it while the app is running");
+                    });
+                    break;
+                }
             case "row":
                 {
                     var p = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);

@@ -33,7 +33,10 @@ namespace AndroidHost
         /// <summary>The back stack, bottom..top, live activities only.</summary>
         public static IReadOnlyList<Activity> Activities { get { lock (stack) return stack.Where(a => !a.IsDestroyed).ToList(); } }
         public static Activity Top => Activities.LastOrDefault();
-        internal static string PackageName => App?.GetName().Name?.ToLowerInvariant() ?? "app";
+        static string package;
+        // The manifest's package, as Android names an installed app.
+        internal static string PackageName => package ??= (App?.GetManifestResourceStream("Properties/AndroidManifest.xml") is Stream s
+            ? (string)System.Xml.Linq.XDocument.Load(s).Root.Attribute("package") : null) ?? App?.GetName().Name?.ToLowerInvariant() ?? "app";
 
         internal static void AddLog(string line) { lock (Log) Log.Add(line); }
 
@@ -41,7 +44,7 @@ namespace AndroidHost
         public static void Start(Assembly app, string dataDir)
         {
             if (Looper.MainLooper != null) { Run(Kill); Looper.MainLooper.Quit(); Looper.MainLooper = null; }
-            App = app; DataDir = dataDir; Directory.CreateDirectory(dataDir);
+            App = app; package = null; DataDir = dataDir; Directory.CreateDirectory(dataDir);
             // Personal (MyDocuments) is the app's files folder, as on Android.
             System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Android.OS.Environment.Dir("files").AbsolutePath);
             Res.App = app; Prefs.Reset(); Application = null;
