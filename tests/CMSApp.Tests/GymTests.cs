@@ -9,8 +9,6 @@ namespace CMSApp.Tests
     // Gym and fitness jobs (F1-F13), opened as a menu tile opens them.
     public class GymTests
     {
-
-
         [Fact]
         public void HeartRateTestGivesTheMaximumAndTheZones()
         {
@@ -60,8 +58,6 @@ namespace CMSApp.Tests
             App.WaitFor("WebView1");
             App.WaitForWebView("fruit, noten of yoghurt");
         }
-
-
 
         static void AddSection(ContentType type, string name, string id) => AndroidHost.Device.Run(() =>
             Configuration.I.AppConfig.AppSections.Add(new MobileCMS_DTO.Objects.AppSection { Id = id, Name = name, SectionType = type }));

@@ -64,6 +64,14 @@ namespace CMSApp.Tests
         }
 
         [Fact]
+        public void WeatherRadarWithoutAnAddressLoadsTheRadarSite()
+        {
+            using var server = App.Home();
+            App.OpenNew(ContentType.WeatherRadar, "Buienradar");
+            App.WaitForWebView("https://www.buienradar.nl/");
+        }
+
+        [Fact]
         public void PersonalInboxShowsEveryReceivedPush()
         {
             using var server = App.Home();

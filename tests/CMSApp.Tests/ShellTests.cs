@@ -87,11 +87,18 @@ namespace CMSApp.Tests
             App.WaitFor("Vestiging kiezen");
             Device.Back();
             App.WaitFor("Social media");
-            // The beacon SDK's region broadcast reaches the tab home while it is in front.
-            bool heard = false;
-            Device.Run(() => heard = Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Device.Top)
-                .SendBroadcast(new Intent(RalvoBex.BeaconEventReceiver.EnterRegionAction)));
-            Assert.True(heard);
+            // The beacon SDK's region broadcast reaches the tab home's handler while it is in front.
+            var console = System.Console.Out;
+            var written = new System.IO.StringWriter();
+            System.Console.SetOut(written);
+            try
+            {
+                Device.Run(() => Android.Support.V4.Content.LocalBroadcastManager.GetInstance(Device.Top)
+                    .SendBroadcast(new Intent(RalvoBex.BeaconEventReceiver.EnterRegionAction)));
+                App.Until(() => written.ToString().Contains("Entered a region!"));
+            }
+            finally { System.Console.SetOut(console); }
+            Assert.Contains("Entered a region!", written.ToString());
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace Velrivel.CMSApi.MobileCMSWebservice
 
     public enum ThirdPartyDataType
     {
-        None, NoType = int.MaxValue, Gymdata = 2, Boss2, Boss2School, SoftwareSociety, FitnessVoordeel, Klikschema, KlikSchema,
+        NoType = int.MaxValue, None = NoType, Gymdata = 2, Boss2, Boss2School, SoftwareSociety, FitnessVoordeel, Klikschema, KlikSchema,
         Clubplanner, ClubPlanner, Logifit, Velrivel, Schedule, ParentLogin, SingleLogin, SchoolGesprek,
     }
 
