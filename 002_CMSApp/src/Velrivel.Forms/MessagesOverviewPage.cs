@@ -14,9 +14,13 @@ namespace Velrivel.Forms
 	/// </summary>
 	public class MessagesOverviewPage : ContentPage
 	{
+		// The stored messages, newest first.
+		static List<string> Messages () =>
+			ObjectSerializer.DeserializeObject<List<string>> (UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty)) ?? new List<string> ();
+
 		public static void AddMessage (string alert)
 		{
-			var messages = ObjectSerializer.DeserializeObject<List<string>> (UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty)) ?? new List<string> ();
+			var messages = Messages ();
 			messages.Insert (0, DateTime.Now.ToString ("g") + "\n" + alert);
 			UserDataHelper.Prefs_PutString ("personal_inbox_messages", ObjectSerializer.SerializeObject (messages));
 		}
@@ -25,7 +29,7 @@ namespace Velrivel.Forms
 		{
 			var context = Android.App.Application.Context;
 			Title = context.GetString (CMSApp.Resource.String.messages_title);
-			var messages = ObjectSerializer.DeserializeObject<List<string>> (UserDataHelper.Prefs_GetString ("personal_inbox_messages", string.Empty)) ?? new List<string> ();
+			var messages = Messages ();
 			var layout = new StackLayout { Padding = 12 };
 			if (messages.Count == 0)
 				layout.Children.Add (new Label { Text = context.GetString (CMSApp.Resource.String.nopush_message) });
