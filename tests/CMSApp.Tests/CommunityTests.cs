@@ -23,7 +23,6 @@ namespace CMSApp.Tests
             var box = App.WaitFor("Wie gaat er mee naar het kerstconcert?");
             Assert.Contains("ChatMessagePost_LinearLayout [gone]", box);
         }
-    
 
         // B7: the sign-in offered by the chat opens the provider's page; the OAuth stand-in never
         // signs in, so leaving the page leaves the user without a social login.
@@ -41,7 +40,6 @@ namespace CMSApp.Tests
             App.WaitFor("but_login");
             Assert.False(Account.HasSocialLoginStored(Device.Top));
         }
-    
 
         // B4: the member (third-party) login, here a Boss club: member number and birth date; the
         // personal info page then shows the member's data (member 5002 is Bram Visser).

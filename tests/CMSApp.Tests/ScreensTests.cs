@@ -10,14 +10,10 @@ namespace CMSApp.Tests
     // Screens and Forms pages that were missing from the first commit (JOBS.md (a)), reached as a user reaches them.
     public class ScreensTests
     {
-
-
         static void Pref(string key, string value) => Device.Run(() =>
         {
             UserDataHelper.Prefs_StartEdit(); UserDataHelper.Prefs_PutString(key, value); UserDataHelper.Prefs_EndEdit();
         });
-
-
 
         [Fact]
         public void AppViewerLoadsTheAppWhoseIdIsTyped()
@@ -121,7 +117,6 @@ namespace CMSApp.Tests
             var b = raw.ToArray(); int o = y * (1 + 4 * Be(16)) + 1 + 4 * x;
             return b[o] << 16 | b[o + 1] << 8 | b[o + 2];
         }
-
 
         [Fact]
         public void LoginScreenSendsAnAccountRequest()

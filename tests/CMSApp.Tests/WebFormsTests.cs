@@ -10,7 +10,6 @@ namespace CMSApp.Tests
     // Filtered search, web pages, Forms sections and the CMS forms (jobs C6, C8-C11, D1-D5).
     public class WebFormsTests
     {
-
         /// <summary>Starts a screen as the app's buttons do (a fragment screen inside its host activity).</summary>
         static void Start(System.Type screen, string sectionId = null, string ordersOverview = null) => Device.Run(() =>
         {
@@ -20,7 +19,6 @@ namespace CMSApp.Tests
             if (sectionId != null) intent.PutExtra("SectionId", sectionId);
             Device.Top.StartActivity(ActivityHelper.ConvertToActivityIntent(Device.Top, intent));
         });
-
 
         /// <summary>Opens the job of the vacancies (a JobList section) from its list; returns the detail's page.</summary>
         static string OpenJob()
