@@ -156,7 +156,7 @@ namespace CMSApp
                 return accountsList;
             }
 
-            for (int i = 0; i < accounts.Count; i += 2)
+            for (int i = 0; i + 1 < accounts.Count; i += 2)
             {
                 accountsList.Add(new KeyValuePair<string, string>(accounts[i], accounts[i + 1]));
             }
