@@ -91,6 +91,9 @@ namespace CMSApp
 		}
 		public override void OnResume(){
 			base.OnResume ();
+			this.name = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_name",string.Empty);
+			this.user = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_user",string.Empty);
+			this.type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",(int)-1);
 			// LastClicked is set to 1 by the like tap and 2 by the send tap when no login is
 			// stored; here only 1 is cleared, so 2 survives a resume.
 			if (LastClicked == 1) {
