@@ -106,7 +106,7 @@ namespace CMSApp
 		{
 			if (!ProcessInstalled())
 			{
-				var Builder = new AlertDialog.Builder(this.BaseContext);
+				var Builder = new AlertDialog.Builder(this);
 				Builder.SetTitle(GetString(Resource.String.Alert_Title_ApplicationInstalled));
 				// The trailing space is appended to the name before it is formatted into the
 				// message.
