@@ -34,8 +34,8 @@ namespace CMSApp
 		{
 			get
 			{
-				Activity Parent = this.Parent;
-				while (Parent != null)
+				Activity Parent = this.Parent ?? this;
+				while (Parent.Parent != null)
 				{
 					
 					Parent = Parent.Parent;
@@ -132,7 +132,7 @@ namespace CMSApp
 		public void HideTitlebarButton(int ButtonResourceId)
 		{
 			CMSApp.TitlebarManager.I.HideButton(this, ButtonResourceId);
-			VisibleTitlebarButtons.Remove(ButtonResourceId);
+			VisibleTitlebarButtons.RemoveAll(id => id == ButtonResourceId);
 		}
 		public View ShowTitlebarButton(Android.Widget.Button btn)
 		{
