@@ -405,9 +405,8 @@ namespace CMSApp
 				}
 				else if (ActivityHelper.IsTypeOf(child, typeof(BaseActivityV7)))
 				{
-					// The parent is cast to BaseActivity even for a BaseActivityV7 child; a parent
-					// of another type throws InvalidCastException here.
-					var parentActivity = (BaseActivity)childInfo.parentActivity;
+					// The result is delivered through whichever base type the parent has.
+					var parentActivity = childInfo.parentActivity;
 					var setResultActivity = (BaseActivityV7)childInfo.activity;
 
 					RestoreActivityView(childInfo.parentActivity, true);
@@ -420,7 +419,10 @@ namespace CMSApp
 							RestoreActivity(childInfo.parentActivity);
 					}
 
-					parentActivity.CallOnActivityResult(childInfo.Result_requestCode, setResultActivity.resultCode, setResultActivity.resultData);
+					if (parentActivity is BaseActivityV7)
+						((BaseActivityV7)parentActivity).CallOnActivityResult(childInfo.Result_requestCode, setResultActivity.resultCode, setResultActivity.resultData);
+					else
+						((BaseActivity)parentActivity).CallOnActivityResult(childInfo.Result_requestCode, setResultActivity.resultCode, setResultActivity.resultData);
 
 					ResumeActivity(childInfo.parentActivity);
 				}
