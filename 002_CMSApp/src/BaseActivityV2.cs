@@ -84,8 +84,8 @@ namespace CMSApp
 			OnResumeDateTime=DateTime.Now;
 			ReportOnScreenResume ();
 
-			// -1 is Unspecified. OnResume reapplies the value read from Arguments in OnInit each
-			// time the screen returns.
+			// -1 is Unspecified. OnResume reapplies the stored value, read from Arguments in OnInit
+			// or set through RequestedOrientation, each time the screen returns.
 			if (BaseAsActivity.RequestedOrientation != requestedOrientation) {
 				BaseAsActivity.RequestedOrientation = requestedOrientation;
 			}
@@ -127,6 +127,7 @@ namespace CMSApp
 				return requestedOrientation;
 			}
 			set{
+				requestedOrientation=value;
 				BaseAsActivity.RequestedOrientation=value;
 			}
 		}
