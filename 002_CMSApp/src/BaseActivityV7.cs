@@ -33,14 +33,14 @@ namespace CMSApp
 		private Dictionary<int, EventHandler> OnClickEvents = new Dictionary<int, EventHandler>();
 
 		/// <summary>
-		/// The loop runs until Parent is null, so this always returns null as written.
+		/// Topmost ancestor reached through Parent; this activity itself when it has no parent.
 		/// </summary>
 		public Activity Base
 		{
 			get
 			{
-				Activity Parent = this.Parent;
-				while (Parent != null)
+				Activity Parent = this.Parent ?? this;
+				while (Parent.Parent != null)
 				{
 
 					Parent = Parent.Parent;
@@ -105,7 +105,7 @@ namespace CMSApp
 		public void HideTitlebarButton(int ButtonResourceId)
 		{
 			CMSApp.TitlebarManager.I.HideButton(this, ButtonResourceId);
-			VisibleTitlebarButtons.Remove(ButtonResourceId);
+			VisibleTitlebarButtons.RemoveAll(id => id == ButtonResourceId);
 		}
 		public View ShowTitlebarButton(Android.Widget.Button btn)
 		{
