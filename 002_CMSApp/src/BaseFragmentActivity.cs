@@ -316,7 +316,8 @@ namespace CMSApp
                     ContentView = OnCreateContentView();
                 }
 
-                SetContentView_WithToolbar(ContentView);
+                if (ContentView != null)
+                    SetContentView_WithToolbar(ContentView);
 
                 // Runs after BaseOnCreate so the fragment manager has already re-created the
                 // fragments under their saved tags.
@@ -545,6 +546,7 @@ namespace CMSApp
         }
         protected override void OnRestoreInstanceState(Android.OS.Bundle SavedInstanceState)
         {
+            base.OnRestoreInstanceState(SavedInstanceState);
             // On the restore path OnCreate only fills a local ContentView, so this is where the
             // field gets its value again, looked up by the id saved below.
             if (SavedInstanceState.ContainsKey("ContentView"))
@@ -570,10 +572,10 @@ namespace CMSApp
 
             // IsInView is "1" for fragments shown inside a view, "0" for a new window.
             if (StartFlags == FragmentStart.FlagAsIfInView)
-                intent.Extras.PutString("IsInView", "1");
+                intent.PutExtra("IsInView", "1");
 
             if (StartFlags == FragmentStart.FlagAsIfInNewWindow)
-                intent.Extras.PutString("IsInView", "0");
+                intent.PutExtra("IsInView", "0");
 
             // Types that are not support fragments are started as activities, with a result only
             // when RequestCode is not -1.
@@ -587,6 +589,7 @@ namespace CMSApp
                 {
                     StartActivityForResult(intent, RequestCode);
                 }
+                return;
             }
 
             Console.WriteLine("Starting fragment: " + FragmentType.Name);
@@ -713,7 +716,7 @@ namespace CMSApp
                     fragmentTx.Commit();
                 }
                 Frag.WillBePopped = false;
-                FragStack.Add(new FragItem(ViewId, Frag, FragmentID));
+                FragStack.Add(new FragItem(ViewId, Frag, FragmentID, false));
             }
         }
 
