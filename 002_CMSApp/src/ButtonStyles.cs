@@ -145,11 +145,11 @@ namespace CMSApp
                     }
                     catch { }
 
-                    // The check is for TextView but the cast is to Button, so a plain TextView
-                    // passed here throws an InvalidCastException.
+                    // The check and the casts are both for TextView, so any TextView passed here
+                    // is styled.
                     if (btn is TextView)
                     {
-                        ((TextView)btn).Text = ((Button)btn).Text.ToUpper();
+                        ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
                         ((TextView)btn).SetTextColor(Android.Graphics.Color.White);
                         ((TextView)btn).AfterTextChanged += (object sender, AfterTextChangedEventArgs e) =>
                         {
@@ -325,7 +325,7 @@ namespace CMSApp
 
                     if ((object)btn is TextView)
                     {
-                        ((TextView)btn).Text = ((Button)btn).Text.ToUpper();
+                        ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
                         ((TextView)btn).SetTextColor(Utils.GetAppColor1());
 
                         ((TextView)btn).AfterTextChanged += (object sender, AfterTextChangedEventArgs e) =>
@@ -452,7 +452,7 @@ namespace CMSApp
 
                 if ((object)btn is TextView)
                 {
-                    ((TextView)btn).Text = ((Button)btn).Text.ToUpper();
+                    ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
 
                     ((TextView)btn).AfterTextChanged += (object sender, AfterTextChangedEventArgs e) =>
                     {
@@ -518,7 +518,7 @@ namespace CMSApp
 
                 if (btn is TextView)
                 {
-                    ((TextView)btn).Text = ((Button)btn).Text.ToUpper();
+                    ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
                     ((TextView)btn).SetTextColor(Android.Graphics.Color.White);
                     ((TextView)btn).SetTypeface(Android.Graphics.Typeface.DefaultBold, TypefaceStyle.Bold);
                 }
