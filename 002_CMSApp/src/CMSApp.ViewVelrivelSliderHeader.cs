@@ -370,11 +370,9 @@ namespace CMSApp
 		void StartTimer()
 		{
 			System.Console.WriteLine ("Started Header Timer");
-			// The timer is created once with its pager captured. Later calls only restart it, so a
-			// later pager from Reload is not the one the timer moves.
+			// The timer is created once. Later calls only restart it, and each tick looks up the
+			// current pager, so a later pager from Reload is the one the timer moves.
 			if (SwapTimer == null) {
-				ViewPager Pager = this.FindViewById<ViewPager> (1001);
-
 				SwapTimer = new System.Timers.Timer (10000);
 				SwapTimer.Elapsed += (object sender, ElapsedEventArgs e) => {
 
@@ -382,6 +380,10 @@ namespace CMSApp
 					// go to next item
 					if ((DateTime.Now - LastTouchTime).Duration ().TotalSeconds > 8) {
 						activity.RunOnUiThread (() => {
+							ViewPager Pager = this.FindViewById<ViewPager> (1001);
+							if (Pager == null) {
+								return;
+							}
 							int next = Pager.CurrentItem;
 							next++;
 							// Far from the limit the pager steps forward with an animation. Near
@@ -576,6 +578,7 @@ namespace CMSApp
 					// handled result with more than one slide adds another Touch handler to the
 					// same pager.
 					if (EnableSwipe) {
+						Pager.SwipeEnabled = true;
 						//Interceptador de touch - datetime y swipe
 						Pager.Touch += (sender, e) => {
 							LastTouchTime = DateTime.Now;
