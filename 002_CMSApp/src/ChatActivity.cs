@@ -93,6 +93,11 @@ namespace CMSApp
         /// </summary>
         private static BitmapDrawable Icon = null;
 
+        /// <summary>
+        /// Number of live screens that currently display the shared icon.
+        /// </summary>
+        private static int IconUsers = 0;
+
 		/// <summary>
 		/// Gets or sets the app section.
 		/// </summary>
@@ -114,6 +119,7 @@ namespace CMSApp
             }
 
             iconView.SetImageDrawable(Icon);
+            IconUsers++;
 
 			MobileCMSWebservice.MobileCMSWebservice webservice = Helper.GetWebService ();
 			webservice.GetContribContentItemsCompleted += delegate(object sender, MobileCMSWebservice.GetContribContentItemsCompletedEventArgs args) {
@@ -162,10 +168,12 @@ namespace CMSApp
         public override void OnDestroy()
         {
             base.OnDestroy();
-            if (Icon != null)
+            if (IconUsers > 0)
+                IconUsers--;
+            if (Icon != null && IconUsers == 0)
             {
-                // Because the icon is static, destroying any one instance recycles the shared
-                // bitmap and clears the field, so the next LoadControls builds it again.
+                // Because the icon is static, destroying the last instance that shows it recycles
+                // the shared bitmap and clears the field, so the next LoadControls builds it again.
                 Icon.Bitmap.Recycle();
                 Icon.Bitmap.Dispose();
                 Icon.Dispose();
