@@ -263,8 +263,8 @@ namespace CMSApp
 			PCL.WS.Call (delegate(System.Collections.IList obj) {
 				RunOnUiThread( delegate {
 					List<ContentObject> nextPage = (List<ContentObject>)obj;
-					// The list is cleared and refilled with the server page, which drops any local
-					// echo that has not been confirmed yet.
+					// The list is cleared and refilled with the server page; a local echo that has
+					// not been confirmed yet is added back below.
 					nextPage = nextPage.OrderBy(it => it.PublishDate).ToList();
 					listItems.Clear();
 					listItems.AddRange(nextPage.OrderBy(it => it.PublishDate).ToList());
@@ -275,13 +275,18 @@ namespace CMSApp
                     }
                     else
                     {
-                        // While a sent message is still unconfirmed, the view is not redrawn until
-                        // the server copy shows up, so the local echo stays on screen.
+                        // While a sent message is still unconfirmed, the local echo is kept in the
+                        // list until the server copy shows up, so it stays on screen.
                         if (ContainsItem(UnconfirmedSendItem))
                         {
                             RefreshItems();
                             UnconfirmedSendItem = null;
                             EnableSendButton();
+                        }
+                        else
+                        {
+                            listItems.Add(UnconfirmedSendItem);
+                            RefreshItems();
                         }
                     }
 					
@@ -393,11 +398,13 @@ namespace CMSApp
             UnconfirmedSendItem = cob;
 
 			// Update list with new data before sending it to webserivce
-			listItems.Add (cob);
 
 			#region updatelistview
 			ListView listView = FindViewById<ListView> (Resource.Id.listView);
 			RunOnUiThread (delegate {
+				if (!listItems.Contains (cob)) {
+					listItems.Add (cob);
+				}
 				((ChatBoxListAdapter) listView.Adapter).NotifyDataSetChanged ();
 
 				// This runs with the just-added echo item already in the list, so Count - 2 is the
