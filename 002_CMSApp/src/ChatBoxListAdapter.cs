@@ -130,7 +130,7 @@ using Android.Support.V4.Content.Res;
                 messageBackgroundDrawable.SetColorFilter(messageBackgroundColor, PorterDuff.Mode.SrcOver);
                 messageBackgroundWrapper.SetBackgroundDrawable(messageBackgroundDrawable);
 
-                var leftrightImageDrawable = context.Resources.GetDrawable(Resource.Drawable.ChatBubble_Triangle);
+                var leftrightImageDrawable = context.Resources.GetDrawable(Resource.Drawable.ChatBubble_Triangle).Mutate();
                 // Own and other messages tint the triangle from different config colours,
                 // AppColor1 for own and AppColor4 otherwise.
                 if (IsOwn(item))
@@ -172,18 +172,20 @@ using Android.Support.V4.Content.Res;
                     var resultBitmap = BitmapFactory.DecodeStream(resultStream);
                     if (resultBitmap != null)
                     {
-                        // Rounding and disposal happen on a pool thread; on failure the bundled
-                        // default picture is set through RunOnUiThread instead.
+                        // Rounding happens on a pool thread and the picture is set on the UI thread;
+                        // on failure the bundled default picture is set there instead.
                         ThreadPool.QueueUserWorkItem(state =>
                         {
                             try
                             {
                                 resultBitmap = resultBitmap.GetRoundedCornerBitmap( 12);
 
-                            imgProfilePic.SetImageBitmap(resultBitmap);
-
+                                context.RunOnUiThread(new Action(() =>
+                                {
+                                    imgProfilePic.SetImageBitmap(resultBitmap);
+                                    resultBitmap.Dispose();
+                                }));
                                 resultStream.Dispose();
-                                resultBitmap.Dispose();
                             }
                             catch (Exception e)
                             {
@@ -240,9 +242,12 @@ using Android.Support.V4.Content.Res;
                             {
                                 resultBitmap = resultBitmap.GetRoundedCornerBitmap(12);
 
-                                imgProfilePic.SetImageBitmap(resultBitmap);
+                                context.RunOnUiThread(new Action(() =>
+                                {
+                                    imgProfilePic.SetImageBitmap(resultBitmap);
+                                    resultBitmap.Dispose();
+                                }));
                                 resultStream.Dispose();
-                                resultBitmap.Dispose();
                             }
                             catch (Exception e)
                             {
