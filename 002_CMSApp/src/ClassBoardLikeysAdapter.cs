@@ -142,9 +142,9 @@ namespace CMSApp
 			}
 			else
 			{
-				// Entries that are not likes are removed from the backing list while the row is
-				// drawn, which changes Count and shifts later positions.
-				list.Remove(item);
+				// Entries that are not likes are removed from the backing list after the layout
+				// pass, and the list view is then told that the data changed.
+				parent.Post(() => { if (list.Remove(item)) NotifyDataSetChanged(); });
 			}
 
 			return rowView;
@@ -174,19 +174,32 @@ namespace CMSApp
 					}
 					else
 					{
-						HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(SocialImageUrl);
-						// The download blocks the calling thread until the whole response arrives.
-						HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
-						myRequest.AllowAutoRedirect = true;
-						myRequest.MaximumAutomaticRedirections = 5;
-						System.IO.Stream ImageStream = myResponse.GetResponseStream();
-						Bitmap ImageOutput = BitmapFactory.DecodeStream(ImageStream);
-						if (ImageOutput != null)
+						System.Threading.Tasks.Task.Run(() =>
 						{
-							imgView.SetImageBitmap(ImageOutput);
-							ImageStream.Dispose();
-							ImageOutput.Dispose();
-						}
+							try
+							{
+								HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(SocialImageUrl);
+								// The download blocks the calling thread until the whole response arrives.
+								HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
+								myRequest.AllowAutoRedirect = true;
+								myRequest.MaximumAutomaticRedirections = 5;
+								System.IO.Stream ImageStream = myResponse.GetResponseStream();
+								Bitmap ImageOutput = BitmapFactory.DecodeStream(ImageStream);
+								if (ImageOutput != null)
+								{
+									ImageStream.Dispose();
+									activity.RunOnUiThread(() =>
+									{
+										imgView.SetImageBitmap(ImageOutput);
+										ImageOutput.Dispose();
+									});
+								}
+							}
+							catch (Exception ex)
+							{
+								System.Console.WriteLine(ex);
+							}
+						});
 					}
 				}
 				catch (Exception ex)
