@@ -403,17 +403,16 @@ namespace CMSApp
 
 			listView.TextFilterEnabled = true;
 
-            // The callback may run on a worker thread, so listItems is stored first and all view
-            // work is marshalled to the UI thread; a null list means the load failed or was
+            // The callback may run on a worker thread, so listItems is stored and all view
+            // work is done on the UI thread; a null list means the load failed or was
             // abandoned.
             OnLoadedAction = new Action<List<ContentObject>>((obj) =>
             {
-                listItems = obj;
-
                 RunOnUiThread(() =>
                 {
                     if (obj != null)
                     {
+                        listItems = obj;
                         TextView tvLoadingItems = FindViewById<TextView>(Resource.Id.tvLoadingItems);
                         tvLoadingItems.Visibility = ViewStates.Gone;
 
@@ -630,8 +629,7 @@ namespace CMSApp
 
 		/// <summary>
 		/// Each branch subscribes a completion handler to a fresh service client and then starts
-		/// the async call; the handler is the only place OnLoaded is reached, except the schedules
-		/// path below, which can end without calling it.
+		/// the async call; the handler is the only place OnLoaded is reached.
 		/// </summary>
 		public static void LoadListData(BaseActivityV2 Base, AppSection Section, Action<List<ContentObject>> OnLoaded, Intent ExtrasIntent=null)
 		{
@@ -942,34 +940,28 @@ namespace CMSApp
                         {
                             var itemsSchedules = Configuration.I.LessonSchedules;
 
-                            // The model is created once and kept; later loads only reset its date
-                            // to today and replace its items.
-                            if (Configuration.I.LessonModel == null)
-                            {
-                                Configuration.I.LessonModel = new Velrivel.Core.PCL.GymLessonModel(itemsSchedules);
-                            }
-                            Configuration.I.LessonModel.BrowseDate = DateTime.Now;
-                            Configuration.I.LessonModel.Items = listItems;
-                            OnLoaded(Configuration.I.LessonModel.GetItems());
+                            LoadLessonModel(itemsSchedules, listItems, OnLoaded);
                         }
                         else
                         {
                             var itemsSchedules = new List<MobileCMSServiceReference.GetLessonSchedulesResult.Schedule>();
 
-                            // Below the required API level nothing is fetched and OnLoaded is
-                            // never called, so the list keeps showing its loading state.
+                            // Below the required API level nothing is fetched and the lessons
+                            // are loaded without schedules.
                             if (Configuration.I.AppConfig.ApiLevel >= Configuration.I.ApiLevelGymSchedules)
                             {
                                 wcf.GetLessonSchedulesCompleted += (object sender2, MobileCMSServiceReference.GetLessonSchedulesCompletedEventArgs e2) =>
                                 {
-                                    // An error or an empty schedule list returns without calling
-                                    // OnLoaded, leaving the screen waiting.
+                                    // An error or an empty schedule list loads the lessons
+                                    // without schedules.
                                     if (e2.Error != null)
                                     {
+                                        LoadLessonModel(itemsSchedules, listItems, OnLoaded);
                                         return;
                                     }
                                     if (e2.Result.Items == null || e2.Result.Items.Length < 1)
                                     {
+                                        LoadLessonModel(itemsSchedules, listItems, OnLoaded);
                                         return;
                                     }
 
@@ -1022,13 +1014,7 @@ namespace CMSApp
 
                                     var items2 = Configuration.I.LessonSchedules;
 
-                                    if (Configuration.I.LessonModel == null)
-                                    {
-                                        Configuration.I.LessonModel = new Velrivel.Core.PCL.GymLessonModel(items2);
-                                    }
-                                    Configuration.I.LessonModel.BrowseDate = DateTime.Now;
-                                    Configuration.I.LessonModel.Items = listItems;
-                                    OnLoaded(Configuration.I.LessonModel.GetItems());
+                                    LoadLessonModel(items2, listItems, OnLoaded);
                                 };
 
                                 var get_lesson_schedule_request = new MobileCMSServiceReference.GetLessonSchedulesRequest();
@@ -1053,6 +1039,10 @@ namespace CMSApp
                                 get_lesson_schedule_request.Hash = Helper.PasswordHash(get_lesson_schedule_request.AppId + get_lesson_schedule_request.BranchId.ToString());
 
                                 wcf.GetLessonSchedulesAsync(get_lesson_schedule_request);
+                            }
+                            else
+                            {
+                                LoadLessonModel(itemsSchedules, listItems, OnLoaded);
                             }
                         }
                     }
@@ -1378,6 +1368,21 @@ namespace CMSApp
 			}
 
 
+		}
+
+		/// <summary>
+		/// The model is created once and kept; later loads only reset its date to today and
+		/// replace its items.
+		/// </summary>
+		private static void LoadLessonModel(List<MobileCMSServiceReference.GetLessonSchedulesResult.Schedule> schedules, List<ContentObject> items, Action<List<ContentObject>> OnLoaded)
+		{
+			if (Configuration.I.LessonModel == null)
+			{
+				Configuration.I.LessonModel = new Velrivel.Core.PCL.GymLessonModel(schedules);
+			}
+			Configuration.I.LessonModel.BrowseDate = DateTime.Now;
+			Configuration.I.LessonModel.Items = items;
+			OnLoaded(Configuration.I.LessonModel.GetItems());
 		}
 
 		void ShowNotFoundMessage()
