@@ -567,9 +567,9 @@ namespace CMSApp
             if (CacheManager.UseCaching)
                 imgpath = CacheManager.I.GetCachedFileURLForHttpURL(imgpath);
 
-            // The id adds the adapter hash to the position, so two adapters with the same position
-            // use different cache entries.
-            LoadImage(Context, this, position + GetHashCode(), view.FindViewById(Resource.Id.imgMap) as ImageView, AppSection, item, AnimDelay + 0.1f, delegate(Bitmap bm)
+            // The id adds the adapter hash to the item's content id, so two adapters with the same
+            // item use different cache entries.
+            LoadImage(Context, this, item.ContentId + GetHashCode(), view.FindViewById(Resource.Id.imgMap) as ImageView, AppSection, item, AnimDelay + 0.1f, delegate(Bitmap bm)
             {
             });
 
