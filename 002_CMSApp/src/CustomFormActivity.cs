@@ -37,6 +37,7 @@ namespace CMSApp
         private int FormId;
         private int ElementCount;
         private ViewGroup mainLayout;
+        private Bundle PendingRestoreState;
 
         private MobileCMS_DTO.GenericObjects.CustomForm GeneratedForm = new MobileCMS_DTO.GenericObjects.CustomForm();
         private readonly string[] PermissionsCamera = { Android.Manifest.Permission.ReadExternalStorage };
@@ -81,12 +82,14 @@ namespace CMSApp
 			{
 				MobWeb.GetFormCompleted += (sender, e) =>
 				{
-					ShouldContinue(e, true);
+					if (!ShouldContinue(e, true))
+						return;
 					LoadForm(ObjectSerializer.DeserializeObject<MobileCMS_DTO.GenericObjects.CustomForm>(e.Result));
 				};
 				MobWeb.GetFormByIdCompleted += (sender, e) =>
 				{
-					ShouldContinue(e, true);
+					if (!ShouldContinue(e, true))
+						return;
 					LoadForm(ObjectSerializer.DeserializeObject<MobileCMS_DTO.GenericObjects.CustomForm>(e.Result));
 				};
 
@@ -124,6 +127,10 @@ namespace CMSApp
 		{
 			if (Saved != null)
 			{
+				if (GeneratedForm.Elements.Count == 0)
+				{
+					PendingRestoreState = Saved;
+				}
 				for (int i = 0; i < GeneratedForm.Elements.Count; i++)
 				{
 					var ViewID = Math.Abs(("val" + i).GetHashCode());
@@ -135,6 +142,24 @@ namespace CMSApp
 				}
 			}
             base.OnViewStateRestored(Saved);
+		}
+
+		private void RestorePendingInputs()
+		{
+			var saved = PendingRestoreState;
+			PendingRestoreState = null;
+			if (saved == null)
+			{
+				return;
+			}
+			for (int i = 0; i < GeneratedForm.Elements.Count; i++)
+			{
+				var view = FindViewById(Math.Abs(("val" + i).GetHashCode()));
+				if (view is EditText && saved.ContainsKey("" + i))
+				{
+					((EditText)view).Text = saved.GetString("" + i);
+				}
+			}
 		}
 
 		public virtual MobileCMS_DTO.GenericObjects.CustomForm LoadCustomizedForm()
@@ -214,6 +239,7 @@ namespace CMSApp
                 Elements.Add(Form.Elements[i]);
             }
             GeneratedForm.Elements.Clear();
+            Action addSignature = null;
 
             // When earlier answers exist, no controls are created until the user answers the
             // dialog. It cannot be cancelled, so one of the two buttons always builds the form.
@@ -233,6 +259,8 @@ namespace CMSApp
                     }
 
                     FillFormBool = false;
+                    addSignature();
+                    RestorePendingInputs();
                 });
                 dialog.SetButton2(GetString(Resource.String.No), (sender, e) =>
                 {
@@ -242,6 +270,8 @@ namespace CMSApp
                     {
                         GenerateElement(Elements[i]);
                     }
+                    addSignature();
+                    RestorePendingInputs();
                 });
                 dialog.SetCancelable(false);
                 DialogHelper.StyleAndShowDialog(dialog);
@@ -257,6 +287,8 @@ namespace CMSApp
 
             // The signature button is added after the element controls and also takes an id from
             // ElementCount. Its result comes back under request code 1000, not under its view id.
+            addSignature = () =>
+            {
             if (Form.NeedsSignature)
 			{
 				var view = VelrivelInflaterHelper.InflateAndApplyAppconfigColors(BaseAsActivity, Resource.Layout.ItemFormControl_SignatureButton);
@@ -277,6 +309,12 @@ namespace CMSApp
 				}
 				GetFormPanel().AddView(view);
 			}
+            };
+            if (SavedData == null)
+            {
+                addSignature();
+                RestorePendingInputs();
+            }
 		}
 
 		/// <summary>
@@ -1028,18 +1066,17 @@ namespace CMSApp
             }
             catch (Exception) { }
 
-            // No element for the code is treated as the signature result. Each such result appends
-            // a new "form_signature" element, with the bytes taken from the "Signature" extra when
-            // present.
+            // No element for the code is treated as the signature result. A successful result with
+            // bytes in the "Signature" extra replaces any earlier "form_signature" element.
             if (element == null)
             {
-                var newElement = new Element(ElementType.Image_Upload, "form_signature", "form_signature", string.Empty);
-                LoadedForm.Elements.Add(newElement);
-
                 byte[] bytes = data?.GetByteArrayExtra("Signature");
 
-                if (bytes != null)
+                if (resultCode == Result.Ok && bytes != null)
                 {
+                    LoadedForm.Elements.RemoveAll(el => el.ElementType == ElementType.Image_Upload && el.Id == "form_signature");
+                    var newElement = new Element(ElementType.Image_Upload, "form_signature", "form_signature", string.Empty);
+                    LoadedForm.Elements.Add(newElement);
                     newElement.Data = bytes;
                 }
                 bytes = null;
@@ -1069,8 +1106,8 @@ namespace CMSApp
 		}
 
         /// <summary>
-        /// Wires one image or video row. _view and _intentType keep the row initialized last, and
-        /// OnRequestPermissionsResult reopens the chooser for that row.
+        /// Wires one image or video row. _view and _intentType keep the row that last asked for
+        /// storage permission, and OnRequestPermissionsResult reopens the chooser for that row.
         /// </summary>
         private void InitUploadButton(View view, string IntentType)
         {
@@ -1184,6 +1221,8 @@ namespace CMSApp
                         permissionsAlert.SetMessage(GetString(Resource.String.camerapermission));
                         permissionsAlert.SetButton(GetString(Resource.String.Ok), (zender, ez) =>
                         {
+                            _view = view;
+                            _intentType = IntentType;
                             RequestPermissions(PermissionsCamera, RequestCameraId);
 
                         });
