@@ -90,7 +90,8 @@ namespace CMSApp
 			{
 				myTextView.Text = item.Check;
 				TextView mySubTitle = (view.FindViewById(Resource.Id.txtDescription) as TextView);
-				mySubTitle.Text = item.Naam;
+				if (mySubTitle != null)
+					mySubTitle.Text = item.Naam;
 			}
 
 			// Laden afbeelding
