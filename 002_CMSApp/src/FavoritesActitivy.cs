@@ -31,6 +31,8 @@ namespace CMSApp
 
 		List<FavoriteSection> Favorites;
 
+		EventHandler sendClickHandler;
+
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
@@ -89,7 +91,9 @@ namespace CMSApp
         private void ShowSendButton()
         {
             var btn = TitlebarManager.I.ShowButton(this, Resource.Id.imgSend);
-			btn.Click += (object sender, EventArgs e) => {
+			if (sendClickHandler != null)
+				btn.Click -= sendClickHandler;
+			sendClickHandler = (object sender, EventArgs e) => {
 				
 				string Subject = string.Format(GetString(Resource.String.FavoritesSendMailSubject), Configuration.I.AppConfig.AppName);
 
@@ -119,6 +123,7 @@ namespace CMSApp
                 email.SetType("text/html");
                   StartActivity(email);
 			};
+			btn.Click += sendClickHandler;
         }
 
 		private void LoadControls()
