@@ -254,8 +254,7 @@ namespace CMSApp
 			}
 
 			// The text path runs only when neither view delegate is set. Inside it, toStringFunc
-			// is called for every TextView, so it must be non-null whenever OnGetView alone is
-			// set.
+			// is called for every TextView when it is set.
 			if (setViewFuncT == null && setViewFunc == null)
 			{
 				if (toStringFunc != null || OnGetView != null)
@@ -266,7 +265,8 @@ namespace CMSApp
 						if (ColorSet)
 							TVs[c].SetTextColor(Textcolor);
 
-						toStringFunc(Obj, c, TVs[c]);
+						if (toStringFunc != null)
+							toStringFunc(Obj, c, TVs[c]);
 					}
 
 					if (OnGetView != null)
@@ -305,7 +305,7 @@ namespace CMSApp
 
 			foreach (var View in Ordered)
 			{
-				if (View == null)
+				if (View == null || View.position >= Objects.Count)
 					continue;
 				var ItemView = View.view;
 				var Index = View.position;
@@ -322,7 +322,7 @@ namespace CMSApp
 								if (ColorSet)
 									TVs[c].SetTextColor(Textcolor);
 
-								// Unlike CreateView, a null toStringFunc is checked here.
+								// As in CreateView, a null toStringFunc is skipped.
 								if (toStringFunc != null)
 									toStringFunc(Objects[Index], c, TVs[c]);
 							}
