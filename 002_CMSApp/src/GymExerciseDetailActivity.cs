@@ -86,7 +86,7 @@ namespace CMSApp
 			string html = String.Format (template, css, 
 				Helper.HexConverter (Configuration.I.GetValue ("AppColor1")), 
 				Helper.HexConverter (Configuration.I.GetValue ("AppColor5")), 
-				exercise.Naam, string.Empty, imageUrl, exercise.Beschrijving, string.Empty);
+				EscapeBraces (exercise.Naam), string.Empty, imageUrl, EscapeBraces (exercise.Beschrijving), string.Empty);
 
 			// Formatted twice: the template's result may hold its own {0}/{1} placeholders, filled
 			// with the CSS URL and AppColor1.
@@ -98,6 +98,11 @@ namespace CMSApp
 
 			webview.LoadDataWithBaseURL ("file:///android_asset/",html, "text/html", "UTF-8", null);
 
+		}
+
+		private static string EscapeBraces (string value)
+		{
+			return value == null ? null : value.Replace ("{", "{{").Replace ("}", "}}");
 		}
 	}
 }
