@@ -342,7 +342,7 @@ namespace CMSApp
                     }
                     else
                     {
-                        Toast.MakeText(Base, "Fout bij aanmelden, foutcode: " + args.Result.ReservationMessage.ToString(), ToastLength.Short).Show();
+                        Toast.MakeText(Base, "Fout bij aanmelden, foutcode: " + args.Result.ReservationMessage, ToastLength.Short).Show();
                     }
                 });
                 if(doneRegistring)
@@ -471,7 +471,7 @@ namespace CMSApp
         {
             if(PartyType == GymThirdPartyType.ClubPlanerPXL)
             {
-                GymLessonSignupOverviewActivity.RemoveReservation(this.Base, PartyType, ContentObject.ContentId, AccountIntegrationHelper.GetContribConnectionForLesson(ContentObject).ContribId, Utils.DetermineDateTime(Lesson.LessonDateString, Lesson.LessonDate), null);
+                GymLessonSignupOverviewActivity.RemoveReservation(this.Base, PartyType, ContentObject.ContentId, AccountIntegrationHelper.GetContribConnectionForLesson(ContentObject)?.ContribId ?? ContentObject.ContentId, Utils.DetermineDateTime(Lesson.LessonDateString, Lesson.LessonDate), null);
             }
             else
             {
