@@ -77,6 +77,7 @@ namespace CMSApp
 		{
 
 			base.OnActivityResult(requestCode, resultCode, Data);
+			clientid = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			int IntId = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientidint", 0);
 			string StringId = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("thirdparty_clientidstring", string.Empty);
 			if (CurrentLoginType != LoginType.NHN && CurrentLoginType != LoginType.Boss2 && CurrentLoginType != LoginType.Logifit && CurrentLoginType != LoginType.ControlPlus)
