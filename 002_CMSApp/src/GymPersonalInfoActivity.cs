@@ -94,14 +94,18 @@ namespace CMSApp
 				TitleBar.ShowActionButton(this.GetString(Resource.String.PersonalInfoBlock), delegate (IMenuItem m)
 				{
 					string subject = GetString(Resource.String.GymStringServiceRequest);
-					// PersonalInfo is only set once the web service answers, so pressing these
-					// buttons before then uses a null object.
+					// PersonalInfo is only set once the web service answers, so these buttons
+					// do nothing before then.
+					if (PersonalInfo == null)
+						return;
 					string body = string.Format(GetString(Resource.String.GymStringRequestBodyBlock), PersonalInfo.FirstName, PersonalInfo.LastName,
 						PersonalInfo.ClientId, PersonalInfo.Email);
 					SendMail(subject, body);
 				}, 100);
 				TitleBar.ShowActionButton(this.GetString(Resource.String.PersonalInfoHoliday), delegate (IMenuItem m)
 				{
+					if (PersonalInfo == null)
+						return;
 					string subject = GetString(Resource.String.GymStringServiceRequest);
 					string body = string.Format(GetString(Resource.String.GymStringRequestBodyHoliday), 
 						PersonalInfo.FirstName, PersonalInfo.LastName, PersonalInfo.ClientId);
@@ -259,13 +263,13 @@ namespace CMSApp
 			{
 				if (obj.Memberships != null && obj.Memberships.Length > 0)
 				{
-					// For Boss2 the membership HTML is appended to the format string itself, so a
-					// brace in a description or end date makes string.Format throw.
+					// For Boss2 the membership HTML is appended to the format string itself, so
+					// braces in a description or end date are doubled to stay literal.
 					extra = extra + "<h3 class=\"label\">Abonnementen</h3>";
 					foreach (var m in obj.Memberships)
 					{
 						extra = extra + string.Format("Omschrijving: <b class=\"credits\">{0}</b> <br>Einddatum: <b class=\"credits\">{1}</b> <br><br>",
-							WebUtility.HtmlEncode(m.Description), WebUtility.HtmlEncode(m.ContractEndDate));
+							WebUtility.HtmlEncode(m.Description), WebUtility.HtmlEncode(m.ContractEndDate)).Replace("{", "{{").Replace("}", "}}");
 					}
 				}
 			}
