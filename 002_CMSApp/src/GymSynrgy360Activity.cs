@@ -36,11 +36,16 @@ namespace CMSApp
 			NewAppId = 344;
 
 			MobileCMSWebservice service = Helper.GetWebService();
-			// The handler can run off the UI thread, and e.Result is used without a prior error
-			// check.
+			// The handler can run off the UI thread, so the views are updated on the main
+			// looper.
 			service.GetAppSectionsCompleted += (sender, e) => {
-				LoadedSections = ObjectSerializer.DeserializeObject<List<AppSection>>(e.Result);
-				OnLoadSections(LoadedSections);
+				if (e.Error != null || e.Cancelled)
+					return;
+				List<AppSection> sections = ObjectSerializer.DeserializeObject<List<AppSection>>(e.Result);
+				new Handler(Looper.MainLooper).Post(() => {
+					LoadedSections = sections;
+					OnLoadSections(LoadedSections);
+				});
 			};
 			service.GetAppSectionsAsync(NewAppId);
 		}
