@@ -19,6 +19,7 @@ namespace CMSApp
 	public class GymSyxHomeActivity : BaseVelrivelActivity
 	{
 		List<Person> Persons = new List<Person>();
+		bool profileClickAttached;
 
 		public override void OnEnter ()
 		{
@@ -142,6 +143,9 @@ namespace CMSApp
 			service.LLVSGetFamilyDataAsync(request);
 
 			// on profile click, go to person activity
+			if (profileClickAttached)
+				return;
+			profileClickAttached = true;
 			container.OnItemClick += (sender, ClickedView, position) => {
 				// The clicked position indexes Persons, so cells must be added in list order.
 				Person person = Persons[position];
