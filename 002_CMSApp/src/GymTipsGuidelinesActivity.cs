@@ -61,6 +61,7 @@ namespace CMSApp
 
             // wait until loading is done before allowing item clicks
             ListView lv = FindViewById<ListView>(Resource.Id.listDir);
+            lv.ItemClick -= HandleItemClick;
             lv.ItemClick += HandleItemClick;
         }
 
