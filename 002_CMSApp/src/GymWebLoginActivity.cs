@@ -78,7 +78,7 @@ namespace CMSApp
 			{
 				if (url.Contains("SessionPersonID"))
 				{
-					System.Collections.Specialized.NameValueCollection dictionary = System.Web.HttpUtility.ParseQueryString(url);
+					System.Collections.Specialized.NameValueCollection dictionary = System.Web.HttpUtility.ParseQueryString(url.Substring(url.IndexOf('?') + 1));
 					string[] SessionPersonID_Raw = new string[]{};
 					
 					if (loginType == LoginType.Dixys)
