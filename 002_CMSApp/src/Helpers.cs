@@ -186,11 +186,11 @@ namespace CMSApp
                 Android.Graphics.Drawables.Drawable normal = TargetView.Background;
 
                 Android.Graphics.Drawables.StateListDrawable listdrawable = new Android.Graphics.Drawables.StateListDrawable();
-                // Pressed shows AppColor1. The state listed second matches any state without
-                // "enabled" set, so enabled, unpressed views fall through to no drawable.
+                // Pressed shows AppColor1. The state listed second matches any other state, so
+                // unpressed views keep their original background.
                 listdrawable.AddState(new[] { Android.Resource.Attribute.StatePressed }, new Android.Graphics.Drawables.ColorDrawable(Helper.GetColorForString(Configuration.I.GetValue("AppColor1"))));
 
-                listdrawable.AddState(new[] { -Android.Resource.Attribute.StateEnabled }, normal);
+                listdrawable.AddState(new int[] { }, normal);
 
                 TargetView.SetBackgroundDrawable(listdrawable);
 
@@ -229,7 +229,7 @@ namespace CMSApp
                 Android.Graphics.Drawables.StateListDrawable listdrawable = new Android.Graphics.Drawables.StateListDrawable();
                 listdrawable.AddState(new[] { Android.Resource.Attribute.StatePressed }, new Android.Graphics.Drawables.ColorDrawable(Utils.GetAppColor1Alpha(0.3f)));
 
-                listdrawable.AddState(new[] { -Android.Resource.Attribute.StateEnabled }, normal);
+                listdrawable.AddState(new int[] { }, normal);
 
                 TargetView.SetBackgroundDrawable(listdrawable);
 
@@ -242,15 +242,15 @@ namespace CMSApp
             SetViewHighlightOnTouch(TargetView, StandardColor, Utils.GetAppColor1());
         }
         /// <summary>
-        /// Same state order as SetSelector: pressed first, then non-enabled. An enabled view at
-        /// rest matches neither state.
+        /// Same state order as SetSelector: pressed first, then any other state. A view at rest
+        /// shows the standard color.
         /// </summary>
         public static void SetViewHighlightOnTouch(View TargetView, Android.Graphics.Color StandardColor, Android.Graphics.Color SelectedColor)
         {
             Android.Graphics.Drawables.StateListDrawable listdrawable = new Android.Graphics.Drawables.StateListDrawable();
             listdrawable.AddState(new[] { Android.Resource.Attribute.StatePressed }, new Android.Graphics.Drawables.ColorDrawable(SelectedColor));
 
-            listdrawable.AddState(new[] { -Android.Resource.Attribute.StateEnabled }, new Android.Graphics.Drawables.ColorDrawable(StandardColor));
+            listdrawable.AddState(new int[] { }, new Android.Graphics.Drawables.ColorDrawable(StandardColor));
             TargetView.SetBackgroundDrawable(listdrawable);
         }
         /// <summary>
