@@ -44,7 +44,12 @@ namespace CMSApp
         {
             try
             {
-                Android.Net.Uri galleryImageURI = MediaStore.Images.Media.GetContentUri("Image_" + Id);
+                Android.Net.Uri galleryImageURI = null;
+                using (var cursor = context.ContentResolver.Query(MediaStore.Images.Media.ExternalContentUri, new string[] { "_id" }, "title = ?", new string[] { "Image_" + Id }, null))
+                {
+                    if (cursor != null && cursor.MoveToFirst())
+                        galleryImageURI = ContentUris.WithAppendedId(MediaStore.Images.Media.ExternalContentUri, cursor.GetLong(0));
+                }
                 return GetCachedBitmapByURI(context, galleryImageURI.ToString());
             }
             catch { }

@@ -1,6 +1,7 @@
 // Stand-in for Android.Provider.MediaStore (Mono.Android): the device's gallery is a folder under the
-// data dir (Pictures/); content URIs of saved images are file URIs there.
+// data dir (Pictures/), an image <id>-<title>.png; its content URI is ExternalContentUri/<id>.
 using System.IO;
+using System.Linq;
 using Path = System.IO.Path;
 using Android.Content;
 using Android.Graphics;
@@ -17,12 +18,16 @@ namespace Android.Provider
             public static class Media
             {
                 static string Dir => Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).Path;
-                public static Android.Net.Uri GetContentUri(string volumeName) => Android.Net.Uri.FromFile(new Java.IO.File(Path.Combine(Dir, volumeName + ".png")));
+                public static readonly Android.Net.Uri ExternalContentUri = Android.Net.Uri.Parse("content://media/external/images/media");
+                /// <summary>The stored images as (_id, title, file).</summary>
+                internal static (long Id, string Title, string File)[] Rows() => Directory.GetFiles(Dir, "*-*.png")
+                    .Select(f => Path.GetFileNameWithoutExtension(f).Split('-', 2)).Where(n => long.TryParse(n[0], out _))
+                    .Select(n => (long.Parse(n[0]), n[1], Path.Combine(Dir, n[0] + "-" + n[1] + ".png"))).OrderBy(r => r.Item1).ToArray();
                 public static string InsertImage(ContentResolver cr, Bitmap source, string title, string description)
                 {
-                    var f = new Java.IO.File(Path.Combine(Dir, title + ".png"));
-                    using (var s = File.Create(f.Path)) source.Compress(Bitmap.CompressFormat.Png, 100, s);
-                    return Android.Net.Uri.FromFile(f).ToString();
+                    var id = Rows().Select(r => r.Id).DefaultIfEmpty().Max() + 1;
+                    using (var s = File.Create(Path.Combine(Dir, id + "-" + title + ".png"))) source.Compress(Bitmap.CompressFormat.Png, 100, s);
+                    return ContentUris.WithAppendedId(ExternalContentUri, id).ToString();
                 }
                 public static Bitmap GetBitmap(ContentResolver cr, Android.Net.Uri url)
                 {
