@@ -143,18 +143,14 @@ namespace CMSApp
             }
             if (Redo)
             {
-                // Runs after the lock is released. The old entry is moved to id + 1073741822, for
-                // example 5 becomes 1073741827, so the retry finds no match and adds the new
-                // bitmap. The old bitmap stays in the list and is not recycled. Ids at or above
-                // 1073741826 overflow and wrap to negative values.
-                foreach (ImageCacheObject obj in Items)
+                // Runs under the lock again. The old entries for this id are removed from the
+                // list, so the retry finds no match and adds the new bitmap. The old bitmap is
+                // not recycled, since a view may still show it.
+                lock (Lock)
                 {
-                    if (obj.Id == id)
-                    {
-                        obj.Id = id + 1073741823 - 1;
-                    }
+                    Items.RemoveAll(x => x != null && x.Id == id);
+                    AddItem(bitmap, id, InObject, true);
                 }
-                AddItem(bitmap, id, InObject, true);
             }
         }
 
@@ -310,27 +306,26 @@ namespace CMSApp
             try
             {
                 Bitmap bmp = null;
-                // If the wait times out, it releases a mutex this thread does not own, which
-                // throws. The outer catch then returns null.
-                if (!mut.WaitOne(3000)) mut.ReleaseMutex();
+                // If the wait times out, the stream is opened without holding the mutex.
+                bool owned = mut.WaitOne(3000);
                 try
                 {
                     // Only opening the stream is serialized. The mutex is released before
                     // decoding, so decodes can run in parallel.
                     Stream stream = new Java.Net.URL(url).OpenStream();
-                    mut.ReleaseMutex();
+                    if (owned) mut.ReleaseMutex();
+                    owned = false;
                     bmp = BitmapFactory.DecodeStream(stream);
                 }
                 catch (Java.Net.UnknownHostException ex)
                 {
-                    // With no network, returns null at once instead of retrying. Note this path
-                    // returns without releasing the mutex.
+                    // With no network, returns null at once instead of retrying.
+                    if (owned) mut.ReleaseMutex();
                     if (!Utils.IsNetworkAvailable(Android.App.Application.Context)) return null;
                     if (ex != null)
                     {
                         System.Console.WriteLine("Interupted exception. retries left: " + retrycount);
                     }
-                    mut.ReleaseMutex();
                     // Random delay of 0 to 249 ms before retrying, so concurrent retries do not
                     // all fire at once.
                     System.Threading.Thread.Sleep(new System.Random().Next() % 250);
@@ -340,9 +335,9 @@ namespace CMSApp
                 {
                     if (ex != null)
                     {
-                        mut.ReleaseMutex();
+                        if (owned) mut.ReleaseMutex();
                     }
-                else mut.ReleaseMutex();
+                else if (owned) mut.ReleaseMutex();
                 }
                 return bmp;
             }
