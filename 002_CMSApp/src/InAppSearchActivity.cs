@@ -170,9 +170,8 @@ namespace CMSApp
 							// secret.
 							string appsecret = result.Text.Replace (customUriNameLower, System.String.Empty);
 
-							// The callback runs on the UI thread, but only when the service call
-							// succeeds; on an error it runs on the service callback thread, and
-							// DismissLoadView then touches views from there.
+							// The callback runs on the UI thread, so DismissLoadView and the
+							// alerts can touch views directly.
 							LoadAppConfigWithAppSecret(appsecret, (config) => {
 
                                 DismissLoadView();
@@ -287,15 +286,23 @@ namespace CMSApp
                 if (e.Error != null)
                 {
                     Console.WriteLine(e.Error.ToString());
-                    action.Invoke(null);
+                    RunOnUiThread(() => {
+                        action.Invoke(null);
+                    });
                 }
                 else
                 {
-                    // If the service returns a null Config, action is never invoked and the load
-                    // view stays visible.
+                    // If the service returns a null Config, action is invoked with null so the
+                    // caller can dismiss the load view and show the failure.
                     MobileCMSServiceReference.AppConfig configWS = e.Result.Config;
                     AppConfig config = ConvertAppConfig(e.Result.Config);
 
+                    if (config == null)
+                    {
+                        RunOnUiThread(() => {
+                            action.Invoke(null);
+                        });
+                    }
                     if (config != null)
                     {
                         RunOnUiThread(() => {
@@ -350,9 +357,8 @@ namespace CMSApp
                 }
                 else
                 {
-                    // AppList is read before the null check below, so a null result or list throws
-                    // here instead of showing "no results".
-                    if (e.Result.AppList.Length < 1)
+                    // A null result or list is treated as "no results".
+                    if (e.Result == null || e.Result.AppList == null || e.Result.AppList.Length < 1)
                     {
                         RunOnUiThread(() => {
                             items.Add(new MobileCMSServiceReference.ContainerApp() { Name = "Geen resultaten gevonden", AppId = -1 });
