@@ -80,7 +80,8 @@ namespace CMSApp
 			MobileCMSWebservice ws = Helper.GetWebService();
 			ws.GetContribContentItemsCompleted += delegate(object sender, GetContribContentItemsCompletedEventArgs args) {
 
-				// A null or empty result leaves the list unset.
+				// A failed call or a null or empty result leaves the list unset.
+				if(args.Error != null || args.Cancelled) return;
 				if(args.Result == null) return;
 				if (args.Result.Count() <= 0) {
 					return;
@@ -142,11 +143,10 @@ namespace CMSApp
 
 				listView.ItemClick += delegate(object bm, AdapterView.ItemClickEventArgs e) {
 
-					// Only the in-memory value and the row are updated here. Nothing is written to
-					// the settings.
-					objects[e.Position].ContribConnection1 = objects[e.Position].ContribConnection1 + 1 & 1;
-
-					((InterestZonesAdapter)(listView.Adapter)).RefreshState (listView, e.Position);
+					// The row's switch is flipped, so OnSwitchFlipped updates the value and saves the
+					// settings as on a flip of the switch itself.
+					var Switch = e.View.FindViewById<CompoundButton>(Resource.Id.Text2);
+					Switch.Checked = !Switch.Checked;
 
 
 				};

@@ -229,6 +229,8 @@ namespace CMSApp.Tests
             App.Tap("Text2");
             Assert.Equal("51;", Configuration.I.UserPushSettings.InterestCategories);
             Assert.Contains("51;", UserDataHelper.Prefs_GetString("UserPushSettings", ""));
+            App.Row(0);
+            Assert.Equal("", Configuration.I.UserPushSettings.InterestCategories);
         }
 
         [Fact]
