@@ -57,7 +57,7 @@ namespace CMSApp
 						{
 							if (!tempSections[i].PublishToApp.Value)
 							{
-								if (tempSections[i].SectionType == ContentType.Folder)
+								if (tempSections[i].SectionType == ContentType.Folder && tempSections[i].ChildSections != null)
 								{
 									foreach (AppSection section in tempSections[i].ChildSections)
 									{
@@ -430,11 +430,16 @@ namespace CMSApp
 
 						if (stream != null)
 						{
-							backgroundDrs.Add(1000, Android.Graphics.Drawables.Drawable.CreateFromStream(stream, null));
+							Android.Graphics.Drawables.Drawable dr = Android.Graphics.Drawables.Drawable.CreateFromStream(stream, null);
 							stream.Close();
 							context.RunOnUiThread(
 								delegate ()
 								{
+									if (!backgroundDrs.ContainsKey(1000))
+									{
+										backgroundDrs.Add(1000, dr);
+									}
+
 									imageview.SetImageDrawable(backgroundDrs[1000]);
 									FeedbackHelper.DoStartAnimation(context, imageview);
 								}
@@ -554,10 +559,14 @@ namespace CMSApp
 								if (imgBytes != null)
 								{
 									Android.Graphics.Drawables.BitmapDrawable bm = new Android.Graphics.Drawables.BitmapDrawable(Android.Graphics.BitmapFactory.DecodeByteArray(imgBytes, 0, imgBytes.Length));
-									backgroundDrs.Add(1000, bm);
 									context.RunOnUiThread(
 										delegate ()
 										{
+											if (!backgroundDrs.ContainsKey(1000))
+											{
+												backgroundDrs.Add(1000, bm);
+											}
+
 											imageview.SetImageDrawable(bm);
 											imageview.Visibility = Android.Views.ViewStates.Visible;
 											FeedbackHelper.DoStartAnimation(context, imageview);
