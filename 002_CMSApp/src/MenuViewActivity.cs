@@ -520,9 +520,8 @@ namespace CMSApp
 
 				if (bShow)
 				{
-					// Notifications tied to a section are neither shown nor passed over here, so
-					// the chain stops at the first one that would be shown. Because of that, later
-					// entries in the list are not reached either.
+					// Notifications tied to a section are not shown here, and the chain passes
+					// over them to the later entries in the list.
 					if (Notification.SectionId == null)
 					{
 						// A modal notification moves the chain on only when its dialog is
@@ -543,6 +542,10 @@ namespace CMSApp
 							Toast.MakeText (Base, Notification.Message, ToastLength.Short).Show ();
 							QueryNotification_ShowNextMessage(MessageIndex + 1, Notifications);
 						}
+					}
+					else
+					{
+						QueryNotification_ShowNextMessage(MessageIndex + 1, Notifications);
 					}
 				}
 				else
