@@ -59,11 +59,12 @@ namespace PushSharp.ClientSample.MonoForAndroid
 				this.RegistrationId = registrationId;
 
 				string deviceId = UserDataHelper.Prefs_GetString("DeviceId", string.Empty ); 
-				// Server registration happens only on the first call, when no DeviceId is stored
-				// yet; later calls with a new registration ID do not update the token or the
-				// server here.
-				if (String.IsNullOrEmpty (deviceId)) {
-					deviceId = Guid.NewGuid().ToString();
+				string storedToken = UserDataHelper.Prefs_GetString("pushtoken", string.Empty );
+				// Server registration happens on the first call, when no DeviceId is stored yet,
+				// and again whenever a new registration ID replaces the stored token.
+				if (String.IsNullOrEmpty (deviceId) || (storedToken != registrationId && storedToken != "UNREGISTER")) {
+					if (String.IsNullOrEmpty (deviceId))
+						deviceId = Guid.NewGuid().ToString();
 					UserDataHelper.Prefs_StartEdit ();
 					UserDataHelper.Prefs_PutString ("pushtoken", registrationId);
 					UserDataHelper.Prefs_PutString ("DeviceId", deviceId);
@@ -100,7 +101,7 @@ namespace PushSharp.ClientSample.MonoForAndroid
 					}
 				}
 
-				// Runs after the first-time block, so on a first call a pending unregister sends a
+				// Runs after the registration block, so on a first call a pending unregister sends a
 				// second request right after the real registration.
 				bool needUnregister = UserDataHelper.Prefs_GetBool ("needUnregister", false);
 
