@@ -106,14 +106,13 @@ namespace CMSApp
                     {
                         tmpDeviceId = deviceId;
                     }
-                // The "needReregister" flag is read here, but no branch of this method ever writes
-                // it.
+                // RegisterForPush sets "needReregister" when its call fails; the retry clears it.
                 var needReregister = UserDataHelper.Prefs_GetBool("needReregister", false);
                 if(needReregister)
                 {
                     RegisterForPush(tmpDeviceId);
                     UserDataHelper.Prefs_StartEdit();
-                    UserDataHelper.Prefs_GetBool("needReregister", false);
+                    UserDataHelper.Prefs_PutBool("needReregister", false);
                     UserDataHelper.Prefs_EndEdit();
                 }
 
@@ -200,7 +199,7 @@ namespace CMSApp
                     // Handle the register error
                     if (args.Error != null) {
                         UserDataHelper.Prefs_StartEdit();
-                        var needRegistration = UserDataHelper.Prefs_GetBool("needReregister", true);
+                        UserDataHelper.Prefs_PutBool("needReregister", true);
                         UserDataHelper.Prefs_EndEdit();
                     }
                     return;
@@ -219,7 +218,7 @@ namespace CMSApp
                     if (args.Error != null) {
 
                         Velrivel.CMSApi.UserDataHelper.Prefs_StartEdit();
-                        var needRegistration = UserDataHelper.Prefs_GetBool("needReregister", true);
+                        UserDataHelper.Prefs_PutBool("needReregister", true);
                         Velrivel.CMSApi.UserDataHelper.Prefs_EndEdit();
                     }
                     return;
