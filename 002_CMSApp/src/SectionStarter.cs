@@ -80,9 +80,8 @@ namespace CMSApp
 			intent.PutExtra("CustomTitle", "1");
 
             intent.PutExtra("AppSection", MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject(section));
-            // Throws NullReferenceException when the starter was built without a BaseIntent.
-            // Without the extra, -1 is passed on.
-            intent.PutExtra("CustomAppId", BaseIntent.GetIntExtra("CustomAppId", -1));
+            // Without a BaseIntent or without the extra, -1 is passed on.
+            intent.PutExtra("CustomAppId", BaseIntent != null ? BaseIntent.GetIntExtra("CustomAppId", -1) : -1);
 
 			intent.PutExtra ("IsRootOfSection", "1");
 
