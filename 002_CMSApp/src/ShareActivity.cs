@@ -32,6 +32,7 @@ namespace CMSApp
         private bool loginDone;
         private Bundle selectedItem;
         private int maxTextLength;
+        private bool postSetupDone;
         public override void OnCreate (Bundle bundle)
         {
             base.OnCreate (bundle);
@@ -230,6 +231,10 @@ namespace CMSApp
         
         private void SetupPostFunctionality(Xamarin.Auth.Account account, AccountType accountType)
         {
+            if (postSetupDone)
+                return;
+            postSetupDone = true;
+
             EditText EntryTextView = this.FindViewById<EditText>(Resource.Id.share_dialog_entry);
             TextView AccountTypeTextView = this.FindViewById<TextView>(Resource.Id.share_dialog_accountType);
             TextView ShareLinkTextView = FindViewById<TextView>(Resource.Id.share_dialog_link);
@@ -246,8 +251,8 @@ namespace CMSApp
                 DisableTextLimit();
             }
 
-            // A handler is added on every call, and this method runs on each resume while logged
-            // in, so handlers and click actions accumulate.
+            // This method runs on each resume while logged in, but the handlers and click actions
+            // are only added on the first call.
             EntryTextView.TextChanged += (sender, e) =>
             {
                 RefreshCharsRemaining();
