@@ -35,10 +35,13 @@ namespace CMSApp
             var Proxy = Helper.GetWcfService();
             Proxy.GetAppStoreDataCompleted += (object sender, GetAppStoreDataCompletedEventArgs e) =>
             {
-                // On a service error it returns without calling OnComplete, so the caller gets no
-                // callback at all.
+                // On a service error it calls OnComplete with the error message and no text.
                 if (e.Error != null)
                 {
+                    context.RunOnUiThread(() =>
+                    {
+                        OnComplete(null, null, e.Error.Message);
+                    });
                     return;
                 }
                 var shareObj = e.Result;
