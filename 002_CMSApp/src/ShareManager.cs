@@ -28,6 +28,7 @@ namespace CMSApp
                 var Error = e2.Error;
                 if (Error != null)
                 {
+                    context.RunOnUiThread(() => OnComplete(null, null, Error.Message));
                     return;
                 }
                 
