@@ -224,6 +224,7 @@ namespace CMSApp
                         if (t.IsFaulted)
                         {    
                             Console.WriteLine("Error: " + t.Exception.InnerException.Message);
+                            loginDone = false;
 
 
                             RunOnUiThread(()=>
@@ -247,7 +248,7 @@ namespace CMSApp
                             string name = string.Empty;
                             string image = string.Empty;
                             
-                            try{ username = payload["name"].ToString().Trim().ToLower(); }
+                            try{ username = ((string)payload["name"]).Trim().ToLower(); }
                             catch{ username = string.Empty; }
 
                             try{ obj.Link = (string)payload["link"]; }
@@ -349,6 +350,7 @@ namespace CMSApp
                         if (t.IsFaulted)
                         {
                             Console.WriteLine("Error: " + t.Exception.InnerException.Message);
+                            loginDone = false;
 
                             RunOnUiThread(()=>
                             {
@@ -460,6 +462,7 @@ namespace CMSApp
                         if (t.IsFaulted)
                         {    
                             Console.WriteLine("Error: " + t.Exception.InnerException.Message);
+                            loginDone = false;
 
 
                             RunOnUiThread(()=>
@@ -577,6 +580,7 @@ namespace CMSApp
                         if (t.IsFaulted)
                         {    
                             Console.WriteLine("Error: " + t.Exception.InnerException.Message);
+                            loginDone = false;
 
 
                             RunOnUiThread(()=>
