@@ -37,6 +37,7 @@ namespace CMSApp {
 						float now = Utils.ClockF ();
 						// Iterating backwards lets the current entry be removed inside the loop
 						// without skipping the next one.
+						lock (Updater_Actions) {
 						for (int i = Updater_Actions.Count - 1; i >= 0; i--) {
 							KeyValuePair<UpdaterInfo, Action> pair = Updater_Actions.ElementAt (i);
 
@@ -45,7 +46,7 @@ namespace CMSApp {
 							// LastUpdate starts at 0, so a new entry fires on the first tick once
 							// the clock passes its interval; with a 33 ms sleep the real period is
 							// rounded up to the next tick.
-							if (d > pair.Key.Interval) {
+							if (d > pair.Key.Interval || pair.Key.Interval == float.MaxValue) {
 								pair.Value ();
 								pair.Key.LastUpdate = now;
 
@@ -62,6 +63,7 @@ namespace CMSApp {
 								Updater_Actions.Remove (pair.Key);
 							}
 						}
+						}
 					}
 				}));
 				Updater_Thread.Start ();
@@ -76,6 +78,7 @@ namespace CMSApp {
 			Base = context;
 			// Ids are unique; a second start with an existing id is rejected before anything is
 			// added.
+			lock (Updater_Actions) {
 			foreach (KeyValuePair<UpdaterInfo, Action> pair in Updater_Actions) {
 				if (pair.Key.Id == Id) {
 					//there is already an updater with this id
@@ -87,6 +90,7 @@ namespace CMSApp {
 			info.Id = Id;
 			info.Interval = Interval;
 			Updater_Actions.Add (info, action);
+			}
 
 			Updater_StartThread ();
 
@@ -109,6 +113,7 @@ namespace CMSApp {
 		/// </summary>
 		public void Updater_Kill (BaseActivityV2 context, int Id) {
 			Base = context;
+			lock (Updater_Actions) {
 			foreach (KeyValuePair<UpdaterInfo, Action> pair in Updater_Actions) {
 				if (pair.Key.Id == Id) {
 					pair.Key.ShouldDestroy = true;
@@ -122,6 +127,7 @@ namespace CMSApp {
 					return;
 				}
 			}
+			}
 			Updater_Thread_ShouldKill = true;
 			Updater_Thread = null;
 		}
@@ -133,7 +139,7 @@ namespace CMSApp {
 			Base = context;
 			Updater_Thread_ShouldKill = true;
 			Updater_Thread = null;
-			Updater_Actions.Clear ();
+			lock (Updater_Actions) { Updater_Actions.Clear (); }
 		}
 	}
 }
