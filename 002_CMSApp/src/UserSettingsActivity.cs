@@ -344,10 +344,20 @@ namespace CMSApp
 			}
 
 			//Add event listener
-			CMSApp.Account.OnSocialLoginAuthencated += (object sender, EventArgs e) =>
-			{
-				lblChooseLogin.Text = String.Format(GetString(Resource.String.button_logout_format), UserDataHelper.Prefs_GetString("current_social_user", String.Empty), ((AccountType)UserDataHelper.Prefs_GetInt("current_social_type", 0)).ToString());
-			};
+			CMSApp.Account.OnSocialLoginAuthencated -= SocialLoginAuthenticated;
+			CMSApp.Account.OnSocialLoginAuthencated += SocialLoginAuthenticated;
+		}
+
+		public override void OnDestroy()
+		{
+			CMSApp.Account.OnSocialLoginAuthencated -= SocialLoginAuthenticated;
+			base.OnDestroy();
+		}
+
+		private void SocialLoginAuthenticated(object sender, EventArgs e)
+		{
+			TextView lblChooseLogin = this.FindViewById<TextView>(Resource.Id.label_login);
+			lblChooseLogin.Text = String.Format(GetString(Resource.String.button_logout_format), UserDataHelper.Prefs_GetString("current_social_user", String.Empty), ((AccountType)UserDataHelper.Prefs_GetInt("current_social_type", 0)).ToString());
 		}
 
 		private void Login()
