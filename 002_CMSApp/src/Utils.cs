@@ -736,9 +736,9 @@ namespace CMSApp
 			email.SetType("plain/text");
 
 			if (!string.IsNullOrEmpty(CC))
-				email.PutExtra(Intent.ExtraCc, CC);
+				email.PutExtra(Intent.ExtraCc, new string[] { CC });
 			if (!string.IsNullOrEmpty(BCC))
-				email.PutExtra(Intent.ExtraBcc, BCC);
+				email.PutExtra(Intent.ExtraBcc, new string[] { BCC });
 
 			if (!string.IsNullOrEmpty(Body))
 				email.PutExtra(Intent.ExtraText, Body);
@@ -862,18 +862,30 @@ namespace CMSApp
 			// MemberwiseClone gives a shallow copy first, so primitive and string fields already
 			// hold the right values and only reference fields need replacing.
 			var cloneObject = CloneMethod.Invoke(originalObject, null);
+			// The clone is registered before its fields are walked, so a field that points back to
+			// this object resolves to the clone.
+			visited.Add(originalObject, cloneObject);
 			if (typeToReflect.IsArray)
 			{
 				var arrayType = typeToReflect.GetElementType();
 				if (IsPrimitive(arrayType) == false)
 				{
 					Array clonedArray = (Array)cloneObject;
+					int[] indices = new int[clonedArray.Rank];
+					for (int n = 0; n < clonedArray.Length; n++)
+					{
+						int rem = n;
+						for (int d = clonedArray.Rank - 1; d >= 0; d--)
+						{
+							int len = clonedArray.GetLength(d);
+							indices[d] = clonedArray.GetLowerBound(d) + rem % len;
+							rem /= len;
+						}
+						clonedArray.SetValue(InternalCopy(clonedArray.GetValue(indices), visited), indices);
+					}
 				}
 
 			}
-			// The clone is registered before its fields are walked, so a field that points back to
-			// this object resolves to the clone.
-			visited.Add(originalObject, cloneObject);
 			CopyFields(originalObject, visited, cloneObject, typeToReflect);
 			// Private fields of base types are not returned by the first field scan, so each base
 			// type is walked separately with a private-only filter.
