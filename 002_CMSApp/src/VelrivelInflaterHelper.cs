@@ -167,8 +167,8 @@ namespace CMSApp
             {
                 int col = 0;
                 int origCol = 0;
-                // Only plain ColorDrawable backgrounds are read; for any other drawable origCol
-                // stays 0, so it matches only a compiled app color of pure black.
+                // Only plain ColorDrawable backgrounds are read; for any other drawable col is set
+                // to -1, which matches no compiled app color.
                 if (v.Background.GetType() == typeof(Android.Graphics.Drawables.ColorDrawable))
                 {
                     // The color is read by drawing the drawable into a 1x1 bitmap, and its bounds
@@ -189,7 +189,7 @@ namespace CMSApp
                 // Alpha is dropped on both sides, so a half-transparent background matches its
                 // opaque resource color and gets the replacement at whatever alpha
                 // GetColorFromIntRgb produces.
-                col = origCol & 0x00ffffff; //Remove alpha
+                col = (v.Background.GetType() == typeof(Android.Graphics.Drawables.ColorDrawable)) ? origCol & 0x00ffffff : -1; //Remove alpha
 
 
 
