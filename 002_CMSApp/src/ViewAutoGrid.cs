@@ -160,7 +160,7 @@ namespace CMSApp
 			// is used for both the row-length and per-column padding calculations.
 			var MaxCol = PW / W;
 			
-			var MaxY = (float)Math.Floor(MaxCol);
+			var MaxY = (float)Math.Max(1, Math.Floor(MaxCol));
 			var MaxX = MaxY;
 			
 			// Leftover width is split evenly per column. Example: PW 1000, W 300 gives 3 columns
@@ -219,6 +219,9 @@ namespace CMSApp
 			LinearLayout ItemLayout = new LinearLayout(this.Context);
 			ItemLayout.LayoutParameters = new ViewGroup.LayoutParams((int)W, (int)H);
 			ItemLayout.Orientation = Android.Widget.Orientation.Horizontal;
+			var OldParent = item.Parent as ViewGroup;
+			if(OldParent != null)
+				OldParent.RemoveView(item);
 			ItemLayout.AddView(item);
 			
 			ItemLayout.Click += delegate
