@@ -129,7 +129,7 @@ namespace CMSApp
         }
         public bool IsHeaderContainerFixedOnScreen(HeaderType HeaderType)
         {
-            return !HeaderContainers_IsFixed[(int)HeaderType];
+            return HeaderContainers_IsFixed[(int)HeaderType];
         }
 
         public ImageView BackgroundImageView
@@ -356,7 +356,7 @@ namespace CMSApp
                 containerOrigin.AddView(containerSpacing);
             }
 
-            if (Adapter != null)
+            if (Adapter != null && Adapter.Count > 0)
             {
                 int actualColumns = NumColumns;
 
