@@ -95,8 +95,8 @@ namespace CMSApp
 						BackgroundFromAssets = da;
 					}
 
-					// This call runs on the pool thread, not the UI thread.
-					LoadView(BackgroundFromAssets, Logo, HeaderHeight);
+					// The view work is handed back to the UI thread.
+					new Handler(Looper.MainLooper).Post(() => LoadView(BackgroundFromAssets, Logo, HeaderHeight));
 				}));
 			}
 			else
