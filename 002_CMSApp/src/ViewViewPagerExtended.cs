@@ -215,7 +215,7 @@ namespace CMSApp
 
         private bool HandleTouch(MotionEvent e)
         {
-            if (e.Action.HasFlag(MotionEventActions.Down))
+            if (e.ActionMasked == MotionEventActions.Down)
             {
                 if (IsDown == false)
                 {

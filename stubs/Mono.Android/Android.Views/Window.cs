@@ -80,6 +80,7 @@ namespace Android.Views
         float x, y;
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) => new MotionEvent { Action = action, x = x, y = y };
         public MotionEventActions Action { get; private set; }
+        public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
         public int PointerCount => 1;
         public float GetX() => x;
         public float GetY() => y;
