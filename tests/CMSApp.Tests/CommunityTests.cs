@@ -46,7 +46,8 @@ namespace CMSApp.Tests
         [Fact]
         public void MemberLoginRefusesAWrongBirthDateThenStoresTheClientIdAndShowsTheMembersData()
         {
-            using var server = App.Home();
+            using var server = App.Home(d => d["Accounts"][1]["Info"]["Memberships"] = System.Text.Json.Nodes.JsonNode.Parse(
+                "[{\"Description\":\"Flex {dal}\",\"ContractEndDate\":\"2027-06-30\"}]"));
             App.Setting("ThirdPartyLoginType", "1");
             App.Setting("BossBasic", "1");
             App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
@@ -62,6 +63,10 @@ namespace CMSApp.Tests
             App.WaitForWebView("Bram Visser");
             Assert.Contains("Je bent ingelogd.", AndroidHost.Screen.Toasts);
             Assert.Equal(5002, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+            // A Boss2 club lists the memberships too; braces in a description stay plain text.
+            App.Setting("Boss2Lesson", "1");
+            App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitForWebView("Omschrijving: <b class=\"credits\">Flex {dal}</b>");
         }
 
         // B5: the web login (Dixys) opens the club's login page from the server; when that page
@@ -78,6 +83,14 @@ namespace CMSApp.Tests
                 .FollowLink("https://members.example/welkom?app=1&SessionPersonID=5001"));
             App.WaitFor("html=");
             Assert.Equal(5001, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
+            // SessionPersonID as the first query parameter, right after the '?'.
+            Device.Run(() => UserDataHelper.Prefs_Remove("thirdparty_clientid"));
+            App.Open(ContentType.GymInformationScreen, "Mijn gegevens");
+            App.WaitFor("url=https://members.example/login?app=1");
+            Device.Run(() => AndroidHost.Screen.All(Device.Top.Window.DecorView).OfType<Android.Webkit.WebView>().First()
+                .FollowLink("https://members.example/welkom?SessionPersonID=5002&app=1"));
+            App.Until(() => UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0) != 0);
+            Assert.Equal(5002, UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0));
         }
 
         // B6: the swim-school family page asks for the Syx login first; WCF LLVSAuthenticate gives the person id.

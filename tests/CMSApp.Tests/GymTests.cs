@@ -84,13 +84,23 @@ namespace CMSApp.Tests
         [Fact]
         public void NhnAppointmentsAreListedAfterTheLogin()
         {
-            using var server = App.Home();
+            using var server = App.Home(d => d["Accounts"][1]["Appointments"] = System.Text.Json.Nodes.JsonNode.Parse(
+                "[{\"ActivityPublicName\":\"Krachttraining\",\"Planned\":\"2027-01-06T09:00:00\"}]"));
             App.OpenNew(ContentType.GymAfsprakenNHNZiekenhuis, "Afspraken");
             App.WaitFor("edittext_email");
             App.Type("edittext_email", "lid");
             App.Type("edittext_password", "17-05-1990");
             App.Tap("login_btn");
             App.WaitFor("Intake");
+            // A Boss2 login on a new install stores only the numeric client id.
+            App.StartAtHome(server);
+            App.Setting("Boss2Lesson", "1");
+            App.OpenNew(ContentType.GymAfsprakenNHNZiekenhuis, "Afspraken");
+            App.WaitFor("edittext_email");
+            App.Type("edittext_email", "10234");
+            App.Type("edittext_password", "17-05-1990");
+            App.Tap("login_btn");
+            App.WaitFor("Krachttraining");
         }
 
         [Fact]
@@ -170,6 +180,17 @@ namespace CMSApp.Tests
             App.Confirm();
             App.Until(() => Bookings(server).Count == 0);
             Assert.Empty(Bookings(server));
+            // Browsing by day without the filter screen, on a server with no schedules: the lesson of today still shows.
+            using var noSchedules = App.Home(d =>
+            {
+                d["Schedules"].AsArray().Clear();
+                d["Content"].AsArray().Single(c => (int)c["Id"] == 1401)["Object"]["Val2"] = System.DateTime.Now.ToString("dd-MM-yyyy") + " 19:00";
+            });
+            App.Setting("BossLesson", "1");
+            App.Setting("GymLessonBrowse", "1");
+            App.Setting("HideLessonFilterScreen", "1");
+            App.OpenNew(ContentType.FilterList, "Lesrooster", id: "109", template: "lesson1", detailTemplate: "detail1");
+            App.WaitFor("[0] Spinning | Maandag");
         }
 
         static void BookButton()

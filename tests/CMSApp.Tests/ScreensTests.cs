@@ -102,6 +102,11 @@ namespace CMSApp.Tests
             var png = System.Convert.FromBase64String((string)signature["Data"]);
             Assert.Equal(0x000000, Pixel(png, 80, 40)); // on the stroke
             Assert.Equal(0xFFFFFF, Pixel(png, 150, 150)); // the white pad beside it
+            // Opened again, the earlier answers are declined: the form still builds.
+            App.Open("105");
+            App.WaitFor("eerder ingevuld");
+            App.Answer("Nee");
+            App.WaitFor("buttonUploadImage");
         }
 
         /// <summary>RGB of a pixel of an 8-bit RGBA PNG whose rows are unfiltered.</summary>

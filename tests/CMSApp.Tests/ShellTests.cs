@@ -106,6 +106,8 @@ namespace CMSApp.Tests
         {
             using var server = App.Home();
             SetMenuType("10");
+            App.Setting("AppEnableFavorites", "1");
+            Configuration.I.AppConfig.AppSections.Add(new MobileCMS_DTO.Objects.AppSection { Id = "930", Name = "Favorieten", SectionType = ContentType.Favorite });
             LaunchFromSplash();
             App.DismissDialogs();
             var home = App.WaitFor("Kerstconcert");
@@ -113,6 +115,10 @@ namespace CMSApp.Tests
             Assert.IsType<FlyoutMenuActivity>(Device.Top);
             App.Tap("Instellingen");
             App.WaitFor("Vestiging kiezen");
+            // A section whose screen is an activity, not a fragment, opens as that activity.
+            App.Tap("Favorieten");
+            App.Until(() => Device.Top is FavoritesActivity);
+            Assert.IsType<FavoritesActivity>(Device.Top);
         }
 
         [Fact]
