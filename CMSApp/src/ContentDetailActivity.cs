@@ -454,7 +454,7 @@ namespace CMSApp
             // The PDF share flags are written on the UI thread, before and after PutShareContent.
             // The title bar reads PutPDFInShare/PDFUrl while sharing, and SkipPutShare stops a
             // later overwrite. OnStop and OnDestroy reset both flags.
-            ThreadPool.QueueUserWorkItem(Arrr_Im_A_Pirate =>
+            ThreadPool.QueueUserWorkItem(state =>
                 {
                     LastShareItem.Text = string.Empty;
                     RunOnUiThread(() =>
@@ -785,7 +785,7 @@ namespace CMSApp
                     // CanRegister may block on a network wait, so it runs on a pool thread. The
                     // button work is then sent back to the UI thread, because views may only be
                     // changed there.
-                    ThreadPool.QueueUserWorkItem(blabla => {
+                    ThreadPool.QueueUserWorkItem(state => {
                         CanRegister().ContinueWith(registerTask => {
                             RunOnUiThread(() => {
                                 if (registerTask.Result) {
@@ -1040,7 +1040,7 @@ namespace CMSApp
                     bool IsPdfThru_Webkit_SDK19AndHigher = ViewHelpers.CanDisplayPDF(out PdfRenderInst, null);
 
                    client.DownloadDataCompleted += delegate(object sender, DownloadDataCompletedEventArgs e) {
-                        ThreadPool.QueueUserWorkItem(blablabla => {
+                        ThreadPool.QueueUserWorkItem(state => {
                             // The download callback and the Yes button in the no-viewer dialog
                             // both lock this activity. Whichever runs first decides the outcome.
                             // If the download is still running, Yes sets ShouldStartPDF and

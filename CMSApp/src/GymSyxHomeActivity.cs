@@ -123,7 +123,7 @@ namespace CMSApp
 						profileView.FindViewById<TextView>(Resource.Id.txtProfileName).Text = person.FirstName + " " + person.LastName;
 						// Photo bytes are decoded off the UI thread, and only the view update is
 						// posted back.
-						ThreadPool.QueueUserWorkItem (res2 => {
+						ThreadPool.QueueUserWorkItem (state => {
 							if (person.Photo != null) {
 								Bitmap bmp = BitmapFactory.DecodeByteArray (person.Photo, 0, person.Photo.Length);
 								RunOnUiThread (() => {

@@ -160,7 +160,7 @@ namespace CMSApp
 
                         // The photo bytes are decoded on a pool thread. Only setting the image
                         // goes back to the UI thread.
-                        ThreadPool.QueueUserWorkItem((object res2) =>
+                        ThreadPool.QueueUserWorkItem((object state) =>
                             {
                                 if (Person.Photo != null) {
                                     Bitmap bmp = Android.Graphics.BitmapFactory.DecodeByteArray(Person.Photo, 0, Person.Photo.Length);

@@ -444,7 +444,7 @@ namespace CMSApp
 
             // Runs on the thread pool under Lock, so the images are freed some time after this
             // call returns.
-            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(delegate (object miepmiep) {
+            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(delegate (object state) {
                 lock (Lock)
                 {
                     int i = 0;

@@ -200,7 +200,7 @@ namespace CMSApp
                 Java.Lang.Class.FromType(typeof(Rect)), Java.Lang.Class.FromType(typeof(Matrix)), Java.Lang.Integer.Type);
 
 			// Rendering runs off the UI thread; only the final web view update is sent back to it.
-			ThreadPool.QueueUserWorkItem(delegate (object arrr){
+			ThreadPool.QueueUserWorkItem(delegate (object state){
             int PageCount = (int)GetPageCountMethod.Invoke(PdfRendererInstance);
 				List<PDFImageInfo> TempPageFileList = new List<PDFImageInfo>();
 
