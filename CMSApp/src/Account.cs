@@ -93,8 +93,8 @@ namespace CMSApp
             if (string.IsNullOrEmpty(userId))
                 return false;
 
-            IEnumerable<Xamarin.Auth.Account> Tgymaccounts = AccountStore.Create(context).FindAccountsForService("TechnoGym");
-            if (Tgymaccounts.Count() > 0)
+            IEnumerable<Xamarin.Auth.Account> technoGymAccounts = AccountStore.Create(context).FindAccountsForService("TechnoGym");
+            if (technoGymAccounts.Count() > 0)
                 return true;
 
             return false;
@@ -116,12 +116,12 @@ namespace CMSApp
         {
             AccountStore account = AccountStore.Create(context);
 
-            IEnumerable<Xamarin.Auth.Account> Tgymaccounts = account.FindAccountsForService("TechnoGym");
-            if (Tgymaccounts.Count() > 0)
+            IEnumerable<Xamarin.Auth.Account> technoGymAccounts = account.FindAccountsForService("TechnoGym");
+            if (technoGymAccounts.Count() > 0)
             {
-                foreach (Xamarin.Auth.Account tgymactionAccount in Tgymaccounts)
+                foreach (Xamarin.Auth.Account technoGymAccount in technoGymAccounts)
                 {
-                    account.Delete(tgymactionAccount, "TechnoGym");
+                    account.Delete(technoGymAccount, "TechnoGym");
                 }
             }
 

@@ -293,29 +293,29 @@ namespace CMSApp
 
 
 			} else if(AppViewerHelper.HasReplacedColors()){
-				var main_WhiteOrBlackOrColor2HelperDrawable15 = base.Resources.GetDrawable(Resource.Drawable.rectangle_filled_rounded);
-				main_WhiteOrBlackOrColor2HelperDrawable15.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor3")), PorterDuff.Mode.SrcIn);
+				var appColor3Background = base.Resources.GetDrawable(Resource.Drawable.rectangle_filled_rounded);
+				appColor3Background.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor3")), PorterDuff.Mode.SrcIn);
 				// The same drawable instance is shared by three views, so a later color filter on
 				// it recolors all of them.
-				likeLayout.SetBackgroundDrawable(main_WhiteOrBlackOrColor2HelperDrawable15);
-				btnLikeys.SetBackgroundDrawable(main_WhiteOrBlackOrColor2HelperDrawable15);
-				commentsLayout.SetBackgroundDrawable(main_WhiteOrBlackOrColor2HelperDrawable15);
+				likeLayout.SetBackgroundDrawable(appColor3Background);
+				btnLikeys.SetBackgroundDrawable(appColor3Background);
+				commentsLayout.SetBackgroundDrawable(appColor3Background);
 
-				var _3color2color1helperDrawable1 = base.Resources.GetDrawable(Resource.Drawable.rectangle_filled_rounded);
-				_3color2color1helperDrawable1.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor4")), PorterDuff.Mode.SrcIn);
-				TextField.SetBackgroundDrawable(_3color2color1helperDrawable1);
+				var fieldBackground = base.Resources.GetDrawable(Resource.Drawable.rectangle_filled_rounded);
+				fieldBackground.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor4")), PorterDuff.Mode.SrcIn);
+				TextField.SetBackgroundDrawable(fieldBackground);
 
-				var redhelperDrawable1 = base.Resources.GetDrawable(Resource.Drawable.Arrowhead_red_2);
-				redhelperDrawable1.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor1")), PorterDuff.Mode.SrcIn);
-				btnText.SetBackgroundDrawable(redhelperDrawable1);
+				var sendArrowDrawable = base.Resources.GetDrawable(Resource.Drawable.Arrowhead_red_2);
+				sendArrowDrawable.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor1")), PorterDuff.Mode.SrcIn);
+				btnText.SetBackgroundDrawable(sendArrowDrawable);
 
-				var whiteyellow3black2helperDrawable1 = base.Resources.GetDrawable(Resource.Drawable.Sterdeel);
-				whiteyellow3black2helperDrawable1.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor1")), PorterDuff.Mode.SrcIn);
-				commentBtnHasDisscussion.SetBackgroundDrawable(whiteyellow3black2helperDrawable1);
+				var starDrawable = base.Resources.GetDrawable(Resource.Drawable.Sterdeel);
+				starDrawable.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor1")), PorterDuff.Mode.SrcIn);
+				commentBtnHasDisscussion.SetBackgroundDrawable(starDrawable);
 
-				var yellow3black2helperDrawable1 = base.Resources.GetDrawable(Resource.Drawable.rectangle_rounded);
-				yellow3black2helperDrawable1.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor3")), PorterDuff.Mode.SrcIn);
-				hasDiscussionLayout.SetBackgroundDrawable(yellow3black2helperDrawable1);		
+				var discussionBackground = base.Resources.GetDrawable(Resource.Drawable.rectangle_rounded);
+				discussionBackground.SetColorFilter(Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor3")), PorterDuff.Mode.SrcIn);
+				hasDiscussionLayout.SetBackgroundDrawable(discussionBackground);		
 
 				var LikeyimgHelperDrawableSegment1 = Resources.GetDrawable(Resource.Drawable.SegmentedControl_Left);
 				LikeyimgHelperDrawableSegment1.SetColorFilter  (Velrivel.CMSApi.Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor1")), PorterDuff.Mode.SrcIn);
@@ -548,8 +548,8 @@ namespace CMSApp
 		/// </summary>
 		public void FillLikeys(List<ContentAttributesObject> list){
 			var LikeyTextView = this.FindViewById<TextView> (Resource.Id.lbl_0_likeys);
-			var linearLinList = this.FindViewById<LinearLayout> (Resource.Id.linearLayLikeList);
-			var HasComLikList = this.FindViewById<LinearLayout> (Resource.Id.btn_ClassBoardDetail_StarsLayout);
+			var likeListLayout = this.FindViewById<LinearLayout> (Resource.Id.linearLayLikeList);
+			var starsLayout = this.FindViewById<LinearLayout> (Resource.Id.btn_ClassBoardDetail_StarsLayout);
 			LikeyTextView.Typeface = typeface_SourceSansPro_Bold;
 			LikeyTextView.Text = list.FindAll (x => x.Like.GetValueOrDefault()).Count.ToString ();
 			// Entries with a null Like are kept, while the count above treats null as not liked,
@@ -559,11 +559,11 @@ namespace CMSApp
 			// The swap between the empty-likes panel and the like list happens only while
 			// reactions are off.
 			if(list.Count == 0 && item.Bool1 != true){
-				HasComLikList.Visibility = ViewStates.Visible;
-				linearLinList.Visibility = ViewStates.Gone;
+				starsLayout.Visibility = ViewStates.Visible;
+				likeListLayout.Visibility = ViewStates.Gone;
 			} else if(item.Bool1 != true){
-				HasComLikList.Visibility = ViewStates.Gone;
-				linearLinList.Visibility = ViewStates.Visible;
+				starsLayout.Visibility = ViewStates.Gone;
+				likeListLayout.Visibility = ViewStates.Visible;
 			}
 			RunOnUiThread (() => {
 				var LListView = this.FindViewById<ListView> (Resource.Id.listViewLikeys);
@@ -621,12 +621,12 @@ namespace CMSApp
 									FeedbackHelper.DoStartAnimation (activity, image, 0.3f);
 								}
 								if (OnLoaded != null) {
-									var itm = ImageObjects.I.GetItem (ImageId);
-									if (itm != null && itm.Image != null) {
+									var cachedImage = ImageObjects.I.GetItem (ImageId);
+									if (cachedImage != null && cachedImage.Image != null) {
 										if (!multiImages){
-											OnLoaded (itm.Image);
+											OnLoaded (cachedImage.Image);
 										} else {
-											MultipleImagesList.Add (itm.Image);
+											MultipleImagesList.Add (cachedImage.Image);
 											if (MultipleImagesList.Count > 1){
 												imgView.SetImageBitmap(MultipleImagesList[0]);
 												OnLoaded (MultipleImagesList[0]);

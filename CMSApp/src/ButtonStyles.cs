@@ -204,42 +204,42 @@ namespace CMSApp
             else
             {
                 
-				// Two separate drawables, dra for normal and dri for pressed; each swaps the
+				// Two separate drawables, normal and pressed; each swaps the
 				// view's background to the other when the state changes.
-				var dra = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3a) });
-				var dri = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3b) });
+				var normalDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3a) });
+				var pressedDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3b) });
 				
 				var LinearLightAmount = 0.11f;
 
 				var AppColor1 = Utils.GetAppColor1();
 
-				dra.SetColorFilter(AppColor1, PorterDuff.Mode.Multiply);
-				// dri is AppColor1 lightened by 28.05 per channel, same clamp as above, multiplied
+				normalDrawable.SetColorFilter(AppColor1, PorterDuff.Mode.Multiply);
+				// pressedDrawable is AppColor1 lightened by 28.05 per channel, same clamp as above, multiplied
 				// over Button_3b.
-				dri.SetColorFilter(Android.Graphics.Color.Argb(AppColor1.A, (int)Math.Min((255), (AppColor1.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
+				pressedDrawable.SetColorFilter(Android.Graphics.Color.Argb(AppColor1.A, (int)Math.Min((255), (AppColor1.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
 
 
-                dra.OnPressedState += (object sender) =>
+                normalDrawable.OnPressedState += (object sender) =>
                 {
-					btn.SetBackgroundDrawable(dri);
+					btn.SetBackgroundDrawable(pressedDrawable);
 				};
 
-				dri.OnPressedState += (object sender) =>
+				pressedDrawable.OnPressedState += (object sender) =>
                 {
-					btn.SetBackgroundDrawable(dri);
+					btn.SetBackgroundDrawable(pressedDrawable);
 				};
 
-				dra.OnDefaultState += (object sender) =>
+				normalDrawable.OnDefaultState += (object sender) =>
                 {
-					btn.SetBackgroundDrawable(dra);
+					btn.SetBackgroundDrawable(normalDrawable);
 				};
 
-				dri.OnDefaultState += (object sender) =>
+				pressedDrawable.OnDefaultState += (object sender) =>
                 {
-					btn.SetBackgroundDrawable(dra);
+					btn.SetBackgroundDrawable(normalDrawable);
 				};
 
-				btn.SetBackgroundDrawable(dra);
+				btn.SetBackgroundDrawable(normalDrawable);
 
 				if (btn is Android.Widget.Button)
 					((Android.Widget.Button)btn).SetTextColor(Android.Graphics.Color.White);
@@ -377,37 +377,37 @@ namespace CMSApp
             }
             else
             {
-                var dra = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.E4E6E7_3) });
-                var dri = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.E4E6E7_3c) });
+                var normalDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.E4E6E7_3) });
+                var pressedDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.E4E6E7_3c) });
 
-                // Lightened grey: 100 + 255 * 0.5 = 227.5, so dri is tinted Rgb(227, 227, 227).
+                // Lightened grey: 100 + 255 * 0.5 = 227.5, so pressedDrawable is tinted Rgb(227, 227, 227).
                 var LinearLightAmount = 0.5f;
 
                 var Color = Android.Graphics.Color.Rgb(100, 100, 100);
 
-                dri.SetColorFilter(Android.Graphics.Color.Argb(255, (int)Math.Min((255), (Color.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (Color.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (Color.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
+                pressedDrawable.SetColorFilter(Android.Graphics.Color.Argb(255, (int)Math.Min((255), (Color.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (Color.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (Color.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
 
-                dra.OnPressedState += (object sender) =>
+                normalDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                 };
 
-                dri.OnPressedState += (object sender) =>
+                pressedDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                 };
 
-                dra.OnDefaultState += (object sender) =>
+                normalDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                 };
 
-                dri.OnDefaultState += (object sender) =>
+                pressedDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                 };
 
-                btn.SetBackgroundDrawable(dra);
+                btn.SetBackgroundDrawable(normalDrawable);
             }
         }
 
@@ -479,32 +479,32 @@ namespace CMSApp
             if (ButtonStyle == "1")
             {
                 var Padding = Utils.DpToPx(12, btn.Context);
-                var dri = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { new ColorDrawable(Android.Graphics.Color.Argb(40, 255, 255, 255)) });
-                var dra = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { new ColorDrawable(Android.Graphics.Color.Argb(0, 0, 0, 0)) });
+                var pressedDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { new ColorDrawable(Android.Graphics.Color.Argb(40, 255, 255, 255)) });
+                var normalDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { new ColorDrawable(Android.Graphics.Color.Argb(0, 0, 0, 0)) });
 
-                dra.OnPressedState += (object sender) =>
+                normalDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                     // Padding is reapplied after each background swap because setting a background
                     // drawable can reset the view's padding to that drawable's padding.
                     btn.SetPadding(Padding, 0, Padding, 0);
                 };
 
-                dri.OnPressedState += (object sender) =>
+                pressedDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                     btn.SetPadding(Padding, 0, Padding, 0);
                 };
 
-                dra.OnDefaultState += (object sender) =>
+                normalDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                     btn.SetPadding(Padding, 0, Padding, 0);
                 };
 
-                dri.OnDefaultState += (object sender) =>
+                pressedDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                     btn.SetPadding(Padding, 0, Padding, 0);
                 };
 
@@ -512,7 +512,7 @@ namespace CMSApp
                 // LinearLayout.
                 btn.LayoutParameters = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.MatchParent);
 
-                btn.SetBackgroundDrawable(dra);
+                btn.SetBackgroundDrawable(normalDrawable);
 
                 btn.SetPadding(Padding, 0, Padding, 0);
 
@@ -528,42 +528,42 @@ namespace CMSApp
             }
             else
             {
-                var dra = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3a) });
-                var dri = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3b) });
+                var normalDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3a) });
+                var pressedDrawable = new ButtonStyles.StateDrawable(new Android.Graphics.Drawables.Drawable[] { Android.App.Application.Context.Resources.GetDrawable(Resource.Drawable.Button_3b) });
 
                 var LinearLightAmount = 0.11f;
 
                 var AppColor1 = Utils.GetAppColor1();
 
-                dra.SetColorFilter(AppColor1, PorterDuff.Mode.Multiply);
+                normalDrawable.SetColorFilter(AppColor1, PorterDuff.Mode.Multiply);
                 // Unlike the default-button path, the pressed colour here forces alpha to 255.
-                dri.SetColorFilter(Android.Graphics.Color.Argb(255, (int)Math.Min((255), (AppColor1.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
+                pressedDrawable.SetColorFilter(Android.Graphics.Color.Argb(255, (int)Math.Min((255), (AppColor1.R) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.G) + (255 * LinearLightAmount)), (int)Math.Min((255), (AppColor1.B) + (255 * LinearLightAmount))), PorterDuff.Mode.Multiply);
 
 
-                dra.OnPressedState += (object sender) =>
+                normalDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                 };
 
-                dri.OnPressedState += (object sender) =>
+                pressedDrawable.OnPressedState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dri);
+                    btn.SetBackgroundDrawable(pressedDrawable);
                 };
 
-                dra.OnDefaultState += (object sender) =>
+                normalDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                 };
 
-                dri.OnDefaultState += (object sender) =>
+                pressedDrawable.OnDefaultState += (object sender) =>
                 {
-                    btn.SetBackgroundDrawable(dra);
+                    btn.SetBackgroundDrawable(normalDrawable);
                 };
 
                 if (btn is Android.Widget.Button)
                     ((Android.Widget.Button)btn).SetTextColor(Android.Graphics.Color.White);
 
-                btn.SetBackgroundDrawable(dra);
+                btn.SetBackgroundDrawable(normalDrawable);
             }
         }
 

@@ -1078,14 +1078,14 @@ namespace CMSApp
                         });
                     };
                     
-                    string Preceived = this.Intent.GetStringExtra("PreceivedUrl");
-                    if (string.IsNullOrEmpty(Preceived))
+                    string pdfPath = this.Intent.GetStringExtra("PreceivedUrl");
+                    if (string.IsNullOrEmpty(pdfPath))
                     {
                         client.DownloadDataAsync (new System.Uri(urlToLoad));
                     }
                     else
                     {
-                        PdfFile = new Java.IO.File(Preceived);
+                        PdfFile = new Java.IO.File(pdfPath);
                         DisplayPDF(PdfFile, urlToLoad, DownloadAttemptComplete, ShouldStartPDF, PdfRenderInst);
                     }
 

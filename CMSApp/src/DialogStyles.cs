@@ -30,38 +30,38 @@ namespace CMSApp
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
-                var b = dialog.GetButton((int)(DialogButtonType.Positive));
+                var positiveButton = dialog.GetButton((int)(DialogButtonType.Positive));
 
                 // -1 is the positive button id, so a missing negative or neutral button falls back
                 // to restyling the positive one with the darker colour.
-                if (b == null)
-                    b = dialog.GetButton(-1);
+                if (positiveButton == null)
+                    positiveButton = dialog.GetButton(-1);
 
-                if (b != null)
+                if (positiveButton != null)
                 {
-                    b.SetTextColor(Utils.GetAppColor1());
+                    positiveButton.SetTextColor(Utils.GetAppColor1());
                 }
 
-                var b2 = dialog.GetButton((int)(DialogButtonType.Negative));
+                var negativeButton = dialog.GetButton((int)(DialogButtonType.Negative));
 
-                if (b2 == null)
-                    b2 = dialog.GetButton(-1);
+                if (negativeButton == null)
+                    negativeButton = dialog.GetButton(-1);
 
-                if (b2 != null)
+                if (negativeButton != null)
                 {
                     // Negative and neutral buttons use AppColor1 darkened by factor 0.9 to rank
                     // below the positive button.
-                    b2.SetTextColor(Utils.Darken(Utils.GetAppColor1(), 0.9f));
+                    negativeButton.SetTextColor(Utils.Darken(Utils.GetAppColor1(), 0.9f));
                 }
 
-                var b3 = dialog.GetButton((int)(DialogButtonType.Neutral));
+                var neutralButton = dialog.GetButton((int)(DialogButtonType.Neutral));
 
-                if (b3 == null)
-                    b3 = dialog.GetButton(-1);
+                if (neutralButton == null)
+                    neutralButton = dialog.GetButton(-1);
 
-                if (b3 != null)
+                if (neutralButton != null)
                 {
-                    b3.SetTextColor(Utils.Darken(Utils.GetAppColor1(), 0.9f));
+                    neutralButton.SetTextColor(Utils.Darken(Utils.GetAppColor1(), 0.9f));
                 }
             }
         }

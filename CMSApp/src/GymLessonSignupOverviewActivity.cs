@@ -183,7 +183,7 @@ namespace CMSApp
 			var clientid = UserDataHelper.Prefs_GetInt ("thirdparty_clientid", 0);
 			// The hash input is the app id followed by the client id, e.g. app 12 and client 345
 			// give "12345". The removal calls put the client id first.
-			var pww = Helper.PasswordHash (Configuration.I.AppConfig.AppId + clientid.ToString ());
+			var passwordHash = Helper.PasswordHash (Configuration.I.AppConfig.AppId + clientid.ToString ());
 
 			int branchId = 0;
 			if (Configuration.I.SelectedBranch != null)
@@ -262,7 +262,7 @@ namespace CMSApp
 				});					
 			};
 
-			ws.GetBookedLessonsAsync (pww, Configuration.I.AppConfig.AppId, branchId, clientid, PartyType);
+			ws.GetBookedLessonsAsync (passwordHash, Configuration.I.AppConfig.AppId, branchId, clientid, PartyType);
 		}	
 
 		void listView_ItemClick (object s , AdapterView.ItemClickEventArgs e)
@@ -366,14 +366,14 @@ namespace CMSApp
 
             var clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
             // int + string concatenation puts the client id before the app id.
-            var pww = Helper.PasswordHash(clientid + Configuration.I.AppConfig.AppId.ToString());
+            var passwordHash = Helper.PasswordHash(clientid + Configuration.I.AppConfig.AppId.ToString());
 
             int branchId = 0;
             if (Configuration.I.SelectedBranch != null)
                 branchId = Configuration.I.SelectedBranch.ContribId;
 
             // 0 is passed for the fourth argument, as in the undated call.
-            ws.RemoveBookingThirdPartyWithDateAsync(pww, Configuration.I.AppConfig.AppId, branchId, 0, PartyType, clientid, lessonid, lessonDate);
+            ws.RemoveBookingThirdPartyWithDateAsync(passwordHash, Configuration.I.AppConfig.AppId, branchId, 0, PartyType, clientid, lessonid, lessonDate);
         }
 
 		public static void RemoveReservation(Android.Content.Context context, GymThirdPartyType PartyType, int lessonid, EventHandler OnDone = null)
@@ -413,14 +413,14 @@ namespace CMSApp
 			};
 
 			var clientid = UserDataHelper.Prefs_GetInt ("thirdparty_clientid", 0);
-			var pww = Helper.PasswordHash (clientid + Configuration.I.AppConfig.AppId.ToString());
+			var passwordHash = Helper.PasswordHash (clientid + Configuration.I.AppConfig.AppId.ToString());
 
 			int branchId = 0;
 			if (Configuration.I.SelectedBranch != null)
 				branchId = Configuration.I.SelectedBranch.ContribId;
 
 			// An empty string is passed as the last argument.
-			ws.RemoveBookingThirdPartyAsync (pww, Velrivel.CMSApi.Configuration.I.AppConfig.AppId, branchId, 0, PartyType, clientid, lessonid, string.Empty);
+			ws.RemoveBookingThirdPartyAsync (passwordHash, Velrivel.CMSApi.Configuration.I.AppConfig.AppId, branchId, 0, PartyType, clientid, lessonid, string.Empty);
 		}
 
 	}

@@ -47,25 +47,25 @@ namespace CMSApp
 			btnReset.Click += (sender, e) => {
 				Reset();
 			};
-			var btn30 = FindViewById<Button> (Resource.Id.btn1);
-			btn30.SetStyle_GreyedButtonB ();
-			btn30.Click += (sender, e) => {
+			var btn30Sec = FindViewById<Button> (Resource.Id.btn1);
+			btn30Sec.SetStyle_GreyedButtonB ();
+			btn30Sec.Click += (sender, e) => {
 				if (timer == null || !timer.Enabled)
 					StartTimer (30);
 				else
 					StopTimer();	
 			};
-			var btn1 = FindViewById<Button> (Resource.Id.btn2);
-			btn1.SetStyle_GreyedButtonB ();
-			btn1.Click += (sender, e) => {
+			var btn1Min = FindViewById<Button> (Resource.Id.btn2);
+			btn1Min.SetStyle_GreyedButtonB ();
+			btn1Min.Click += (sender, e) => {
 				if (timer == null || !timer.Enabled)
 					StartTimer (60);
 				else
 					StopTimer();							
 			};
-			var btn2 = FindViewById<Button> (Resource.Id.btn3);
-			btn2.SetStyle_GreyedButtonB ();
-			btn2.Click += (sender, e) => {
+			var btn2Min = FindViewById<Button> (Resource.Id.btn3);
+			btn2Min.SetStyle_GreyedButtonB ();
+			btn2Min.Click += (sender, e) => {
 				if (timer == null || !timer.Enabled)
 					StartTimer (120);
 				else

@@ -321,8 +321,8 @@ namespace CMSApp
 
 						AddShortCut(Configuration.I.AppConfig.AppId, Configuration.I.AppConfig.AppName);
 
-						Intent ViewerIAppntent = new Intent(BaseContext, typeof(MainActivity));
-	           			ViewerIAppntent.PutExtra("ParentIsInApp", "1");
+						Intent viewerIntent = new Intent(BaseContext, typeof(MainActivity));
+	           			viewerIntent.PutExtra("ParentIsInApp", "1");
 						
 						string appConfigPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 						// A fresh GUID name avoids colliding with earlier saves. Only the latest
@@ -341,7 +341,7 @@ namespace CMSApp
 						// registration.
 						UserDataHelper.Prefs_PutString ("DeviceId", string.Empty);
 						UserDataHelper.Prefs_EndEdit ();
-	           			this.StartActivity (ViewerIAppntent);
+	           			this.StartActivity (viewerIntent);
 					});
 
 			

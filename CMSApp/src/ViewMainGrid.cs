@@ -375,7 +375,7 @@ namespace CMSApp
                     containerRow.Orientation = Android.Widget.Orientation.Horizontal;
                     containerOrigin.AddView(containerRow);
 
-                    List<LinearLayout> psdudoItemViews = new List<LinearLayout>();
+                    List<LinearLayout> rowCells = new List<LinearLayout>();
 
                     // All cells are created before filling, so a short last row keeps empty cells
                     // and its items stay as wide as the ones above. Each cell has weight 1 to
@@ -388,7 +388,7 @@ namespace CMSApp
                             containerItem.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent, 1);
                             containerItem.Orientation = Android.Widget.Orientation.Vertical;
                             containerRow.AddView(containerItem);
-                            psdudoItemViews.Add(containerItem);
+                            rowCells.Add(containerItem);
                         }
                     }
 
@@ -400,7 +400,7 @@ namespace CMSApp
                         if (actualColumns <= 1)
                             itemContainer = containerRow;
                         else
-                            itemContainer = psdudoItemViews[j];
+                            itemContainer = rowCells[j];
 
                         View v = GetItemViewAt(position, itemContainer);
 
