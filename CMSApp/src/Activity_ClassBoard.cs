@@ -158,7 +158,7 @@ namespace CMSApp
 
                                 // Check if category contains other branch then user has selected
                                 var connectedBranchItems =
-                                    category.ContribConnections.FindAll(x => (int)x.ContentType == 490);
+                                    category.ContribConnections.FindAll(x => x.ContentType == ContentType.Branch);
 
                                 if (connectedBranchItems.Count > 0)
                                 {
@@ -172,7 +172,7 @@ namespace CMSApp
 
                                 var connectedBranchItemsSelected = category.ContribConnections.FindAll(
                                     x =>
-                                        (int)x.ContentType == 490 &&
+                                        x.ContentType == ContentType.Branch &&
                                         x.ContribId.Equals(Configuration.I.SelectedBranch.ContribId));
 
                                 // It does not contain selected branch

@@ -614,7 +614,7 @@ namespace CMSApp
 							.DownloadImage_ASync ((a, b) => {
 							// The fade-in and the OnLoaded callback only run on SDK 11 or higher;
 							// below that the image shows without them.
-							if ((int)Android.OS.Build.VERSION.SdkInt >= 11) {
+							if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb) {
 								if (AnimDelay > 0f) {
 									FeedbackHelper.DoStartAnimation (activity, image, 0.3f, AnimDelay);
 								} else {

@@ -580,7 +580,7 @@ namespace CMSApp
                 : base()
             {
                 var state_pressed = 16842908;
-                var state_highlighted = 16842919;
+                var state_highlighted = Android.Resource.Attribute.StatePressed;
                 var state_selected = 16842913;
 
                 var buttonDefaultGradient = new Android.Graphics.Drawables.GradientDrawable();
@@ -618,9 +618,9 @@ namespace CMSApp
 
                 foreach (var state in states)
                 {
-                    // 16842919 is the value also used as state_highlighted above; OnPressedState
+                    // StatePressed is the value also used as state_highlighted above; OnPressedState
                     // fires once per occurrence in the array.
-                    if (state == 16842919)
+                    if (state == Android.Resource.Attribute.StatePressed)
                     {
                         if (OnPressedState != null)
                             OnPressedState(this);

@@ -32,10 +32,10 @@ namespace CMSApp
             {
                 var positiveButton = dialog.GetButton((int)(DialogButtonType.Positive));
 
-                // -1 is the positive button id, so a missing negative or neutral button falls back
-                // to restyling the positive one with the darker colour.
+                // A missing negative or neutral button falls back to restyling the positive one
+                // with the darker colour.
                 if (positiveButton == null)
-                    positiveButton = dialog.GetButton(-1);
+                    positiveButton = dialog.GetButton((int)DialogButtonType.Positive);
 
                 if (positiveButton != null)
                 {
@@ -45,7 +45,7 @@ namespace CMSApp
                 var negativeButton = dialog.GetButton((int)(DialogButtonType.Negative));
 
                 if (negativeButton == null)
-                    negativeButton = dialog.GetButton(-1);
+                    negativeButton = dialog.GetButton((int)DialogButtonType.Positive);
 
                 if (negativeButton != null)
                 {
@@ -57,7 +57,7 @@ namespace CMSApp
                 var neutralButton = dialog.GetButton((int)(DialogButtonType.Neutral));
 
                 if (neutralButton == null)
-                    neutralButton = dialog.GetButton(-1);
+                    neutralButton = dialog.GetButton((int)DialogButtonType.Positive);
 
                 if (neutralButton != null)
                 {

@@ -505,7 +505,7 @@ namespace CMSApp
 			int FromAppId = Configuration.I.AppConfig.AppId;
 			string FromUrl = VelrivelAppsUrl + FromAppId;
 			string DrawDir;
-			if ((int)Resources.DisplayMetrics.DensityDpi == 240) {
+			if (Resources.DisplayMetrics.DensityDpi == Android.Util.DisplayMetricsDensity.High) {
 				DrawDir = "drawable-hdpi";
 			} else {
 				DrawDir = "drawable-xhdpi";
