@@ -127,7 +127,7 @@ namespace CMSApp
 
             ISharedPreferences preferences = context.GetSharedPreferences(context.PackageName, FileCreationMode.Private);
             UserDataHelper.Prefs_StartEdit();
-            UserDataHelper.Prefs_PutString("technogym_userid", (string)null);
+            UserDataHelper.Prefs_PutString("technogym_userid", null);
             UserDataHelper.Prefs_EndEdit();
         }
 

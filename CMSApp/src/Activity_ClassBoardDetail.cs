@@ -77,7 +77,7 @@ namespace CMSApp
 			var picture = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_picture",string.Empty);
 			// -1 is the default when no social login has been stored; that value is then cast to
 			// AccountType and used in the like match below.
-			var type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",(int)-1);
+			var type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",-1);
 			typeface_KalamBold = Typeface.CreateFromAsset (this.Assets, "fonts/Kalam-Bold.ttf");
 			typeface_KalamRegular = Typeface.CreateFromAsset (this.Assets, "fonts/Kalam-Regular.ttf");
 			typeface_SourceSansPro_Regular = Typeface.CreateFromAsset (this.Assets, "fonts/SourceSansPro-Regular.ttf");
@@ -93,7 +93,7 @@ namespace CMSApp
 			base.OnResume ();
 			this.name = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_name",string.Empty);
 			this.user = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_user",string.Empty);
-			this.type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",(int)-1);
+			this.type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",-1);
 			// LastClicked is set to 1 by the like tap and 2 by the send tap when no login is
 			// stored; here only 1 is cleared, so 2 survives a resume.
 			if (LastClicked == 1) {

@@ -268,7 +268,7 @@ namespace CMSApp
                     RippleEffect.SetColorFilter(Utils.GetAppColor1(), PorterDuff.Mode.Multiply);
                     btn.SetBackgroundDrawable(RippleEffect);
 
-                    if ((object)btn is Button)
+                    if (btn is Button)
                         ((Button)btn).SetTextColor(Utils.GetAppColor1());
                 }
                 else
@@ -323,7 +323,7 @@ namespace CMSApp
 
                     btn.SetBackgroundDrawable(dr);
 
-                    if ((object)btn is TextView)
+                    if (btn is TextView)
                     {
                         ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
                         ((TextView)btn).SetTextColor(Utils.GetAppColor1());
@@ -450,7 +450,7 @@ namespace CMSApp
 
                 btn.SetBackgroundDrawable(dr);
 
-                if ((object)btn is TextView)
+                if (btn is TextView)
                 {
                     ((TextView)btn).Text = ((TextView)btn).Text.ToUpper();
 

@@ -216,7 +216,7 @@ namespace CMSApp
                     Label.Text = LabelStr;
                 }
 
-                string ImgUrl = ((object)ShareContent.ImageUrl).ToString();
+                string ImgUrl = ShareContent.ImageUrl.ToString();
                 // The full-size base path is swapped for the small one, so the grid loads
                 // thumbnails; a URL without the full-size path is left unchanged.
                 ImgUrl = ImgUrl.Replace(Velrivel.Core.PCL.DataHelper.GetImageBasePath(section.SectionType, section), Velrivel.Core.PCL.DataHelper.GetImageBasePathSmall(section.SectionType, section));

@@ -40,7 +40,7 @@ namespace CMSApp
 			SetView (Resource.Layout.Content_GymLessonSignupOverviewActivity);
 
 			// A missing extra gives 0 cast to GymThirdPartyType.
-			PartyType = (GymThirdPartyType)Intent.GetIntExtra ("GymThirdPartyType", (int)0);
+			PartyType = (GymThirdPartyType)Intent.GetIntExtra ("GymThirdPartyType", 0);
 			ContentObject = Velrivel.CMSApi.Configuration.I.CurrentContentObject;
 			AppSection = Configuration.I.GetAppSection (Intent.GetStringExtra ("SectionId"));
 

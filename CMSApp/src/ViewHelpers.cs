@@ -204,7 +204,7 @@ namespace CMSApp
             int PageCount = (int)GetPageCountMethod.Invoke(PdfRendererInstance);
 				List<PDFImageInfo> TempPageFileList = new List<PDFImageInfo>();
 
-			int ScreenWidth = (int)(activity.WindowManager.DefaultDisplay.Width);
+			int ScreenWidth = activity.WindowManager.DefaultDisplay.Width;
 
             int Width = (int)(activity.WindowManager.DefaultDisplay.Width * PageResolutionMultiplier);
             for (int i = 0; i < PageCount; i++)
