@@ -74,7 +74,6 @@ namespace CMSApp
 			// below, so the fields are set only once OnCreate gets that far.
 			var name = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_name",string.Empty);
 			var user = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_user",string.Empty);
-			var picture = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("current_social_picture",string.Empty);
 			// -1 is the default when no social login has been stored; that value is then cast to
 			// AccountType and used in the like match below.
 			var type = (AccountType)Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("current_social_type",-1);
@@ -412,7 +411,7 @@ namespace CMSApp
 								currentNumber = 0;
 							}
 						}
-					} catch (Exception e) {
+					} catch (Exception) {
 
 					}
 					// After the save, the like list is fetched again and the count, the user's own

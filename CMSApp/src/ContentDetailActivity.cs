@@ -1177,7 +1177,6 @@ namespace CMSApp
                 // RetVal stays false unless the server answers without error and with at least one
                 // item, so a failed or empty lookup hides the booking button.
                 bool? RetVal = false;//Turn to false.
-                bool ready = false;
                 MobileCMSServiceReference.MobileCMSServiceClient service = Velrivel.CMSApi.Helper.GetWcfService();
                 //1. FIND THE ITEM
                 var connection = ContentObject.ContribConnections.Find(
@@ -1187,10 +1186,6 @@ namespace CMSApp
                     AppId = Velrivel.CMSApi.Configuration.I.AppConfig.AppId
                 };
                 //2. BUILD A REQUEST
-                int ContribId = 0;
-                if (Velrivel.CMSApi.Configuration.I.SelectedBranch != null) {
-                    ContribId = Velrivel.CMSApi.Configuration.I.SelectedBranch.ContribId;
-                }
                 myIDsRequest.BranchId = null;
                 myIDsRequest.SectionId = null;
                 myIDsRequest.ContextSectionId = null;
@@ -1441,8 +1436,6 @@ namespace CMSApp
 
         public void InitButtonBookLesson()
         {
-            ContentObject ContentObj = ContentObject;
-
             FindViewById (Resource.Id.contentdetail_titelbuttonbar).Visibility = ViewStates.Visible;
             Button btnAddReminder = FindViewById<Button>(Resource.Id.contentdetail_favoritibutton);
 

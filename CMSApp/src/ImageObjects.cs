@@ -81,7 +81,7 @@ namespace CMSApp
                 {
                     return Items.Find(x => x.Id.Equals(id));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }

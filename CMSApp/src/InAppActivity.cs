@@ -224,8 +224,7 @@ namespace CMSApp
 
 			IMapper _mapper = _mapperConfiguration.CreateMapper ();
 
-			MobileCMS_DTO.Objects.AppConfig dest = _mapper.Map<MobileCMSServiceReference.AppConfig, MobileCMS_DTO.Objects.AppConfig>(config);
-			return dest;
+			return _mapper.Map<MobileCMSServiceReference.AppConfig, MobileCMS_DTO.Objects.AppConfig>(config);
 			
 		}
 		
