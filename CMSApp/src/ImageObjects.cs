@@ -123,11 +123,11 @@ namespace CMSApp
                 }
                 if (found == false)
                 {
-                    ImageCacheObject object2 = new ImageCacheObject();
-                    object2.Id = id;
-                    object2.Image = bitmap;
-                    object2.InObject = InObject;
-                    Items.Add(object2);
+                    ImageCacheObject newCacheObject = new ImageCacheObject();
+                    newCacheObject.Id = id;
+                    newCacheObject.Image = bitmap;
+                    newCacheObject.InObject = InObject;
+                    Items.Add(newCacheObject);
                     System.Console.WriteLine("ImageObjects: 1 image added (id: " + id + "). Total images: " + Items.Count + ", Heap size: " + (Java.Lang.Runtime.GetRuntime().TotalMemory() - Java.Lang.Runtime.GetRuntime().FreeMemory()) / 1048576 + "mb");
                 }
                 else
