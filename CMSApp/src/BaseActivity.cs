@@ -185,7 +185,7 @@ namespace CMSApp
 			});
 
 			//Button
-			ThreadPool.QueueUserWorkItem(delegate(object Result)
+			ThreadPool.QueueUserWorkItem(delegate(object state)
 			{
 				var client = Velrivel.CMSApi.Helper.GetWebService();
 				client.GetFormCompleted += (sender, e) =>
