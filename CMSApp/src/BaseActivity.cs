@@ -142,9 +142,9 @@ namespace CMSApp
 		}
 		public void RecoverTitlebarOnClickEvents()
 		{
-			foreach (var kpv in OnClickEvents)
+			foreach (var entry in OnClickEvents)
 			{
-				var btn = CMSApp.TitlebarManager.I.GetButton(this, kpv.Key);
+				var btn = CMSApp.TitlebarManager.I.GetButton(this, entry.Key);
 				btn.SetOnClickListener(this);
 			}
 		}

@@ -137,18 +137,18 @@ namespace CMSApp
 								// Each room's details are deserialized from the item's
 								// ContribContentObject, and the server item id is copied into
 								// ContribId.
-								Category cob = MobileCMS_DTO.Helpers.ObjectSerializer.DeserializeObject<Category>(item.ContribContentObject);
-								cob.ContribId = item.id;
+								Category category = MobileCMS_DTO.Helpers.ObjectSerializer.DeserializeObject<Category>(item.ContribContentObject);
+								category.ContribId = item.id;
 
                                 // Hide room by default
-                                if (cob.Bool1)
+                                if (category.Bool1)
                                 {
                                     // Rooms with Bool1 set are skipped and never reach the access
                                     // filter.
                                     continue;
                                 }
 
-                                items.Add(cob);
+                                items.Add(category);
 							}
 
                             // Filter for access

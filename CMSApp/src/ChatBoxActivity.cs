@@ -385,25 +385,25 @@ namespace CMSApp
 				}
 			}
             
-			ContentObject cob = new ContentObject (text, string.Empty, string.Empty);
-			cob.Val1 = name;
-			cob.Val2 = username;
-			cob.Val3 = memberIdentifier;
-			cob.Val4 = memberAccountType.ToString ();
-			cob.Val5 = memberUrl;
-			cob.Val6 = memberLocation;
-			cob.Val7 = profileImageUrl;
-			cob.PublishDate = System.DateTime.Now;
+			ContentObject message = new ContentObject (text, string.Empty, string.Empty);
+			message.Val1 = name;
+			message.Val2 = username;
+			message.Val3 = memberIdentifier;
+			message.Val4 = memberAccountType.ToString ();
+			message.Val5 = memberUrl;
+			message.Val6 = memberLocation;
+			message.Val7 = profileImageUrl;
+			message.PublishDate = System.DateTime.Now;
 
-            UnconfirmedSendItem = cob;
+            UnconfirmedSendItem = message;
 
 			// Update list with new data before sending it to webserivce
 
 			#region updatelistview
 			ListView listView = FindViewById<ListView> (Resource.Id.listView);
 			RunOnUiThread (delegate {
-				if (!listItems.Contains (cob)) {
-					listItems.Add (cob);
+				if (!listItems.Contains (message)) {
+					listItems.Add (message);
 				}
 				((ChatBoxListAdapter) listView.Adapter).NotifyDataSetChanged ();
 
@@ -414,15 +414,15 @@ namespace CMSApp
 			});
 			#endregion
 
-			cob.SectionId = section.Id;
-            cob.ContribConnections.Add(new ContribConnection((int)CategoryContribId, MobileCMS_DTO.ContentType.ChatMessage));
+			message.SectionId = section.Id;
+            message.ContribConnections.Add(new ContribConnection((int)CategoryContribId, MobileCMS_DTO.ContentType.ChatMessage));
 
             var contentItem = new Velrivel.CMSApi.MobileCMSWebservice.Content();
             // The values 220 and 100 are set as raw numbers for the content type and status.
             contentItem.ContentType = 220;
 			contentItem.ContentStatus = 100;
             contentItem.SectionId = section.Id;
-            contentItem.ContentObject = MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject<ContentObject>(cob);
+            contentItem.ContentObject = MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject<ContentObject>(message);
 
 			MobileCMSWebservice.MobileCMSWebservice webservice = Helper.GetWebService ();
 			webservice.AddContentItemCompleted += delegate(object sender, MobileCMSWebservice.AddContentItemCompletedEventArgs args) {
@@ -444,7 +444,7 @@ namespace CMSApp
 				Thread.Sleep (sendTimeout);
 				// The check uses reference equality, so only this send's timeout can clear its own
 				// pending item. A newer send is left untouched.
-				if (UnconfirmedSendItem == cob) {
+				if (UnconfirmedSendItem == message) {
                     UnconfirmedSendItem = null;
                     EnableSendButton();
 				}

@@ -125,9 +125,9 @@ namespace CMSApp
                     // month names follow the current culture.
                     if (item.WithdrawalDate != null)
                     {
-                        var pu = item.PublishDate.ToString("d MMMM").ToUpper();
-                        var wi = ((DateTime)item.WithdrawalDate).ToString("d MMMM").ToUpper();
-                        dateRange.Text = pu + " - " + wi;
+                        var publishDate = item.PublishDate.ToString("d MMMM").ToUpper();
+                        var withdrawalDate = ((DateTime)item.WithdrawalDate).ToString("d MMMM").ToUpper();
+                        dateRange.Text = publishDate + " - " + withdrawalDate;
                     }
                     else
                     {

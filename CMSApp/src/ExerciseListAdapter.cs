@@ -111,10 +111,10 @@ namespace CMSApp
 			Bitmap bitmap = null;
 			// The item's hash is the cache key, so an item whose hash changes loads its image
 			// again.
-			ImageCacheObject imgobja = ImageObjects.I.GetItem(item.GetHashCode());
-			if (imgobja != null)
+			ImageCacheObject cachedImage = ImageObjects.I.GetItem(item.GetHashCode());
+			if (cachedImage != null)
 			{
-				bitmap = imgobja.Image;
+				bitmap = cachedImage.Image;
 			}
 			else
 			{
@@ -125,21 +125,21 @@ namespace CMSApp
 				try
 				{
 
-					System.IO.Stream ims = null; 
+					System.IO.Stream imageStream = null; 
 					if (this.isMilato) 
 					{
-						 ims = Application.Context.Assets.Open("img/exercises_milato/" + code + ".jpg");
+						 imageStream = Application.Context.Assets.Open("img/exercises_milato/" + code + ".jpg");
 					}
 					else 
 					{
-						ims = Application.Context.Assets.Open("img/exercises/" + code + ".jpg");
+						imageStream = Application.Context.Assets.Open("img/exercises/" + code + ".jpg");
 					}
 
 					BitmapFactory.Options options = new BitmapFactory.Options();
 					// Decodes at one sixth of the width and height to keep memory down; a missing
 					// asset throws, is ignored, and the image stays hidden.
 					options.InSampleSize=6;
-					bitmap =BitmapFactory.DecodeStream(ims,new Rect(),options);
+					bitmap =BitmapFactory.DecodeStream(imageStream,new Rect(),options);
 					ImageObjects.I.AddItem(bitmap, item.GetHashCode(), this, true);
 
 

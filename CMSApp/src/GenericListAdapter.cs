@@ -34,12 +34,12 @@ namespace CMSApp
 		/// </summary>
 		public GenericListAdapter (Activity context, int ListItemResource, int Count, SetViewFunc SetViewFunction) 
 		{
-			List<Object> l = new List<Object>();
+			List<Object> positions = new List<Object>();
 
             for (int i = 0; i < Count; i++)
-                l.Add(i);
+                positions.Add(i);
 
-            base.Init(context, new List<Object>(l), StringObjToString, SetViewFunction, null, ListItemResource);
+            base.Init(context, new List<Object>(positions), StringObjToString, SetViewFunction, null, ListItemResource);
 		}
         
         public GenericListAdapter(Activity context, List<Object> Objects, SetViewFunc SetViewFunction, int listItemResource = Resource.Layout.list_item_v14_generic_listitem)

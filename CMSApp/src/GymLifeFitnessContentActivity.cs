@@ -256,13 +256,13 @@ namespace CMSApp
 
                 p.SetShader(new SweepGradient(center, middle, new int[] { green, Android.Graphics.Color.Rgb(
                             120, 255, 9), Android.Graphics.Color.Rgb(255, 38, 6), green }, new float[] { 0, 0.20f, 0.25f, 1 }));
-                float AngleNicetoHave = 2f;
+                float ArcEndMargin = 2f;
                 // Capped at 1 so the arc and needle stop at the end. With a goal of 0 and positive
                 // calories the fraction is infinity, which is capped to 1.
                 float Prog = Math.Min(Calories / WeeklyTarget, 1);
                 // 90° points down on Android, leaving a 50° gap at the bottom. The arc starts at
                 // 117° and sweeps at most 306° × Prog.
-                canvas.DrawArc(rect, 90 + AngleGap * 0.5f + AngleNicetoHave, (360 - AngleGap - AngleNicetoHave * 2) * Prog, true, p);
+                canvas.DrawArc(rect, 90 + AngleGap * 0.5f + ArcEndMargin, (360 - AngleGap - ArcEndMargin * 2) * Prog, true, p);
                 //counter
                 rect.Set(center - AngleInside + AngleHalfStroke, middle - AngleInside + AngleHalfStroke,
                     center + AngleInside - AngleHalfStroke, middle + AngleInside - AngleHalfStroke);
@@ -299,7 +299,7 @@ namespace CMSApp
 
                 // Same angle as the arc end, converted to radians and negated for the sin/cos
                 // frame used below.
-                float ArrowAngle = -(AngleGap * 0.5f + AngleNicetoHave + (360 - AngleGap - AngleNicetoHave * 2) * Prog) * (float)Math.PI / 180;
+                float ArrowAngle = -(AngleGap * 0.5f + ArcEndMargin + (360 - AngleGap - ArcEndMargin * 2) * Prog) * (float)Math.PI / 180;
                 float sin = (float)Math.Sin((double)ArrowAngle);
 
                 float cos = (float)Math.Cos((double)ArrowAngle);

@@ -56,13 +56,13 @@ namespace CMSApp
         }
 
         /// <summary>
-        /// Takes 85 percent of the passed maximum, then dividedby percent of that. For example, 188
+        /// Takes 85 percent of the passed maximum, then the given percent of that. For example, 188
         /// and 60 give 159.8 * 0.6 = 95.88, shown as "96". Math.Round rounds halves to even.
         /// </summary>
-        public string GetStringDivided(float heartrate, int dividedby)
+        public string GetStringDivided(float heartrate, int percent)
         {
             float maxheartrate = (heartrate / 100) * 85;
-            return Math.Round((maxheartrate / 100) * dividedby).ToString();
+            return Math.Round((maxheartrate / 100) * percent).ToString();
         }
     }
 }

@@ -54,9 +54,9 @@ namespace CMSApp
         /// Percentage of the maximum, with halves rounded to even. For example, 188 and 55 give
         /// 103.4, shown as "103".
         /// </summary>
-        public string GetStringDivided(float heartrate, int dividedby)
+        public string GetStringDivided(float heartrate, int percent)
         {
-            return Math.Round((heartrate / 100) * dividedby).ToString();
+            return Math.Round((heartrate / 100) * percent).ToString();
         }
     }
 }

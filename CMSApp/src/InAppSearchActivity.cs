@@ -251,7 +251,7 @@ namespace CMSApp
         /// </summary>
         public AppConfig ConvertAppConfig(MobileCMSServiceReference.AppConfig config)
         {
-            var config1 = new AutoMapper.MapperConfiguration(mapper =>
+            var mapperConfig = new AutoMapper.MapperConfiguration(mapper =>
             {
                 mapper.CreateMap<MobileCMSServiceReference.AppConfig, AppConfig>();
                 mapper.CreateMap<MobileCMS_DTO.Objects.KeyValue, KeyValue>();
@@ -266,7 +266,7 @@ namespace CMSApp
                 mapper.CreateMap<MobileCMSServiceReference.AppConfig.BranchFbData, AppConfig.BranchFbData>();
             });
 
-            var mapper = config1.CreateMapper();
+            var mapper = mapperConfig.CreateMapper();
 
             AppConfig appConfig = mapper.Map<MobileCMSServiceReference.AppConfig, AppConfig>(config);
             return appConfig;

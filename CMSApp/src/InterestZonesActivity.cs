@@ -90,8 +90,8 @@ namespace CMSApp
 				List<Category> categories = new List<Category>();
 				List<Category> objects = new List<Category>();
 
-				foreach(ContribContent cco in args.Result) {
-					Category c = ObjectSerializer.DeserializeObject<Category>(cco.ContribContentObject);
+				foreach(ContribContent contribContent in args.Result) {
+					Category c = ObjectSerializer.DeserializeObject<Category>(contribContent.ContribContentObject);
 					categories.Add(c);
 				}
 

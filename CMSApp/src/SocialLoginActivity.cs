@@ -159,12 +159,12 @@ namespace CMSApp
             String tokenvalue = UserDataHelper.Prefs_GetString("pushtoken", null);
             String uniqueId = UserDataHelper.Prefs_GetString("DeviceId", null);
                         
-            Int32 apex_appid = Configuration.I.AppConfig.AppId;
-            MobileCMSWebservice apex = Helper.GetWebService();
+            Int32 appId = Configuration.I.AppConfig.AppId;
+            MobileCMSWebservice webService = Helper.GetWebService();
             
-            String hashCode = Helper.PasswordHash(username + tokenvalue + apex_appid);
+            String hashCode = Helper.PasswordHash(username + tokenvalue + appId);
 
-            apex.RegisterUserAccountCompleted += delegate(object sender, System.ComponentModel.AsyncCompletedEventArgs args)
+            webService.RegisterUserAccountCompleted += delegate(object sender, System.ComponentModel.AsyncCompletedEventArgs args)
             {
                 if (args.Error != null)
                 {
@@ -173,7 +173,7 @@ namespace CMSApp
             };
 
             //Register user data here
-            apex.RegisterUserAccountAsync(hashCode, (int)accountType, apex_appid, username, email, name, tokenvalue, obj);
+            webService.RegisterUserAccountAsync(hashCode, (int)accountType, appId, username, email, name, tokenvalue, obj);
         }
 
         public override void OnActivityResult(int RequestCode, int ResultCode, Intent data)

@@ -151,7 +151,7 @@ namespace CMSApp
 				}
 			};
 
-            TextView lbl1 = this.FindViewById<TextView>(Resource.Id.label_login);
+            TextView loginLabel = this.FindViewById<TextView>(Resource.Id.label_login);
             // simple becomes true when at least one section is WebExternal or WebExternalCache;
             // only then is the social login shown.
             bool simple = false; //Set to true if there are externals
@@ -165,14 +165,14 @@ namespace CMSApp
             }
 			if (!simple)
 			{
-				lbl1.Visibility = ViewStates.Gone;
+				loginLabel.Visibility = ViewStates.Gone;
 				button_login.Visibility = ViewStates.Gone;
 			}
 
 			//do after because we need the simple check first
 			if (Configuration.I.GetValue_Bool("AppUseCombinedGroups"))
 			{
-				lbl1.Visibility = ViewStates.Gone;
+				loginLabel.Visibility = ViewStates.Gone;
 				button_login.Visibility = ViewStates.Gone;
 				button_childdata_edit.Visibility = ViewStates.Gone;
 				button_childs.Visibility = ViewStates.Gone;
@@ -181,9 +181,9 @@ namespace CMSApp
 			//check API version. Messages is supported from APILevel 6+
 			if (Configuration.I.AppConfig.ApiLevel < 6)
 			{
-				TextView lbl5 = this.FindViewById<TextView>(Resource.Id.label_messages);
+				TextView messagesLabel = this.FindViewById<TextView>(Resource.Id.label_messages);
 				link_messages.Visibility = ViewStates.Gone;
-				lbl5.Visibility = ViewStates.Gone;
+				messagesLabel.Visibility = ViewStates.Gone;
 			}
 
 			if (Configuration.I.AppConfig.AppType == AppType.School)

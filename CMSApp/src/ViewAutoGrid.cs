@@ -252,7 +252,7 @@ namespace CMSApp
 				DateTime? StartTime = DateTime.Now;
 				
 				// LoadTime is measured against a start time taken just before, so it stays near
-				// zero and Remain is normally Dis2.
+				// zero and Remain is normally StartDelay.
 				float LoadTime = (DateTime.Now.Ticks - StartTime.Value.Ticks) / 10000 / 1000f;
 				
 				var Row = Index % (int)MaxX;
@@ -271,14 +271,14 @@ namespace CMSApp
 				var RowOnR = Row - RowOn1;
 				var ColOnR = Col - ColOn2;
 				
-				var Dis = (Math.Sqrt(RowOnR * RowOnR + ColOnR * ColOnR));
+				var AxisDistance = (Math.Sqrt(RowOnR * RowOnR + ColOnR * ColOnR));
 
-				var Dis2 = (float)(Dis * 0.008) + 0.5f;
+				var StartDelay = (float)(AxisDistance * 0.008) + 0.5f;
 				
-				var Remain = Dis2 - LoadTime;
+				var Remain = StartDelay - LoadTime;
 				
 				if(Remain > -1.2f)
-				FeedbackHelper.DoStartAnimation(this.Context, ItemLayout, 0.5f, Dis2);
+				FeedbackHelper.DoStartAnimation(this.Context, ItemLayout, 0.5f, StartDelay);
 				else
 				ItemLayout.Visibility = ViewStates.Visible;
 			}
