@@ -36,7 +36,7 @@ namespace CMSApp
 
             int val = Intent.GetIntExtra("LoginType", -1);
 
-            if(val == (int)-1)
+            if(val == -1)
             {
                 //Enable all, to allow future usage without recode
                 SetView(CreateLayout(loginType));
@@ -180,7 +180,7 @@ namespace CMSApp
         {
             int val = Intent.GetIntExtra("LoginType", -1);
 
-            if (val == (int)-1)
+            if (val == -1)
             {
                 //Enable all, to allow future usage without recode
                 SetView(CreateLayout(loginType));
