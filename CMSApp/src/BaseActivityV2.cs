@@ -1211,8 +1211,7 @@ namespace CMSApp
 		public String ActivityTypeName
 		{
 			get{
-				string ret = Class.SimpleName;
-				return ret;
+				return Class.SimpleName;
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace CMSApp
             for (int i = 0; i < Count; i++)
                 positions.Add(i);
 
-            base.Init(context, new List<Object>(positions), StringObjToString, SetViewFunction, null, ListItemResource);
+            base.Init(context, positions, StringObjToString, SetViewFunction, null, ListItemResource);
 		}
         
         public GenericListAdapter(Activity context, List<Object> Objects, SetViewFunc SetViewFunction, int listItemResource = Resource.Layout.list_item_v14_generic_listitem)

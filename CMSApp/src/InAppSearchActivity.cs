@@ -268,8 +268,7 @@ namespace CMSApp
 
             var mapper = mapperConfig.CreateMapper();
 
-            AppConfig appConfig = mapper.Map<MobileCMSServiceReference.AppConfig, AppConfig>(config);
-            return appConfig;
+            return mapper.Map<MobileCMSServiceReference.AppConfig, AppConfig>(config);
 
         }
         #endregion
