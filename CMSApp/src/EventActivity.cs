@@ -189,7 +189,7 @@ namespace CMSApp
                                 {
                                     // Fade-in and the OnLoaded callback run only on API 11 and
                                     // above; below that the image is set without either.
-                                    if((int)Build.VERSION.SdkInt >= 11)
+                                    if(Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
                                     {	
                                         // A positive delay staggers the fade with the row
                                         // animation; otherwise a plain fade is used.

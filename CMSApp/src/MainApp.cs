@@ -62,7 +62,7 @@ namespace CMSApp
             StrictMode.SetVmPolicy(builder.Build());
 
             // Android 7.0 FIX -- android.os.FileUriExposedException: file exposed beyond app through Intent.getData()
-            if ((int)Build.VERSION.SdkInt >= 19)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 builder.DetectFileUriExposure();
             }

@@ -45,7 +45,7 @@ namespace CMSApp
                 return;
             }
 
-            if(val == (int)2)
+            if(val == (int)LoginType.LinkedIn)
             {
                 DoLinkedInAuthentication();
                 return;

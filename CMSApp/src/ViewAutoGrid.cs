@@ -237,7 +237,7 @@ namespace CMSApp
 			};
 			
 			if(DoItemAnimation)
-			if((int)Build.VERSION.SdkInt > 10)
+			if(Build.VERSION.SdkInt > BuildVersionCodes.GingerbreadMr1)
 			{
 				var Index = 0;
 				for(var c=0;c<Items.Count;c++)
@@ -253,7 +253,7 @@ namespace CMSApp
 				
 				// LoadTime is measured against a start time taken just before, so it stays near
 				// zero and Remain is normally StartDelay.
-				float LoadTime = (DateTime.Now.Ticks - StartTime.Value.Ticks) / 10000 / 1000f;
+				float LoadTime = (DateTime.Now.Ticks - StartTime.Value.Ticks) / TimeSpan.TicksPerMillisecond / 1000f;
 				
 				var Row = Index % (int)MaxX;
 				var Col = Math.Floor(Index / 3f + 0.001f);
