@@ -35,7 +35,7 @@ namespace CMSApp
 			}
 			// Forms sections are marked by GetFormsIntent with IsXamarinFormsSection. They are
 			// refused below API level 14, and ReasonText carries a localized message for the user.
-			if (intent.Extras.GetBoolean ("IsXamarinFormsSection") && (int)Build.VERSION.SdkInt < 14) {
+			if (intent.Extras.GetBoolean ("IsXamarinFormsSection") && Build.VERSION.SdkInt < BuildVersionCodes.IceCreamSandwich) {
 				ReasonText = CMSApp.ResourceHelper.GetString (context, Resource.String.textLabelOldAppleDevice);
 				return false;
 			}

@@ -447,7 +447,7 @@ namespace CMSApp
 							DownloadImage_ASync((a, b) => {
 								// The fade-in and the OnLoaded callback only run on SDK 11 and
 								// above.
-								if ((int)Android.OS.Build.VERSION.SdkInt >= 11) {
+								if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb) {
 									if (AnimDelay > 0) {
 										FeedbackHelper.DoStartAnimation (context, image, 0.3f, AnimDelay);
 									} else {

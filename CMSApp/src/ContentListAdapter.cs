@@ -626,7 +626,7 @@ namespace CMSApp
                             {
                                 // Below API 11 the image is still set, but there is no fade and
                                 // OnLoaded is not called.
-                                if ((int)Android.OS.Build.VERSION.SdkInt >= 11)
+                                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb)
                                 {
 
                                     if (AnimDelay > 0)

@@ -191,7 +191,7 @@ namespace CMSApp
             Input.SetTextColor(Color.White);
             // SDK level below 11 gets black text; the light-theme check after it can also set
             // black.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 11) //Android 2.3 en lager
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb) //Android 2.3 en lager
             {
                 Input.SetTextColor(Color.Black);
             }

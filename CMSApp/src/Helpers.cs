@@ -142,7 +142,7 @@ namespace CMSApp
         /// </summary>
         public static void ClearListviewSelection(ListView listview)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21)
+            if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 #region pre lolipop
                 listview.SetItemChecked(listview.SelectedItemPosition, false);
@@ -161,7 +161,7 @@ namespace CMSApp
         }
         public static void SetListviewSelector(ListView listview) // pre lolipop
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21)
+            if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 #region pre lolipop
                 var menuBackground = listview.Context.Resources.GetDrawable(Resource.Drawable.MenuButtonActiveBackground);
@@ -179,7 +179,7 @@ namespace CMSApp
         /// </summary>
         public static void SetSelector(View TargetView)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21 && TargetView.Tag == null) // pre lolipop
+            if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Lollipop && TargetView.Tag == null) // pre lolipop
             {
                 #region pre lolipop
 
@@ -206,7 +206,7 @@ namespace CMSApp
         public static void SetSelectorV2(View TargetView)
         {
             #region lollipop+
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21) // lolipop
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop) // lolipop
             {
                 if (IsUsingLightTheme())
                 {
@@ -345,13 +345,13 @@ namespace CMSApp
         }
         public static void DoStartAnimation_IfGoodHardware(Context context, View view)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt > 10) // Check if hardware is good enough.
+            if (Android.OS.Build.VERSION.SdkInt > BuildVersionCodes.GingerbreadMr1) // Check if hardware is good enough.
                 DoStartAnimation(context, view);
         }
 
         public static void DoStartAnimation_IfGoodHardware(Context context, View view, float DurationScale)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt > 10) // Check if hardware is good enough.
+            if (Android.OS.Build.VERSION.SdkInt > BuildVersionCodes.GingerbreadMr1) // Check if hardware is good enough.
                 DoStartAnimation(context, view, DurationScale);
         }
         public static void DoStartAnimation(Context context, View view)

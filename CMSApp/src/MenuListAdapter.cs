@@ -114,7 +114,7 @@ namespace CMSApp
         {
             if (this.menuType == MenuType.LIST)
             {
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+                if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 {
                     // The Tag is a flag that the ripple is already set. Clearing it elsewhere
                     // would rebuild the drawable on every bind.
@@ -650,7 +650,7 @@ namespace CMSApp
 
 				if (menuType == MenuType.LIST)
 				{
-					if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+					if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 					{
 						if (mediaContainer.Tag == null)
 						{
@@ -670,7 +670,7 @@ namespace CMSApp
 				}
 				else if (iconCellBackground != null)
 				{
-					if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+					if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 					{
 						iconCellBackground = view.FindViewById(Resource.Id.icon_container_flat);
 						if (iconCellBackground.Tag == null)

@@ -111,7 +111,7 @@ namespace CMSApp
 
             // Channels exist only from API 26; chan stays unset on older devices and is only used
             // behind the same version check.
-            if ((int)Build.VERSION.SdkInt >= 26) {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O) {
                 string name = "Standaard";
                 NotificationImportance importance = NotificationImportance.High;
                 chan = new NotificationChannel(DEFAULT_CHANNEL, name, importance);
@@ -130,7 +130,7 @@ namespace CMSApp
                 .SetDefaults(NotificationDefaults.Vibrate);
 
             // Specify a channel
-            if ((int)Build.VERSION.SdkInt >= 26) {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O) {
                 builder.SetChannelId(DEFAULT_CHANNEL);
             }
     
@@ -151,7 +151,7 @@ namespace CMSApp
             NotificationManager manager = GetSystemService(Context.NotificationService) as NotificationManager;
 
             // Specify a channel
-            if ((int)Build.VERSION.SdkInt >= 26) {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O) {
                 // The channel must be created before Notify, or the notification is dropped on API
                 // 26 and later; recreating an existing channel is allowed.
                 manager.CreateNotificationChannel(chan);

@@ -119,12 +119,12 @@ namespace CMSApp
 		public static bool HasPermanentMenuKey()
 		{
 			// available from api 11
-			if ((int)Android.OS.Build.VERSION.SdkInt <= 10) { return true; }
+			if (Android.OS.Build.VERSION.SdkInt <= Android.OS.BuildVersionCodes.GingerbreadMr1) { return true; }
 
 
 
 			int SdkInt = (int)Android.OS.Build.VERSION.SdkInt;
-			if (SdkInt >= 14)
+			if (SdkInt >= (int)Android.OS.BuildVersionCodes.IceCreamSandwich)
 			{
 				// use new methods
 				bool hasMenuKey = false;

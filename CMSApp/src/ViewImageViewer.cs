@@ -188,7 +188,7 @@ namespace CMSApp
 
 						try
 						{
-							if ((int)Android.OS.Build.VERSION.SdkInt > 10)
+							if (Android.OS.Build.VERSION.SdkInt > Android.OS.BuildVersionCodes.GingerbreadMr1)
 							{
 								if (ProgressBarLinearView != null)
 								{
