@@ -955,7 +955,7 @@ namespace CMSApp
             public override bool OnOptionsItemSelected(IMenuItem item)
             {
                 // OnHomeClicked runs for home, and the item still goes on to base handling.
-                if (item.ItemId == Android.Resource.Id.Home || item.ItemId == 2131427334)
+                if (item.ItemId == Android.Resource.Id.Home || item.ItemId == Resource.Id.home)
                 {
                     OnHomeClicked();
                 }

@@ -54,7 +54,7 @@ namespace CMSApp
 		/// <summary>
 		/// This layout must be a single TextView or all child textviews will be passed to T.toString
 		/// </summary>
-		int listItemResource = 2130903144;
+		int listItemResource = Resource.Layout.generic_listitem_nopic;
 		int HintListItemResource = Resource.Layout.listitem_hinttext;
 
 		DateTime? ActivityAge = null;
