@@ -172,7 +172,7 @@ namespace CMSApp
 
 
             // The three lesson templates all use the same layout.
-            if ((int)AppSection.SectionType == 10000)
+            if (AppSection.SectionType == ContentType.GymLessonRequests)
             {
                 if (AppSection.DesignTemplate.Equals("lesson1"))
                     ResourceId = Resource.Layout.list_item_v15_lesson;
@@ -196,7 +196,7 @@ namespace CMSApp
             {
                 ResourceId = Resource.Layout.list_item_v38_media;
             }
-            if ((int)AppSection.SectionType == 140)
+            if (AppSection.SectionType == ContentType.EventList)
             {
                 if (AppSection.DesignTemplate.Equals("event1"))
                     ResourceId = Resource.Layout.list_item_v2_event;
@@ -206,7 +206,7 @@ namespace CMSApp
 
             }
 
-            if ((int)AppSection.SectionType == 180)
+            if (AppSection.SectionType == ContentType.JobList)
             {
                 if (AppSection.DesignTemplate.Equals("job1"))
                     ResourceId = Resource.Layout.list_item_v14_obvivan_job;
@@ -316,7 +316,7 @@ namespace CMSApp
                 AnimDelay = FeedbackHelper.AnimateListItem(Context, view, position, FirstGetItemCallTime.Value);
 
 
-            if ((int)AppSection.SectionType == 10000) //Lesson
+            if (AppSection.SectionType == ContentType.GymLessonRequests) //Lesson
             {
                 #region Lesson
 
@@ -332,7 +332,7 @@ namespace CMSApp
             }
 
 
-            if ((int)AppSection.SectionType == 180) //Baan
+            if (AppSection.SectionType == ContentType.JobList) //Baan
             {
                 #region Baan
 
@@ -487,7 +487,7 @@ namespace CMSApp
                 #endregion
             }
 
-            if ((int)AppSection.SectionType == 140) //event
+            if (AppSection.SectionType == ContentType.EventList) //event
             {
                 #region Event
 
@@ -609,7 +609,7 @@ namespace CMSApp
                                     ContentType resourcetype = section.SectionType;
                                     // Lesson images are taken from the base path of type 10020,
                                     // not of the lesson type.
-                                    if ((int)resourcetype == 10000) // lessons
+                                    if (resourcetype == ContentType.GymLessonRequests) // lessons
                                         resourcetype = (ContentType)10020;
                                     
                                     imgpath = System.IO.Path.Combine(DataHelper.GetImageBasePath(resourcetype, section, null, SiteIdInt), "small/" + item.ImageLarge);
