@@ -231,7 +231,7 @@ namespace CMSApp
             {
 
                 Intent intent = new Intent(Base, typeof(GymLoginActivity));
-                intent.PutExtra("LoginType", 2);
+                intent.PutExtra("LoginType", (int)LoginType.Milato);
                 intent.PutExtra("CustomTitle", "1");
                 StartActivityForResult_InOwnView(intent, 0);
             }

@@ -34,7 +34,7 @@ namespace CMSApp
             SetView(Resource.Layout.panelswipeactivity, InitArguments.SidemarginsAutomatic);
 
             AppSection = (AppSection)Velrivel.CMSApi.Configuration.I.GetAppSection(Intent.GetStringExtra("SectionId"));
-            int typeInt = Intent.GetIntExtra("LoginType", 0);
+            int typeInt = Intent.GetIntExtra("LoginType", (int)LoginType.Default);
             this.loginType = (LoginType)typeInt;
 
             if (bundle == null)
@@ -396,7 +396,7 @@ namespace CMSApp
 
             var updateType = AccountIntegrationHelper.GetUpdateThirdPartyType(this.loginType);
 
-            if ((int)updateType != (int.MaxValue))
+            if (updateType != ThirdPartyDataType.NoType)
             {
                 UpdateThirdPartyData(Base, clientID, updateType);
             }
@@ -409,7 +409,7 @@ namespace CMSApp
         {
             GymThirdPartyType thirdPartyType = AccountIntegrationHelper.GetThirdPartyType();
 
-            if ((int)thirdPartyType == int.MaxValue)
+            if (thirdPartyType == GymThirdPartyType.NoType)
             {
                 thirdPartyType = AccountIntegrationHelper.GetBasicTypeFromLessonType(this.loginType);
             }
@@ -483,7 +483,7 @@ namespace CMSApp
                 {
                     var updateType = AccountIntegrationHelper.GetUpdateThirdPartyType(this.loginType);
 
-                    if ((int)updateType != (int.MaxValue))
+                    if (updateType != ThirdPartyDataType.NoType)
                     {
                         UpdateThirdPartyData(Base, "" + loginResult, updateType);
                     }

@@ -45,9 +45,9 @@ namespace CMSApp
 		public void ShowLogin()
 		{
 			var i = AccountIntegrationHelper.GetLoginIntent(Base, false);
-			// A missing "LoginType" extra reads as 9; int.MaxValue also maps back to NHN.
-			CurrentLoginType = (LoginType)i.GetIntExtra("LoginType", 9);
-			if (CurrentLoginType == (LoginType)int.MaxValue)
+			// A missing "LoginType" extra reads as NHN; Undefined also maps back to NHN.
+			CurrentLoginType = (LoginType)i.GetIntExtra("LoginType", (int)LoginType.NHN);
+			if (CurrentLoginType == LoginType.Undefined)
 				CurrentLoginType = LoginType.NHN;
 			clientid = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			int IntId = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientidint", 0);

@@ -157,7 +157,7 @@ namespace CMSApp
 			var web = Helper.GetWebService();
 			// The numeric-id service is used for every known login type except SoftwareSociety;
 			// that one is served by the string-id request below.
-			if (AccountIntegrationHelper.GetLoginType() != (LoginType)int.MaxValue && AccountIntegrationHelper.GetLoginType() != LoginType.SoftwareSociety)
+			if (AccountIntegrationHelper.GetLoginType() != LoginType.Undefined && AccountIntegrationHelper.GetLoginType() != LoginType.SoftwareSociety)
 			{
 				web.GetClientPersonalInfoThirdPartyWithBranchCompleted += (object sender, GetClientPersonalInfoThirdPartyWithBranchCompletedEventArgs args) => {
 					if (args.Error != null)
@@ -235,8 +235,8 @@ namespace CMSApp
 						}
 					}
 				};
-				// The string-id request always uses third-party type 2.
-				GymThirdPartyType type = (GymThirdPartyType)(2);
+				// The string-id request always uses third-party type SoftwareSociety.
+				GymThirdPartyType type = GymThirdPartyType.SoftwareSociety;
 				int clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 				// This reads "thirdparty_clientid_string", a different key from
 				// "thirdparty_clientidstring" used by the appointments screen.

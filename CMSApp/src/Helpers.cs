@@ -552,20 +552,20 @@ namespace CMSApp
 
         /// <summary>
         /// Tries generic, then web, then single login, and returns the first one that is not
-        /// int.MaxValue. The order decides which system wins when several are configured.
+        /// Undefined. The order decides which system wins when several are configured.
         /// </summary>
         public static LoginType GetLoginType()
         {
             int Type = (int)GetGenericLoginType();
-            if (Type != int.MaxValue)
+            if (Type != (int)LoginType.Undefined)
                 return (LoginType)Type;
 
             Type = (int)GetWebLoginType();
-            if (Type != int.MaxValue)
+            if (Type != (int)LoginType.Undefined)
                 return (LoginType)Type;
 
             Type = (int)GetSingleLogin();
-            if (Type != int.MaxValue)
+            if (Type != (int)LoginType.Undefined)
                 return (LoginType)Type;
 
             return LoginType.Undefined;
@@ -818,7 +818,7 @@ namespace CMSApp
         /// </summary>
         public static Intent GetLoginIntent(Context context, AppSection section, bool CanBeWebLogin = true, bool ForLesson = false)
         {
-            var Type = int.MaxValue;
+            var Type = (int)LoginType.Undefined;
             bool SectionRequiredLogin = false;
 
             if (section != null)
@@ -843,12 +843,12 @@ namespace CMSApp
             }
 
 
-            // int.MaxValue is this method's "no login type chosen" marker. When nothing was chosen
+            // Undefined is this method's "no login type chosen" marker. When nothing was chosen
             // and web login is allowed, the web login screen is used instead of the native one.
-            bool LoginTypeIsWebLogin = ((Type == int.MaxValue) && CanBeWebLogin);
+            bool LoginTypeIsWebLogin = ((Type == (int)LoginType.Undefined) && CanBeWebLogin);
 
-            // Type 6 always goes to the web login screen, whatever CanBeWebLogin says.
-            if (Type == 6)
+            // Dixys always goes to the web login screen, whatever CanBeWebLogin says.
+            if (Type == (int)LoginType.Dixys)
                 LoginTypeIsWebLogin = true;
 
             if (LoginTypeIsWebLogin == false)
