@@ -289,7 +289,7 @@ namespace CMSApp
             float ActivityAgeInSeconds = 0;
 
             if (ActivityAge != null)
-                ActivityAgeInSeconds = (DateTime.Now.Ticks - ActivityAge.Value.Ticks) / 10000 / 1000f; // Convert ticks into milliseconds, then into seconds
+                ActivityAgeInSeconds = (DateTime.Now.Ticks - ActivityAge.Value.Ticks) / TimeSpan.TicksPerMillisecond / 1000f; // Convert ticks into milliseconds, then into seconds
 
             if (ActivityAgeInSeconds < 2)
             {

@@ -555,7 +555,7 @@ namespace CMSApp
 			// Ticks are 100 ns each; integer division by 10000 gives whole milliseconds before
 			// scaling to seconds, so the result steps in 0.001 s units. Example: 25,000,000 ticks
 			// -> 2500 ms -> 2.5f.
-			return (System.DateTime.Now.Ticks - FirstCallTime) / 10000 * 0.001f;
+			return (System.DateTime.Now.Ticks - FirstCallTime) / System.TimeSpan.TicksPerMillisecond * 0.001f;
 		}
 
 		static bool IsProcessInstalled(string ProcessName, Activity context)
