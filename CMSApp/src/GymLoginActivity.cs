@@ -650,7 +650,7 @@ namespace CMSApp
                 }
             };
 
-            ISharedPreferences prefs = context.GetSharedPreferences(context.PackageName, (FileCreationMode)0x0000);
+            ISharedPreferences prefs = context.GetSharedPreferences(context.PackageName, FileCreationMode.Private);
             string push = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("pushtoken", String.Empty);
             string did = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("DeviceId", String.Empty);
             string checksum = Helper.PasswordHash(did + push + Velrivel.CMSApi.Configuration.I.AppConfig.AppId);
