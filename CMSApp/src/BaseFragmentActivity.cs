@@ -159,7 +159,7 @@ namespace CMSApp
                     {
                         BitmapDrawable bmp = AppViewerHelper.GetDrawable(this, "navbar_bg");
 
-                        newbmp = Velrivel.CMSApi.ImageHelper.GetBitmapScaled_Fit(bmp.Bitmap, (int)(this.Resources.DisplayMetrics.WidthPixels), ToolbarHeightPx);
+                        newbmp = Velrivel.CMSApi.ImageHelper.GetBitmapScaled_Fit(bmp.Bitmap, this.Resources.DisplayMetrics.WidthPixels, ToolbarHeightPx);
 
                         ImageObjects.I.AddItem(newbmp, this);
                     }
@@ -323,7 +323,7 @@ namespace CMSApp
                 // fragments under their saved tags.
                 for (int i = 0; i < fragStack.Count; i++)
                 {
-                    Android.Support.V4.App.Fragment v = (Android.Support.V4.App.Fragment)SupportFragmentManager.FindFragmentByTag(fragStack[i]);
+                    Android.Support.V4.App.Fragment v = SupportFragmentManager.FindFragmentByTag(fragStack[i]);
                     FragStack[i].Frag = v;
                 }
                 _isRestoring = false;
@@ -864,7 +864,7 @@ namespace CMSApp
                         else
                             InflatedBase = LayoutInflater.Inflate(BaseContentViewID, null, false) as ViewGroup;
                     }
-                    View v = (View)InflatedBase.FindViewById(id);
+                    View v = InflatedBase.FindViewById(id);
                     if (v != null)
                         return v;
                     else if (ActiveFrag is BaseActivityV2)
@@ -898,7 +898,7 @@ namespace CMSApp
                         else
                             InflatedBase = LayoutInflater.Inflate(BaseContentViewID, null, false) as ViewGroup;
                     }
-                    return (T)InflatedBase.FindViewById<T>(id);
+                    return InflatedBase.FindViewById<T>(id);
                 }
                 else
                 {

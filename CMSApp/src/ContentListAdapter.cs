@@ -365,7 +365,7 @@ namespace CMSApp
 				    }
 				    else
 				    {
-					    ((View)txtPublicationId).Visibility = ViewStates.Gone;
+					    txtPublicationId.Visibility = ViewStates.Gone;
 				    }
                 }
 				
@@ -402,13 +402,13 @@ namespace CMSApp
 
                     if (Configuration.I.AppConfig.AppType == AppType.CBDU || (int)Configuration.I.AppConfig.AppType == 700)
                     {
-                        ((View)txtPublicationId).Visibility = ViewStates.Gone;
+                        txtPublicationId.Visibility = ViewStates.Gone;
                         if (AppSection.DesignTemplate.Equals("news1") || AppSection.DesignTemplate.Equals("news2"))
                             txtTitle.Gravity = GravityFlags.CenterVertical;
                         
                     }
 
-                    ((View)txtPublicationId).Visibility = ViewStates.Gone;
+                    txtPublicationId.Visibility = ViewStates.Gone;
                 }
                 
 
@@ -507,7 +507,7 @@ namespace CMSApp
                     txtEvYear.SetText(item.PublishDate.ToString("yyyy"), TextView.BufferType.Normal);
 
                     TextView txtEventDetails = (view.FindViewById(Resource.Id.txtEventDetails) as TextView);
-                    ((View)txtEventDetails).Visibility = ViewStates.Visible;
+                    txtEventDetails.Visibility = ViewStates.Visible;
                     if (!string.IsNullOrEmpty(item.Val1))
                     {
                         txtEventDetails.Text = item.Val1 + (String.IsNullOrEmpty(item.Val3) ? String.Empty : " - " + item.Val3);
@@ -518,7 +518,7 @@ namespace CMSApp
                     }
                     else
                     {
-                        ((View)txtEventDetails).Visibility = ViewStates.Gone;
+                        txtEventDetails.Visibility = ViewStates.Gone;
                     }
 
 

@@ -33,7 +33,7 @@ namespace CMSApp
             base.OnCreate(bundle);
             SetView(Resource.Layout.panelswipeactivity, InitArguments.SidemarginsAutomatic);
 
-            AppSection = (AppSection)Velrivel.CMSApi.Configuration.I.GetAppSection(Intent.GetStringExtra("SectionId"));
+            AppSection = Velrivel.CMSApi.Configuration.I.GetAppSection(Intent.GetStringExtra("SectionId"));
             int typeInt = Intent.GetIntExtra("LoginType", (int)LoginType.Default);
             this.loginType = (LoginType)typeInt;
 

@@ -766,25 +766,25 @@ namespace CMSApp
             #region Logic for selecting the right thirdparty type
             if (section != null)
             {
-                if ((int)section.SectionType == (int)ContentType.Lesson_Boss && Configuration.I.GetValue_Bool("BossLesson"))
+                if (section.SectionType == ContentType.Lesson_Boss && Configuration.I.GetValue_Bool("BossLesson"))
                     return GymThirdPartyType.Boss;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_Boss2 && Configuration.I.GetValue_Bool("Boss2Lesson"))
+                else if (section.SectionType == ContentType.Lesson_Boss2 && Configuration.I.GetValue_Bool("Boss2Lesson"))
                     return GymThirdPartyType.Boss_2012;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_Dixys && Configuration.I.GetValue_Bool("DixysLesson"))
+                else if (section.SectionType == ContentType.Lesson_Dixys && Configuration.I.GetValue_Bool("DixysLesson"))
                     return GymThirdPartyType.Dixys;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_ClubPlanner && Configuration.I.GetValue_Bool("ClubPlannerLesson"))
+                else if (section.SectionType == ContentType.Lesson_ClubPlanner && Configuration.I.GetValue_Bool("ClubPlannerLesson"))
                     return GymThirdPartyType.ClubPlanner;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_Logifit && Configuration.I.GetValue_Bool("LogifitLesson"))
+                else if (section.SectionType == ContentType.Lesson_Logifit && Configuration.I.GetValue_Bool("LogifitLesson"))
                     return GymThirdPartyType.Logifit;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_Velrivel && Configuration.I.GetValue_Bool("VelrivelLesson"))
+                else if (section.SectionType == ContentType.Lesson_Velrivel && Configuration.I.GetValue_Bool("VelrivelLesson"))
                     return GymThirdPartyType.Velrivel;
 
-                else if ((int)section.SectionType == (int)ContentType.Lesson_ControlPlus && Configuration.I.GetValue_Bool("ControlPlusLesson"))
+                else if (section.SectionType == ContentType.Lesson_ControlPlus && Configuration.I.GetValue_Bool("ControlPlusLesson"))
                     return GymThirdPartyType.ControlPlus;
             }
             #endregion

@@ -176,7 +176,7 @@ namespace CMSApp
 					if (menuType >= MenuType.List)
 					{
 						Android.Graphics.Color temp = result;
-						temp.A = (byte)(150);
+						temp.A = 150;
 						result = temp;
 					}
 				}
@@ -233,7 +233,7 @@ namespace CMSApp
 						if (MenuType >= (int)MobileCMS_DTO.Objects.MenuType.List)
 						{
 							Color temp = result.Value;
-							temp.A = (byte)(150);
+							temp.A = 150;
 							result = temp;
 						}
 					}

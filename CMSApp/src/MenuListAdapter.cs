@@ -301,18 +301,18 @@ namespace CMSApp
 
 			if (Configuration.I.GetValue ("MenuTextShadow") == "1") {
 				Color c = Android.Graphics.Color.Black;
-				c.A = (byte)70;
+				c.A = 70;
 				// The shadow offset is MenuTextShadowOffset times 2.5 dp. The default of 1.0 gives
 				// 2.5 dp in x and y, and the colour defaults to black at alpha 70.
 				var textDistance = (float)Utils.DpToPx (Configuration.I.GetValue_Float ("MenuTextShadowOffset", 1.0f) * 2.5f, context);
-				menuTextView.SetShadowLayer ((float) Utils.DpToPx(2,context), (float)(textDistance), (float)(textDistance), Configuration.I.GetValue_Color ("MenuTextShadowColor", c));
+				menuTextView.SetShadowLayer ((float) Utils.DpToPx(2,context), textDistance, textDistance, Configuration.I.GetValue_Color ("MenuTextShadowColor", c));
 			}
 
 
 			if (Configuration.I.GetValue ("MenuNoShadow") != "1") {
 				//Shade
 				Color c = Android.Graphics.Color.Black;
-				c.A = (byte)70;
+				c.A = 70;
 				// The default icon shadow offset is 0.4 * 2 = 0.8 dp, converted to px. Clipping is
 				// turned off on the parent so the shifted shadow layer can draw past the icon
 				// bounds.
@@ -383,7 +383,7 @@ namespace CMSApp
 		/// </summary>
 		private void AnimateItem(View view, int Position)
 		{
-			if ((int)Android.OS.Build.VERSION.SdkInt <= (int)BuildVersionCodes.GingerbreadMr1)
+			if (Android.OS.Build.VERSION.SdkInt <= BuildVersionCodes.GingerbreadMr1)
 				return;
 
 			if (!FirstAnimationTime.HasValue)
