@@ -63,7 +63,6 @@ namespace CMSApp
 
 			String _name = UserDataHelper.Prefs_GetString ("current_social_name", string.Empty);
 			String _user = UserDataHelper.Prefs_GetString ("current_social_user", string.Empty);
-			String _picture = UserDataHelper.Prefs_GetString ("current_social_picture", string.Empty);
 			// A missing preference yields -1, which is cast to AccountType before being stored in
 			// type.
 			Velrivel.CMSApi.MobileCMSWebservice.AccountType? _type = (Velrivel.CMSApi.MobileCMSWebservice.AccountType)UserDataHelper.Prefs_GetInt("current_social_type", -1);
@@ -96,7 +95,6 @@ namespace CMSApp
 
 			ContentObject item = items [position];
 			var _contentAttributeData = new ContentAttributeData();
-			LayoutInflater inflater	= this.activity.LayoutInflater;	
 			var view = this.activity.InflateAndApplyAppconfigColors(Resource.Layout.classboardItems_row, parent, false);
 			TextView Tw_Body = view.FindViewById<TextView>(Resource.Id.body);
 			Tw_Body.SetText(this.items[position].Body, TextView.BufferType.Normal);

@@ -645,7 +645,6 @@ namespace CMSApp
 	
 			if (Section.SectionType == ContentType.GymLessonRequests) {
 
-                var day = ExtrasIntent.GetStringExtra("day");
                 var dayChoice = ExtrasIntent.GetStringExtra("day");
                 dayChoice = Velrivel.Core.PCL.DataHelper.GetDayNumberString(dayChoice);
 

@@ -64,7 +64,6 @@ namespace CMSApp
         public static void OpenChooserDialog(Activity activity, String Title, List<string> Items, EventHandler<DialogClickEventArgs> handler)
         {
             AlertDialog.Builder builder = new AlertDialog.Builder(activity);
-            LayoutInflater inflater = activity.LayoutInflater;
 
             builder.SetTitle(Title);
             builder.SetItems(Items.ToArray(), (object sender, DialogClickEventArgs e) =>
@@ -85,7 +84,6 @@ namespace CMSApp
         public static void OpenChooserDialog(Activity activity, String Title, BaseAdapter Adapter, EventHandler<DialogClickEventArgs> handler)
         {
             AlertDialog.Builder builder = new AlertDialog.Builder(activity);
-            LayoutInflater inflater = activity.LayoutInflater;
 
             ListView sharetoListView = new ListView(activity);
             builder.SetView(sharetoListView);

@@ -34,8 +34,7 @@ namespace CMSApp
             SetView(Resource.Layout.panelswipeactivity, InitArguments.SidemarginsAutomatic);
 
             AppSection = Velrivel.CMSApi.Configuration.I.GetAppSection(Intent.GetStringExtra("SectionId"));
-            int typeInt = Intent.GetIntExtra("LoginType", (int)LoginType.Default);
-            this.loginType = (LoginType)typeInt;
+            this.loginType = (LoginType)Intent.GetIntExtra("LoginType", (int)LoginType.Default);
 
             if (bundle == null)
             {
@@ -813,7 +812,6 @@ namespace CMSApp
                 }
             };
 
-            int appId = Velrivel.CMSApi.Configuration.I.AppConfig.AppId;
             webservice.KlikschemaRequestCodeAsync(checksum, Velrivel.CMSApi.Configuration.I.AppConfig.AppId, user,
                 birthDateForChecksum, useBranch);
         }

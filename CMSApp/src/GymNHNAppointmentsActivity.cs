@@ -50,7 +50,6 @@ namespace CMSApp
 			if (CurrentLoginType == LoginType.Undefined)
 				CurrentLoginType = LoginType.NHN;
 			clientid = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
-			int IntId = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientidint", 0);
 			string StringId = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("thirdparty_clientidstring", string.Empty);
 			// Any login type outside the four supported ones is treated as NHN, and the client id
 			// then comes from "nhn_userid" instead of "thirdparty_clientid".
@@ -78,7 +77,6 @@ namespace CMSApp
 
 			base.OnActivityResult(requestCode, resultCode, Data);
 			clientid = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
-			int IntId = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientidint", 0);
 			string StringId = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("thirdparty_clientidstring", string.Empty);
 			if (CurrentLoginType != LoginType.NHN && CurrentLoginType != LoginType.Boss2 && CurrentLoginType != LoginType.Logifit && CurrentLoginType != LoginType.ControlPlus)
 			{
@@ -93,7 +91,6 @@ namespace CMSApp
 		void ShowAppointments()
 		{
 			Utils.ShowLoadingText(Base, BaseView);
-			int IntId = Velrivel.CMSApi.UserDataHelper.Prefs_GetInt("thirdparty_clientidint", 0);
 			string StringId = Velrivel.CMSApi.UserDataHelper.Prefs_GetString("thirdparty_clientidstring", string.Empty);
 			var web = Velrivel.CMSApi.Helper.GetWcfService();
 			web.GetAppointmentsCompleted += (object sender, GetAppointmentsCompletedEventArgs e) => {

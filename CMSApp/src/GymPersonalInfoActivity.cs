@@ -62,7 +62,6 @@ namespace CMSApp
 
 		public override void OnResume()
 		{
-			string data = Configuration.I.GetValue("ThirdPartyLoginType");
 			int clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			// The profile is only built once a client id exists; OnResume also runs after login
 			// returns, so this is where the page first loads.
@@ -258,7 +257,6 @@ namespace CMSApp
 			// Placeholders: {0}-{5} name, member number and e-mail with their labels, {6} credit
 			// label, {7} credit amount, {8} details.
 			string extra = "<h2 class=\"title\">" + GetString(Resource.String.PersonalInfo) + "</h2><h3 class=\"label\">{0}</h3>{1}<h3 class=\"label\">{2}</h3>{3}<h3 class=\"label\">{4}</h3>{5}<h3 class=\"label\">{6}</h3><b class=\"credits\">{7}</b><br>{8}";
-			string data = Configuration.I.GetValue("ThirdPartyLoginType");
 			if (AccountIntegrationHelper.GetLoginType() == LoginType.Boss2)
 			{
 				if (obj.Memberships != null && obj.Memberships.Length > 0)
@@ -322,10 +320,9 @@ namespace CMSApp
 				initialcredit = string.Empty;
 				credits = string.Empty;
 			}
-			string ret = string.Format(extra, GetString(Resource.String.PersonalInfoLblName), WebUtility.HtmlEncode(obj.FirstName + " " + obj.LastName), GetString(Resource.String.PersonalInfoLblMemberNo),
+			return string.Format(extra, GetString(Resource.String.PersonalInfoLblName), WebUtility.HtmlEncode(obj.FirstName + " " + obj.LastName), GetString(Resource.String.PersonalInfoLblMemberNo),
 				obj.ClientId.ToString(), GetString(Resource.String.PersonalInfoLblEmail),
 				WebUtility.HtmlEncode(obj.Email), initialcredit, WebUtility.HtmlEncode(credits), details);
-			return ret;
 		}
 
 		public string GetSoftwareSocietyData(GymPersonalInfoObject obj)

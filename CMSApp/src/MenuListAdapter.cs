@@ -455,7 +455,6 @@ namespace CMSApp
 				if (menuType == MenuType.LIST)
 				{
 					view = (convertView ?? VelrivelInflaterHelper.InflateAndApplyAppconfigColors (context, Resource.Layout.row_menu_list, parent, false)) as LinearLayout;
-					var menuTitleTextView = view.FindViewById<TextView>(Resource.Id.txt_title);
 					var notificationView = view.FindViewById<ImageView>(Resource.Id.notImg);
 
 
@@ -478,7 +477,6 @@ namespace CMSApp
 				{
 					view = (convertView ?? VelrivelInflaterHelper.InflateAndApplyAppconfigColors (context, Resource.Layout.row_menu_grid, parent, false)) as LinearLayout;
 					var notificationView = view.FindViewById<ImageView>(Resource.Id.notImg);
-					var menuTitleTextView = view.FindViewById<TextView>(Resource.Id.txt_title);
 
 
 					if(CheckNotification(position))
@@ -495,7 +493,6 @@ namespace CMSApp
 					view = (convertView ?? VelrivelInflaterHelper.InflateAndApplyAppconfigColors (context, Resource.Layout.row_menu_list_more, parent, false)) as LinearLayout;
 
 					var notificationView = view.FindViewById<ImageView>(Resource.Id.notImg);
-					var menuTitleTextView = view.FindViewById<TextView>(Resource.Id.txt_title);
 
 
 

@@ -173,7 +173,6 @@ namespace CMSApp
 				{
 					if (e.Error is null)
 					{
-						var result = e.Result;
 						string Ios = string.Empty;
 						string Android = string.Empty;
 						if (!string.IsNullOrEmpty(e.Result.ItunesUrl))
