@@ -94,13 +94,13 @@ namespace CMSApp
             ll.LayoutParameters = new LinearLayout.LayoutParams(-1, -1);
             ll.Orientation = Orientation.Vertical;
 
-            View thView;
+            View toolbarLayout;
             if (Velrivel.CMSApi.Helper.IsAppColor3Light())
-                thView = LayoutInflater.Inflate(Resource.Layout.layout_toolbar3, null);
+                toolbarLayout = LayoutInflater.Inflate(Resource.Layout.layout_toolbar3, null);
             else
-                thView = LayoutInflater.Inflate(Resource.Layout.layout_toolbar, null);
+                toolbarLayout = LayoutInflater.Inflate(Resource.Layout.layout_toolbar, null);
 
-            var thisToolbar = thView.FindViewById<Toolbar>(Resource.Id.toolbarx);
+            var thisToolbar = toolbarLayout.FindViewById<Toolbar>(Resource.Id.toolbarx);
 
             TitleBar = new TitleBar(this);
             thisToolbar.SetOnHierarchyChangeListener(TitleBar);
@@ -134,10 +134,10 @@ namespace CMSApp
                     int width = Utils.DpToPx(90, this);
                     int height = ToolbarHeightPx;
                     height = (int)(height * 0.6f);
-                    Toolbar.LayoutParams params2 = view.LayoutParameters.JavaCast<Toolbar.LayoutParams>();
-                    params2.Height = height;
-                    params2.Width = width;
-                    view.LayoutParameters = params2;
+                    Toolbar.LayoutParams logoParams = view.LayoutParameters.JavaCast<Toolbar.LayoutParams>();
+                    logoParams.Height = height;
+                    logoParams.Width = width;
+                    view.LayoutParameters = logoParams;
                 }
 
                 if (!AppViewerHelper.HasReplacedDrawables())
@@ -323,8 +323,8 @@ namespace CMSApp
                 // fragments under their saved tags.
                 for (int i = 0; i < fragStack.Count; i++)
                 {
-                    Android.Support.V4.App.Fragment v = SupportFragmentManager.FindFragmentByTag(fragStack[i]);
-                    FragStack[i].Frag = v;
+                    Android.Support.V4.App.Fragment frag = SupportFragmentManager.FindFragmentByTag(fragStack[i]);
+                    FragStack[i].Frag = frag;
                 }
                 _isRestoring = false;
             }
@@ -530,16 +530,16 @@ namespace CMSApp
                 outstate.PutInt("ContentView", ContentView.Id);
 
             List<string> FragStackTags = new List<string>();
-            List<int> FragBaseStackTags = new List<int>();
+            List<int> FragStackBaseIds = new List<int>();
 
             for (int i = 0; i < FragStack.Count; i++)
             {
                 FragStackTags.Add(FragStack[i].FragID);
-                FragBaseStackTags.Add(FragStack[i].BaseViewId);
+                FragStackBaseIds.Add(FragStack[i].BaseViewId);
             }
 
             outstate.PutStringArrayList("FragStack", FragStackTags);
-            outstate.PutIntArray("FragStackBaseID", FragBaseStackTags.ToArray());
+            outstate.PutIntArray("FragStackBaseID", FragStackBaseIds.ToArray());
             outstate.PutInt("BaseContentViewID", BaseContentViewID);
 
             base.OnSaveInstanceState(outstate);

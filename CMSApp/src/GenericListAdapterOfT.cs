@@ -297,18 +297,18 @@ namespace CMSApp
 
 		public void RefreshAllViews()
 		{
-			var v = ObjectViews.ToList();
+			var Slots = ObjectViews.ToList();
 
 			// Null slots sort with Order 0 and are skipped in the loop. Live views are re-filled
 			// in the order they were created, oldest first.
-			var Ordered = (from Cv in v orderby (Cv == null ? 0 : Cv.Order) select Cv).ToList();
+			var Ordered = (from Cv in Slots orderby (Cv == null ? 0 : Cv.Order) select Cv).ToList();
 
-			foreach (var View in Ordered)
+			foreach (var Slot in Ordered)
 			{
-				if (View == null || View.position >= Objects.Count)
+				if (Slot == null || Slot.position >= Objects.Count)
 					continue;
-				var ItemView = View.view;
-				var Index = View.position;
+				var ItemView = Slot.view;
+				var Index = Slot.position;
 
 				if (ItemView != null)
 				{
