@@ -293,21 +293,21 @@ namespace CMSApp
 
             if (ActivityAgeInSeconds < 2)
             {
-                float DebugStartDistance = 0.43f;
+                float DurationScale = 0.43f;
                 float IncreaseStart = 0.047f;
                 float BaseExtra = 0.1f;
 
-                float elapsedDelay = Math.Min(Index, 10) * IncreaseStart - ActivityAgeInSeconds + BaseExtra;
+                float startDelay = Math.Min(Index, 10) * IncreaseStart - ActivityAgeInSeconds + BaseExtra;
                 if (Index == 0)
                 {
-                    DoStartAnimation(context, ItemView, DebugStartDistance);
+                    DoStartAnimation(context, ItemView, DurationScale);
                 }
-                else if (elapsedDelay > 0)
+                else if (startDelay > 0)
                 {
-                    DoStartAnimation(context, ItemView, DebugStartDistance, elapsedDelay);
+                    DoStartAnimation(context, ItemView, DurationScale, startDelay);
                 }
 
-                return elapsedDelay;
+                return startDelay;
             }
             else
             {
@@ -326,11 +326,11 @@ namespace CMSApp
         public static void DoStartAnimation(Activity context, float DurationScale)
         {
             View view = context.FindViewById(Android.Resource.Id.Content);
-            Android.Views.Animations.Animation translate = Android.Views.Animations.AnimationUtils.LoadAnimation(context, Android.Resource.Animation.FadeIn);
-            translate.SetInterpolator(context, Android.Resource.Animation.DecelerateInterpolator);
-            translate.ScaleCurrentDuration(DurationScale);
-            translate.ZAdjustment = Android.Views.Animations.ContentZorder.Bottom;
-            view.StartAnimation(translate);
+            Android.Views.Animations.Animation fadeIn = Android.Views.Animations.AnimationUtils.LoadAnimation(context, Android.Resource.Animation.FadeIn);
+            fadeIn.SetInterpolator(context, Android.Resource.Animation.DecelerateInterpolator);
+            fadeIn.ScaleCurrentDuration(DurationScale);
+            fadeIn.ZAdjustment = Android.Views.Animations.ContentZorder.Bottom;
+            view.StartAnimation(fadeIn);
 
             // https://code.google.com/p/android/issues/detail?id=36687
             if (context.Parent != null)
@@ -339,7 +339,7 @@ namespace CMSApp
                 if (TabHost != null)
                 {
                     TabHost.SetClipChildren(false);
-                    translate.AnimationEnd += (sender, e) => { TabHost.SetClipChildren(true); };
+                    fadeIn.AnimationEnd += (sender, e) => { TabHost.SetClipChildren(true); };
                 }
             }
         }
@@ -379,12 +379,12 @@ namespace CMSApp
             if (view == null)
                 return;
 
-            Android.Views.Animations.Animation translate =
+            Android.Views.Animations.Animation fadeIn =
                 Android.Views.Animations.AnimationUtils.LoadAnimation(context,
                     Android.Resource.Animation.FadeIn);
-            translate.ScaleCurrentDuration(DurationScale);
+            fadeIn.ScaleCurrentDuration(DurationScale);
 
-            view.StartAnimation(translate);
+            view.StartAnimation(fadeIn);
         }
 
         /// <summary>

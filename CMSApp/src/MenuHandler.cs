@@ -266,9 +266,9 @@ namespace CMSApp
 
 			// A non-numeric or missing type becomes -1, so neither local branch applies and only
 			// the remote image is used.
-			Int32 output;
-			if (!Int32.TryParse(background, out output))
-				output = -1;
+			Int32 backgroundTypeNumber;
+			if (!Int32.TryParse(background, out backgroundTypeNumber))
+				backgroundTypeNumber = -1;
 
 			if (background == "0")
 			{
@@ -289,19 +289,19 @@ namespace CMSApp
 					Console.WriteLine("Error loading background logo. exception details: " + e.Message);
 				}
 			}
-			else if (output > 0)
+			else if (backgroundTypeNumber > 0)
 			{
-				string drawable = "texture" + background;
+				string drawableName = "texture" + background;
 				try
 				{
-					if (!backgroundDrs.ContainsKey(drawable.GetHashCode()))
+					if (!backgroundDrs.ContainsKey(drawableName.GetHashCode()))
 					{
 						// Forces a collection before decoding a possibly large texture, to lower
 						// memory pressure.
 						System.GC.Collect();
-						backgroundDrs.Add(drawable.GetHashCode(), context.Resources.GetDrawable(context.Resources.GetIdentifier(drawable, "drawable", context.PackageName)));
+						backgroundDrs.Add(drawableName.GetHashCode(), context.Resources.GetDrawable(context.Resources.GetIdentifier(drawableName, "drawable", context.PackageName)));
 					}
-					Drawable d = backgroundDrs[drawable.GetHashCode()];
+					Drawable d = backgroundDrs[drawableName.GetHashCode()];
 					// SrcIn tints every opaque pixel with AppColor2, keeping only the texture's
 					// alpha shape.
 					d.SetColorFilter(Helper.GetColorForString(Velrivel.CMSApi.Configuration.I.GetValue("AppColor2")), PorterDuff.Mode.SrcIn);
@@ -449,7 +449,7 @@ namespace CMSApp
 
 					if (stream == null)
 					{
-						bool DownloadImage = true;
+						bool UseCachedImage = true;
 
 						// The cached image is used only if it is non-empty, has a timestamp, is no
 						// older than one day, and the saved app has not changed since. The changed
@@ -467,12 +467,12 @@ namespace CMSApp
 
 						if (string.IsNullOrEmpty(ImageSerialized))
 						{
-							DownloadImage = false;
+							UseCachedImage = false;
 						}
 
 						if (ticks == 0)
 						{
-							DownloadImage = false;
+							UseCachedImage = false;
 						}
 						else
 						{
@@ -480,13 +480,13 @@ namespace CMSApp
 							int days = (DateTime.Now - dt).Days;
 							if (days > 1)
 							{
-								DownloadImage = false;
+								UseCachedImage = false;
 							}
 
 							bool menuconfigchanged = UserDataHelper.Prefs_GetBool("savedAppChanged", false);
 							if (menuconfigchanged)
 							{
-								DownloadImage = false;
+								UseCachedImage = false;
 								UserDataHelper.Prefs_StartEdit();
 								UserDataHelper.Prefs_PutBool("savedAppChanged", false);
 								UserDataHelper.Prefs_EndEdit();
@@ -494,7 +494,7 @@ namespace CMSApp
 							}
 						}
 
-						if (DownloadImage)
+						if (UseCachedImage)
 						{
 							System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(delegate (object args)
 							{

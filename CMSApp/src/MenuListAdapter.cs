@@ -167,9 +167,9 @@ namespace CMSApp
 				menuIconColor = Android.Graphics.Color.White;
             }
 
-            var menuIconColorString = Configuration.I.GetValue_Color("MenuIconColor");
-            if (menuIconColorString.HasValue)
-                menuIconColor = menuIconColorString.Value;
+            var configuredIconColor = Configuration.I.GetValue_Color("MenuIconColor");
+            if (configuredIconColor.HasValue)
+                menuIconColor = configuredIconColor.Value;
 
             var iconBKStyle = Configuration.I.GetValue_Int("MenuIconStyle");
             if (iconBKStyle == 1)
@@ -185,9 +185,9 @@ namespace CMSApp
 				menuIconBackgroundColor = Utils.GetAppColor1();
             }
 
-            var menuIconBackgroundColorString = Configuration.I.GetValue_Color("MenuIconBackgroundColor");
-            if (menuIconBackgroundColorString.HasValue)
-                menuIconBackgroundColor = menuIconBackgroundColorString.Value;
+            var configuredIconBackgroundColor = Configuration.I.GetValue_Color("MenuIconBackgroundColor");
+            if (configuredIconBackgroundColor.HasValue)
+                menuIconBackgroundColor = configuredIconBackgroundColor.Value;
 
             // Style 1 is the round flat container and 2 the square one. Style 3 uses the iOS-like
             // container, and when it exists together with the flat one, the flat one is pinned to
@@ -256,9 +256,9 @@ namespace CMSApp
 
             // Read as a nullable colour, so this only overrides the text colour when the setting
             // exists. It wins over the style-based text colours set above.
-            var blackColor = Configuration.I.GetValue_Color("MenuTextColor");
-            if (blackColor != null)
-                menuTextView.SetTextColor(blackColor.Value);
+            var configuredTextColor = Configuration.I.GetValue_Color("MenuTextColor");
+            if (configuredTextColor != null)
+                menuTextView.SetTextColor(configuredTextColor.Value);
 
 			if ((menuType == MenuType.MenuGallery) && Configuration.I.GetValue ("ShadeMenu") == "1") {
 				var cell = view.FindViewById<LinearLayout> (Resource.Id.shading);
@@ -326,7 +326,7 @@ namespace CMSApp
 					// Blurred shadows are cached by a key made from the position. Cells at the
 					// same index therefore share one shadow bitmap.
 					var hash = ("MenuShadowIcon" + Index).GetHashCode ();
-					var icomBitmap = ImageObjects.I.GetBitmap(hash);
+					var shadowBitmap = ImageObjects.I.GetBitmap(hash);
 
                     var section = Configuration.I.GetAppSection(AppSections[Index].ParentSectionId);
                     if(section != null)
@@ -336,32 +336,32 @@ namespace CMSApp
                         if(section.SectionType == ContentType.DynamicMenu
 								)
                         {
-                            icomBitmap = ImageObjects.I.GetBitmap(icon.Id);
+                            shadowBitmap = ImageObjects.I.GetBitmap(icon.Id);
                         }
                     }
-                    if (icomBitmap == null) {
+                    if (shadowBitmap == null) {
                         // Blurs a mutable ARGB copy so the icon bitmap itself stays untouched. If
                         // RenderScript throws, the unblurred copy is cached and used as the
                         // shadow.
-                        icomBitmap = bitmap.Copy (Bitmap.Config.Argb8888, true);
+                        shadowBitmap = bitmap.Copy (Bitmap.Config.Argb8888, true);
 						try
 						{
 	                        RenderScript rs = RenderScript.Create(context);
-	                        Allocation overlayAlloc = Allocation.CreateFromBitmap(rs, icomBitmap, Allocation.MipmapControl.MipmapNone, AllocationUsage.Script);
+	                        Allocation overlayAlloc = Allocation.CreateFromBitmap(rs, shadowBitmap, Allocation.MipmapControl.MipmapNone, AllocationUsage.Script);
 	                        Allocation blurredAlloc = Allocation.CreateTyped(rs, overlayAlloc.Type);
 	                        ScriptIntrinsicBlur blur = ScriptIntrinsicBlur.Create(rs, Android.Renderscripts.Element.U8_4(rs));
 	                        blur.SetRadius ( 4f);
 	                        blur.SetInput (overlayAlloc);
 	                        blur.ForEach (blurredAlloc);
-	                        blurredAlloc.CopyTo (icomBitmap);
+	                        blurredAlloc.CopyTo (shadowBitmap);
 						}
 						catch{}
-	                    ImageObjects.I.AddItem (icomBitmap, hash, context, true);
+	                    ImageObjects.I.AddItem (shadowBitmap, hash, context, true);
 
                     }
 
                     var layers = new Drawable[2];
-                    layers [0] = new BitmapDrawable (icomBitmap);
+                    layers [0] = new BitmapDrawable (shadowBitmap);
                     layers [1] = icon.Drawable;
                     var layerDrawable = new LayerDrawable (layers);
 					layers[0].SetColorFilter(Configuration.I.GetValue_Color ("MenuIconShadowColor",c), PorterDuff.Mode.SrcIn);
@@ -408,12 +408,12 @@ namespace CMSApp
 				var distance = Math.Sqrt(x*x + y*y);
 				var selectionDelay = distance * 0.008;
 
-				var pivotDiff = (float)selectionDelay + 0.5f;
+				var startDelay = (float)selectionDelay + 0.5f;
 				// Cells whose delayed start already lies more than 1.2 s in the past are shown at
 				// once instead of animated.
-				if (pivotDiff - sinceAnimationStarted > -1.200f)
+				if (startDelay - sinceAnimationStarted > -1.200f)
 				{
-					FeedbackHelper.DoStartAnimation (context, view, 1.200f, pivotDiff);
+					FeedbackHelper.DoStartAnimation (context, view, 1.200f, startDelay);
 				}
 				else
 				{
@@ -450,7 +450,7 @@ namespace CMSApp
 			var view = convertView;
 			if (convertView == null)
 			{
-				var red = new Color (250, 185, 0);
+				var badgeColor = new Color (250, 185, 0);
 
 				if (menuType == MenuType.LIST)
 				{
@@ -461,7 +461,7 @@ namespace CMSApp
 					if(CheckNotification(position))
 					{
 						notificationView.Visibility = ViewStates.Visible;
-						notificationView.SetColorFilter(red, PorterDuff.Mode.SrcIn);
+						notificationView.SetColorFilter(badgeColor, PorterDuff.Mode.SrcIn);
 					}
 					else
 						notificationView.Visibility = ViewStates.Gone;
@@ -482,7 +482,7 @@ namespace CMSApp
 					if(CheckNotification(position))
 					{
 						notificationView.Visibility = ViewStates.Visible;
-						notificationView.SetColorFilter(red, PorterDuff.Mode.SrcIn);
+						notificationView.SetColorFilter(badgeColor, PorterDuff.Mode.SrcIn);
 					}
 					else
 						notificationView.Visibility = ViewStates.Gone;
@@ -499,7 +499,7 @@ namespace CMSApp
 					if(CheckNotification(position))
 					{
 						notificationView.Visibility = ViewStates.Visible;
-						notificationView.SetColorFilter(red, PorterDuff.Mode.SrcIn);
+						notificationView.SetColorFilter(badgeColor, PorterDuff.Mode.SrcIn);
 					}
 					else
 						notificationView.Visibility = ViewStates.Gone;
@@ -513,7 +513,7 @@ namespace CMSApp
 						if(CheckNotification(position))
 						{
 							notificationView.Visibility = ViewStates.Visible;
-							notificationView.SetColorFilter(red, PorterDuff.Mode.SrcIn);
+							notificationView.SetColorFilter(badgeColor, PorterDuff.Mode.SrcIn);
 						}
 
 				}
@@ -568,14 +568,14 @@ namespace CMSApp
 			}
 
 			var txtTitle = (view.FindViewById (Resource.Id.txt_title) as TextView);
-			var mediaContainer = (view.FindViewById (Resource.Id.icon) as ImageView);
+			var iconView = (view.FindViewById (Resource.Id.icon) as ImageView);
 			var innerCell = view.FindViewById<LinearLayout> (Resource.Id.icon_container_flat);
 			var outerContainer = view.FindViewById<LinearLayout> (Resource.Id.icon_container);
 
 			// Visibility is reset to Visible before the None check, because recycled views may
 			// come from a placeholder cell.
 			txtTitle.Visibility = ViewStates.Visible;
-			mediaContainer.Visibility = ViewStates.Visible;
+			iconView.Visibility = ViewStates.Visible;
 
 			if (innerCell != null) {
 				innerCell.Visibility = ViewStates.Visible;
@@ -598,7 +598,7 @@ namespace CMSApp
 			if (sec.SectionType == ContentType.None) {
 
 					txtTitle.Visibility = ViewStates.Invisible;
-					mediaContainer.Visibility = ViewStates.Invisible;
+					iconView.Visibility = ViewStates.Invisible;
 					if (innerCell != null) {
 						innerCell.Visibility = ViewStates.Invisible;
 					}
@@ -611,9 +611,9 @@ namespace CMSApp
 				}
 			}
 
-			var resName = ResourceHelper.GetResStringId(context, sec.Name); 
-			if ( resName!= 0)
-				txtTitle.SetText(ResourceHelper.GetString(context, resName), TextView.BufferType.Normal);
+			var nameResId = ResourceHelper.GetResStringId(context, sec.Name); 
+			if ( nameResId!= 0)
+				txtTitle.SetText(ResourceHelper.GetString(context, nameResId), TextView.BufferType.Normal);
 			else
 				txtTitle.SetText(sec.Name, TextView.BufferType.Normal);
 
@@ -622,13 +622,13 @@ namespace CMSApp
 
 				// Icons are looked up in the image cache first and then loaded from assets at
 				// img/menu_icons/<Image>.png. A missing asset leaves the icon as it was.
-				var icomBitmap = ImageObjects.I.GetItem (imgFileName.GetHashCode ());
+				var cachedIcon = ImageObjects.I.GetItem (imgFileName.GetHashCode ());
 
-				if (icomBitmap != null) {
-					mediaContainer.SetImageBitmap ( icomBitmap.Image);
+				if (cachedIcon != null) {
+					iconView.SetImageBitmap ( cachedIcon.Image);
 				} else {
 					Stream stream = Android.App.Application.Context.Assets.Open(imgFileName);
-					mediaContainer.SetImageDrawable(Drawable.CreateFromStream(stream, null));
+					iconView.SetImageDrawable(Drawable.CreateFromStream(stream, null));
 					stream.Close ();
 				}
 			} catch {
@@ -649,20 +649,20 @@ namespace CMSApp
 				{
 					if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 					{
-						if (mediaContainer.Tag == null)
+						if (iconView.Tag == null)
 						{
 							if (FeedbackHelper.IsUsingLightTheme())
 							{
-								var drawable = FeedbackHelper.CreateLollipopRippleEffect(mediaContainer.Background,Color.Argb(68, 0, 0, 0));
-								mediaContainer.SetBackgroundDrawable(drawable);
+								var drawable = FeedbackHelper.CreateLollipopRippleEffect(iconView.Background,Color.Argb(68, 0, 0, 0));
+								iconView.SetBackgroundDrawable(drawable);
 							}
 							else
 							{
-								var drawable = FeedbackHelper.CreateLollipopRippleEffect(mediaContainer.Background, Color.Argb(68, 255, 255, 255));
-								mediaContainer.SetBackgroundDrawable(drawable);
+								var drawable = FeedbackHelper.CreateLollipopRippleEffect(iconView.Background, Color.Argb(68, 255, 255, 255));
+								iconView.SetBackgroundDrawable(drawable);
 							}
 						}
-						mediaContainer.Tag = true;
+						iconView.Tag = true;
 					}
 				}
 				else if (iconCellBackground != null)
