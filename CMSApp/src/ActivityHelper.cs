@@ -242,13 +242,13 @@ namespace CMSApp
 		public static void OpenSettingsActivity (Context context)
 		{
 			if (Configuration.I.AppConfig.ApiLevel >= 1) {
-				Intent newView = new Intent (context, typeof(UserSettingsActivity));
-				newView.PutExtra ("CustomTitle", "1");
-				context.StartActivity (ConvertToActivityIntent (context, newView));
+				Intent intent = new Intent (context, typeof(UserSettingsActivity));
+				intent.PutExtra ("CustomTitle", "1");
+				context.StartActivity (ConvertToActivityIntent (context, intent));
 			} else {
-				Intent newView = new Intent (context, typeof(BranchChooseActivity));
-				newView.PutExtra ("CustomTitle", "1");
-				context.StartActivity (ConvertToActivityIntent (context, newView));
+				Intent intent = new Intent (context, typeof(BranchChooseActivity));
+				intent.PutExtra ("CustomTitle", "1");
+				context.StartActivity (ConvertToActivityIntent (context, intent));
 			}
 		}
 
@@ -256,38 +256,38 @@ namespace CMSApp
 		{
 			// The section's own type chooses the screen. SectionId and the custom-title flag are
 			// added after the mapping, so every target screen can reload the section.
-			Intent newView = GetIntent (section.SectionType, section, context);
-			if (newView == null) {
+			Intent intent = GetIntent (section.SectionType, section, context);
+			if (intent == null) {
 				Toast.MakeText (context, "Kan geen intent vinden voor " + section.Name + ". Info kan niet worden weergegeven.", ToastLength.Short).Show ();
 				return;
 			}
-			newView.PutExtra ("SectionId", section.Id);
+			intent.PutExtra ("SectionId", section.Id);
 			if (CustomTitle) {
-				newView.PutExtra ("CustomTitle", "1");
+				intent.PutExtra ("CustomTitle", "1");
 			}
 			// Login is required only when the account helper says so for this section. In that
 			// case the converted intent is handed over to be started after the login completes.
 			if (AccountIntegrationHelper.ShouldLogin (context, section)) {
-				AccountIntegrationHelper.StartActivityTroughLogin (context, ActivityHelper.ConvertToActivityIntent (context, newView), section);
+				AccountIntegrationHelper.StartActivityTroughLogin (context, ActivityHelper.ConvertToActivityIntent (context, intent), section);
 			} else {
-				context.StartActivity (ActivityHelper.ConvertToActivityIntent (context, newView));
+				context.StartActivity (ActivityHelper.ConvertToActivityIntent (context, intent));
 			}
 		}
 
 		public static void StartLoginSection (Context context, AppSection section, bool CustomTitle = true)
 		{
-			Intent newView = GetIntent (section.SectionType, section, context);
-			if (newView == null) {
+			Intent intent = GetIntent (section.SectionType, section, context);
+			if (intent == null) {
 				Toast.MakeText (context, "Kan geen intent vinden voor " + section.Name + ". Info kan niet worden weergegeven.", ToastLength.Short).Show ();
 				return;
 			}
-			newView.PutExtra ("SectionId", section.Id);
+			intent.PutExtra ("SectionId", section.Id);
 			if (CustomTitle) {
-				newView.PutExtra ("CustomTitle", "1");
+				intent.PutExtra ("CustomTitle", "1");
 			}
 			// Unlike StartSection, this always goes through the login flow, whatever ShouldLogin
 			// would return.
-			AccountIntegrationHelper.StartActivityTroughLogin (context, ActivityHelper.ConvertToActivityIntent (context, newView), section);
+			AccountIntegrationHelper.StartActivityTroughLogin (context, ActivityHelper.ConvertToActivityIntent (context, intent), section);
 		}
 
 		public static void StartContentDetail (Activity From, AppSection Section, MobileCMS_DTO.ContentObject ContObject)
@@ -304,14 +304,14 @@ namespace CMSApp
 
 		public static void StartContentDetail (BaseActivityV2 From, AppSection Section, MobileCMS_DTO.ContentObject ContObject)
 		{
-			Intent view = new Intent (From.Base, typeof(ContentDetailActivity));
+			Intent intent = new Intent (From.Base, typeof(ContentDetailActivity));
 			// The content object is passed through shared configuration rather than the intent, so
 			// it must be set before the detail screen starts and reads it.
 			Configuration.I.CurrentContentObject = ContObject;
-			view.PutExtra ("SectionId", Section.Id);
-			view.PutExtra ("CustomTitle", "1");	
+			intent.PutExtra ("SectionId", Section.Id);
+			intent.PutExtra ("CustomTitle", "1");	
 
-			From.StartActivity (view);
+			From.StartActivity (intent);
 		}
 
 		public static Intent GetFormsIntent (Context context, System.Type FormsPage, AppSection Section)
@@ -333,145 +333,145 @@ namespace CMSApp
 		public static Intent GetIntent (ContentType contenttype, AppSection section, Context context)
 		{
 			// The checks below are independent ifs rather than else-ifs, so when several match the
-			// same content type, the last assignment to newView wins. Keep that in mind when
+			// same content type, the last assignment to intent wins. Keep that in mind when
 			// adding a branch for a type that is already handled.
-			Intent newView = null;
+			Intent intent = null;
 			if (contenttype == ContentType.Unknown) {
 				return null;
 			}
 			if ((contenttype == ContentType.ContentList) || (contenttype == ContentType.PreviewList)) {
-				newView = new Intent (context, typeof(ContentListActivity));
+				intent = new Intent (context, typeof(ContentListActivity));
 			}
 			if (contenttype == ContentType.ContentDetail) {
-				newView = new Intent (context, typeof(ContentDetailActivity));
-				newView.PutExtra ("NeedsDataLoaded", true);
+				intent = new Intent (context, typeof(ContentDetailActivity));
+				intent.PutExtra ("NeedsDataLoaded", true);
 			}
 			// The filter list uses the filter screens only up to API level 14; above that, this
 			// branch gives no screen.
 			if ((contenttype == ContentType.FilterList) && (Configuration.I.AppConfig.ApiLevel <= 14)) {
 				if (Configuration.I.GetValue_Bool ("HideLessonFilterScreen")) {
-					newView = FilterHomeActivity.GetAllResultsIntent (context);
-					newView.PutExtra ("SectionId", section.Id);
+					intent = FilterHomeActivity.GetAllResultsIntent (context);
+					intent.PutExtra ("SectionId", section.Id);
 				} else {
-					newView = new Intent (context, typeof(FilterHomeActivity));
-					newView.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterLessonTitle));
-					newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterLessonDescription));
+					intent = new Intent (context, typeof(FilterHomeActivity));
+					intent.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterLessonTitle));
+					intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterLessonDescription));
 				}
 			}
 			if (contenttype == GetSettingContentType ()) {
 				if (Configuration.I.AppConfig.ApiLevel >= 1) {
-					newView = new Intent (context, typeof(UserSettingsActivity));
+					intent = new Intent (context, typeof(UserSettingsActivity));
 				} else {
-					newView = new Intent (context, typeof(BranchChooseActivity));
+					intent = new Intent (context, typeof(BranchChooseActivity));
 				}
 			}
 
 			// Gym Tests
 			if (contenttype == ContentType.GymTest) {
-				newView = new Intent (context, typeof(GymTestsHomeActivity));
+				intent = new Intent (context, typeof(GymTestsHomeActivity));
 			}
 			if (contenttype == ContentType.GymExercise) {
-				newView = new Intent (context, typeof(GymExerciseHomeActivity));
+				intent = new Intent (context, typeof(GymExerciseHomeActivity));
 			}
 
 			if (contenttype == ContentType.GymExerciseFunction) {
-				newView = new Intent (context, typeof(GymExerciseMilatoHomeActivity));
+				intent = new Intent (context, typeof(GymExerciseMilatoHomeActivity));
 			}
 
 			if (contenttype == ContentType.GymTips) {
-				newView = new Intent (context, typeof(GymTipsHomeActivity));
+				intent = new Intent (context, typeof(GymTipsHomeActivity));
 			}
 			if (contenttype == ContentType.GymClub) {
-				newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymLeefstijlClubActivity));
+				intent = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymLeefstijlClubActivity));
 			}
 			// Gym Personal Info
 			if (contenttype == ContentType.GymInformationScreen) {
 				// One app id gets its own personal-info screen, and every other app uses the
 				// generic one.
 				if (Configuration.I.AppConfig.AppId == 81) {
-					newView = new Intent (context, typeof(GymLannoRioPersonalInfoActivity));
+					intent = new Intent (context, typeof(GymLannoRioPersonalInfoActivity));
 				} else {
-					newView = new Intent (context, typeof(GymPersonalInfoActivity));
+					intent = new Intent (context, typeof(GymPersonalInfoActivity));
 				}
 			}
 
 			if (contenttype == ContentType.RegistrationListForEachTraining) {
-				newView = new Intent (context, typeof(ContentListActivity));
+				intent = new Intent (context, typeof(ContentListActivity));
 			}
 			if (contenttype == ContentType.BranchIntroduction) {
-				newView = new Intent (context, typeof(ContentListActivity));
+				intent = new Intent (context, typeof(ContentListActivity));
 			}
 			if (contenttype == ContentType.GymMedischePassendheidDialoog) {
 				if (section.ContentSpecificValue == ContentSpecificType.MedischePassend_DoorTraining) {
-					newView = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymZwemscoreActivity));
+					intent = new Intent (context, typeof(CMSApp.Customers.Valnovio.GymZwemscoreActivity));
 				} else {
-					newView = new Intent (context, typeof(WebViewPageActivity));
+					intent = new Intent (context, typeof(WebViewPageActivity));
 				}	
 			}
 			if (contenttype == ContentType.GymAfsprakenNHNZiekenhuis) {
-				newView = new Intent (context, typeof(GymNHNAppointmentsActivity));
+				intent = new Intent (context, typeof(GymNHNAppointmentsActivity));
 			}
 			if (contenttype == ContentType.Chat) {
-				newView = new Intent (context, typeof(ChatActivity));
+				intent = new Intent (context, typeof(ChatActivity));
 			}
 			if (contenttype == ContentType.ClassBoard) {
-				newView = new Intent (context, typeof(Activity_ClassBoard));
+				intent = new Intent (context, typeof(Activity_ClassBoard));
 			}
 			if (contenttype == ContentType.EventList) {
 				if (Configuration.I.GetValue_Bool ("HideEventFilterScreen")) {
 					if (section.DesignTemplate == "event3") {
-						newView = new Intent (context, typeof(EventActivity));
-						newView.PutExtra ("AppSection", ObjectSerializer.SerializeObject (section));
-						newView.PutExtra ("day", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnWhatDay));
-						newView.PutExtra ("category", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
-						newView.PutExtra ("training", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
-						newView.PutExtra ("branch", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
-						newView.PutExtra ("month", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
-						newView.PutExtra ("function", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
-						newView.PutExtra ("region", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent = new Intent (context, typeof(EventActivity));
+						intent.PutExtra ("AppSection", ObjectSerializer.SerializeObject (section));
+						intent.PutExtra ("day", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnWhatDay));
+						intent.PutExtra ("category", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent.PutExtra ("training", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent.PutExtra ("branch", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent.PutExtra ("month", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent.PutExtra ("function", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
+						intent.PutExtra ("region", ResourceHelper.GetString (context, Resource.String.textLabelFilterOnCategory));
 					} else {
-						newView = FilterHomeActivity.GetAllResultsIntent (context);
-						newView.PutExtra ("SectionId", section.Id);
+						intent = FilterHomeActivity.GetAllResultsIntent (context);
+						intent.PutExtra ("SectionId", section.Id);
 					}
 				} else {
-					newView = new Intent (context, typeof(FilterHomeActivity));
-					newView.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterEventsTitle));
-					newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterEvents));
+					intent = new Intent (context, typeof(FilterHomeActivity));
+					intent.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterEventsTitle));
+					intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterEvents));
 				}
 			}
 			
 			if (contenttype == ContentType.JobList) {
 				if (Configuration.I.GetValue_Bool ("HideJobFilterScreen")) {
-					newView = FilterHomeActivity.GetAllResultsIntent (context);
-					newView.PutExtra ("SectionId", section.Id);
+					intent = FilterHomeActivity.GetAllResultsIntent (context);
+					intent.PutExtra ("SectionId", section.Id);
 				} else {
-					newView = new Intent (context, typeof(FilterHomeActivity));
-					newView.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterJobsTitle));
-					newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterJobs));
+					intent = new Intent (context, typeof(FilterHomeActivity));
+					intent.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterJobsTitle));
+					intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterJobs));
 				}
 			}
 			if (contenttype == ContentType.InstructorList) {
 				// Only the three listed templates produce a screen; any other template leaves
-				// newView as it was. A null DesignTemplate would throw here.
+				// intent as it was. A null DesignTemplate would throw here.
 				if (section.DesignTemplate.Equals ("instructor1")) {
-					newView = new Intent (context, typeof(GenericCarousselActivity));
+					intent = new Intent (context, typeof(GenericCarousselActivity));
 				}
 				if (section.DesignTemplate.Equals ("instructor2")) {
-					newView = new Intent (context, typeof(ContentListActivity)); 	
+					intent = new Intent (context, typeof(ContentListActivity)); 	
 				}
 				if (section.DesignTemplate.Equals ("instructor3")) {
-					newView = new Intent (context, typeof(GenericGalleryActivity)); 	
+					intent = new Intent (context, typeof(GenericGalleryActivity)); 	
 				}
 			}
 			if (contenttype == ContentType.GenericList) {
 				
 				if (section.ContentSpecificValue == ContentSpecificType.FotoAlbum) {
-					newView = new Intent (context, typeof(ContentDetailActivity));
-					newView.PutExtra ("NeedsDataLoaded", true);
+					intent = new Intent (context, typeof(ContentDetailActivity));
+					intent.PutExtra ("NeedsDataLoaded", true);
 				} else if (section.ContentSpecificValue == ContentSpecificType.GenericGenometrie) {
-					newView = new Intent (context, typeof(FilterHomeActivity));
-					newView.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometricsTitle));
-					newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometrics));
+					intent = new Intent (context, typeof(FilterHomeActivity));
+					intent.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometricsTitle));
+					intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometrics));
 				} else if (section.ContentSpecificValue == ContentSpecificType.Uitvaartkrans_Catalogus) {
 					if (Configuration.I.AppConfig.AppType == AppTypeName.Uitvaartkrans && !Configuration.I.GetValue_Bool ("FuneralUseNormalCategoryList")) {
 
@@ -482,11 +482,11 @@ namespace CMSApp
 						if (searchbar == null) {
 							section.AppSettings.Add (new KeyValue ("ShowSearchBar", "1"));
 						}
-						newView = new Intent (context, typeof(ContentListActivity));
+						intent = new Intent (context, typeof(ContentListActivity));
 					} else {
-						newView = new Intent (context, typeof(FilterHomeActivity));
-						newView.PutExtra ("Title", ResourceHelper.GetString (context, section.Name));
-						newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterUitvaartkransAssurances));
+						intent = new Intent (context, typeof(FilterHomeActivity));
+						intent.PutExtra ("Title", ResourceHelper.GetString (context, section.Name));
+						intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterUitvaartkransAssurances));
 					}
 				} else if (section.DesignTemplate.Equals ("genericlist4")) {
 					if (Configuration.I.AppConfig.AppType == AppTypeName.Uitvaartkrans) {
@@ -494,25 +494,25 @@ namespace CMSApp
 						if (searchbar == null) {
 							section.AppSettings.Add (new KeyValue ("ShowSearchBar", "1"));
 						}
-						newView = new Intent (context, typeof(ContentListActivity));
+						intent = new Intent (context, typeof(ContentListActivity));
 					} else {
-						newView = new Intent (context, typeof(GenericCarousselActivity));
+						intent = new Intent (context, typeof(GenericCarousselActivity));
 					}
 				} else {
-					newView = new Intent (context, typeof(ContentListActivity));
+					intent = new Intent (context, typeof(ContentListActivity));
 				}
 			}
 			if (contenttype == ContentType.Newsboard) {
 				// Only the board1 and board2 templates map to a screen.
 				if (section.DesignTemplate.Equals ("board1")) {
-					newView = new Intent (context, typeof(GenericCarousselActivity));
+					intent = new Intent (context, typeof(GenericCarousselActivity));
 				}
 				if (section.DesignTemplate.Equals ("board2")) {
-					newView = new Intent (context, typeof(ContentListActivity));
+					intent = new Intent (context, typeof(ContentListActivity));
 				}
 			}
 			if (contenttype == ContentType.Link) {
-				newView = new Intent (context, typeof(SocialMediaActivity));
+				intent = new Intent (context, typeof(SocialMediaActivity));
 			}
 			if (contenttype == ContentType.Location) {
 				// Plain location lists default to the list screen. A map is used only for the
@@ -522,15 +522,15 @@ namespace CMSApp
 				if (section.ContentSpecificValue == ContentSpecificType.OnlineContactForms) {
 					System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 					if (FormsType != null) {
-						newView = GetFormsIntent (context, FormsType, section);
+						intent = GetFormsIntent (context, FormsType, section);
 					}
 				} else if (section.ContentSpecificValue == ContentSpecificType.OnlineContactPlus) {
 					//on line contact extended has it default via contentspecific value on fixed values table
-					newView = new Intent (context, typeof(ContactActivity));
+					intent = new Intent (context, typeof(ContactActivity));
 				} else if (section.ContentSpecificValue == ContentSpecificType.Uitvaartkrans_Catalogus) {
-					newView = new Intent (context, typeof(FilterHomeActivity));
-					newView.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometricsTitle));
-					newView.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometrics));
+					intent = new Intent (context, typeof(FilterHomeActivity));
+					intent.PutExtra ("Title", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometricsTitle));
+					intent.PutExtra ("Description", ResourceHelper.GetString (context, Resource.String.textLabelFilterGenometrics));
 				} else {
 					if (SystemHelper.HasOpenGL2 (context) && section.DesignTemplate.Equals ("location1")) {
 						if (Utils.SupportsGoogleMaps ()) {
@@ -539,47 +539,47 @@ namespace CMSApp
 							Toast.MakeText (context, "Google Play Services is niet beschikbaar. Kan geen map formaat tonen", ToastLength.Short).Show ();
 						}
 					}
-					newView = new Intent (context, activityToStart);
+					intent = new Intent (context, activityToStart);
 				}
 			}
 			if (contenttype == ContentType.News) {
-				newView = new Intent (context, typeof(ContentListActivity));
+				intent = new Intent (context, typeof(ContentListActivity));
 			}
 			if (contenttype == ContentType.OnlineAppointments) {
-				newView = new Intent (context, typeof(OnlineAfsprakenActivity));
+				intent = new Intent (context, typeof(OnlineAfsprakenActivity));
 			}
 			if (contenttype == ContentType.Poll) {
-				newView = new Intent (context, typeof(CustomFormActivity));
+				intent = new Intent (context, typeof(CustomFormActivity));
 			}
 			if (contenttype == ContentType.GymLifeFitness) {
-				newView = new Intent (context, typeof(GymLifeFitnessHomeActivity));
+				intent = new Intent (context, typeof(GymLifeFitnessHomeActivity));
 			}
 			if (contenttype == ContentType.TechnoGym) {
-				newView = new Intent (context, typeof(TechnoGymActivity));
+				intent = new Intent (context, typeof(TechnoGymActivity));
 			}
 			if (contenttype == ContentType.WeatherRadar) {
-				newView = new Intent (context, typeof(BuienradarActivity));
+				intent = new Intent (context, typeof(BuienradarActivity));
 			}
 			if (contenttype == ContentType.GymFitnessVoordeelpas) {
-				newView = new Intent (context, typeof(GymFitnessVoordeelpasActivity));
+				intent = new Intent (context, typeof(GymFitnessVoordeelpasActivity));
 			}
 			if (contenttype == ContentType.GymKlikschemaLogin) {
-				newView = new Intent (context, typeof(GymKlikschemaLoginActivity));
+				intent = new Intent (context, typeof(GymKlikschemaLoginActivity));
 			}
 			if (contenttype == ContentType.Webshop_MiraLor) {
-				newView = new Intent (context, typeof(GymMiraLorActivity));
+				intent = new Intent (context, typeof(GymMiraLorActivity));
 			}
 			if (contenttype == ContentType.Webshop_LorleVia) {
-				newView = new Intent (context, typeof(GymLorleViaActivity));
+				intent = new Intent (context, typeof(GymLorleViaActivity));
 			}
 			if (contenttype == ContentType.GameMemory_Puzzle) {
-				newView = new Intent (context, typeof(GamePuzzleActivity));
+				intent = new Intent (context, typeof(GamePuzzleActivity));
 			}
 			if (contenttype == ContentType.GameMemory_Memory) {
-				newView = new Intent (context, typeof(GameMemoryActivity));
+				intent = new Intent (context, typeof(GameMemoryActivity));
 			}
 			if (contenttype == ContentType.Synrgy360) {
-				newView = new Intent (context, typeof(GymSynrgy360Activity));
+				intent = new Intent (context, typeof(GymSynrgy360Activity));
 			}
 			if (contenttype == ContentType.Favorite) {
 				// The favorites screen still opens when favorites are disabled in the
@@ -587,58 +587,58 @@ namespace CMSApp
 				if (!Configuration.I.GetValue_Bool ("AppEnableFavorites")) {
 					Toast.MakeText (context, "Warning Favorites section word gebruikt maar 'AppEnableFavorites' maar staat niet op 1", ToastLength.Long).Show ();
 				}
-				newView = new Intent (context, typeof(FavoritesActivity));
+				intent = new Intent (context, typeof(FavoritesActivity));
 			}
 			if (contenttype == ContentType.GymSyx) {
-				newView = new Intent (context, typeof(GymSyxHomeActivity));
+				intent = new Intent (context, typeof(GymSyxHomeActivity));
 			}
 			if (contenttype == ContentType.Contents) {
-				newView = new Intent (context, typeof(ContentDetailActivity));
+				intent = new Intent (context, typeof(ContentDetailActivity));
 			}
 			if (contenttype == ContentType.School_Contact) {
-				newView = new Intent (context, typeof(SchoolGesprekActivity));
+				intent = new Intent (context, typeof(SchoolGesprekActivity));
 			}
 			if (contenttype == ContentType.ContactForm) {
 				System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 				if (FormsType != null) {
-					newView = GetFormsIntent (context, FormsType, section);
+					intent = GetFormsIntent (context, FormsType, section);
 				}
 			}
 			if (contenttype == ContentType.MeeldenInsurance_REMOVED) {
 				System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 				if (FormsType != null) {
-					newView = GetFormsIntent (context, FormsType, section);
+					intent = GetFormsIntent (context, FormsType, section);
 				}
 			}
 			if (contenttype == ContentType.InsuranceSchadeFormulier) {
 				System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 				if (FormsType != null) {
-					newView = GetFormsIntent (context, FormsType, section);
+					intent = GetFormsIntent (context, FormsType, section);
 				}
 			}
 			if (contenttype == ContentType.BusinessCard) {
 				System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 				if (FormsType != null) {
-					newView = GetFormsIntent (context, FormsType, section);
+					intent = GetFormsIntent (context, FormsType, section);
 				}
 			}
 			// Fallback for content types that none of the checks above mapped to a screen: if the
 			// forms helper knows a Xamarin.Forms page for this type and section, that page is
 			// used; otherwise the method returns null and callers show a toast instead of starting
 			// anything.
-			if (newView == null) {
+			if (intent == null) {
 				System.Type FormsType = FormsActivityHelper.GetFormsTypeFromContentType (contenttype, section);
 				if (FormsType != null) {
-					newView = GetFormsIntent (context, FormsType, section);
+					intent = GetFormsIntent (context, FormsType, section);
 				}
 			}
 			// Every intent this method returns carries NewTask, so it can be started from a
 			// non-activity context. The flag is added to whatever flags an earlier branch set and
 			// does not replace them.
-			if (newView != null) {
-				newView.AddFlags (ActivityFlags.NewTask);
+			if (intent != null) {
+				intent.AddFlags (ActivityFlags.NewTask);
 			}
-			return newView;
+			return intent;
 		}
 	}
 }

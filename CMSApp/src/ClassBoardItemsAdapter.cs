@@ -33,7 +33,7 @@ namespace CMSApp
 		private AppSection section;
 		private string categoryName;
 		DateTime? FirstGetItemCallTime;
-		ImageCacheObject obj;
+		ImageCacheObject cachedImage;
 		String name;
 		String user;
 		Velrivel.CMSApi.MobileCMSWebservice.AccountType type;
@@ -123,11 +123,11 @@ namespace CMSApp
 			CommentTextView.Typeface = this.typeface_SourceSansPro_Bold;
 			LikeyTextView.Typeface = this.typeface_SourceSansPro_Bold;
 			ImageView imgViewComments = view.FindViewById<ImageView>(Resource.Id.Comments_Image);
-			TextView tvCommentsSoldOut = view.FindViewById<TextView>(Resource.Id.label);
+			TextView tvCommentsDisabled = view.FindViewById<TextView>(Resource.Id.label);
 			// Bool1 false means comments are disabled: the comment icon and count are hidden, and
 			// the label shows a notice instead.
 			if (items[position].Bool1 == false) {
-				tvCommentsSoldOut.Text = "Reacties zijn uitgeschakeld";
+				tvCommentsDisabled.Text = "Reacties zijn uitgeschakeld";
 				imgViewComments.Visibility = Android.Views.ViewStates.Gone;
 				CommentTextView.Visibility = Android.Views.ViewStates.Gone;
 			}
@@ -329,20 +329,20 @@ namespace CMSApp
 			if(ImageDescriptionList.Count > 0){
 				TextView label = view.FindViewById<TextView> (Resource.Id.more_pictures_label);
 				label.Typeface = typeface_SourceSansPro_Regular;
-				int noPictures = ImageDescriptionList.Count();
+				int pictureCount = ImageDescriptionList.Count();
 				// The row being bound becomes the current gallery object, so it ends up as the
 				// last one rendered, not the one tapped.
 				Configuration.I.CurrentPhotoGalleryObject = item;
 
 				// The first image is shown in the row, so the label counts the others, e.g. 4
 				// images gives "+ 3 foto's".
-				if( noPictures == 2) {
+				if( pictureCount == 2) {
 
 					label.Text = "+ 1 foto";                      
 				}
-				if ( noPictures > 2){
+				if ( pictureCount > 2){
 
-					label.Text = String.Format("+ {0} foto's",(noPictures-1));
+					label.Text = String.Format("+ {0} foto's",(pictureCount-1));
 
 				}
 				foreach (var itemDescription in ImageDescriptionList) {
@@ -426,10 +426,10 @@ namespace CMSApp
 		public void LoadImage(string imageUrl, Activity activity, object ToObject, int ImageId, ImageView imgView, AppSection section , ContentObject item, float AnimDelay = 0.1f, Action<Bitmap> OnLoaded = null){
 
 			ImageView image = imgView;
-			// obj is cleared just before the check, so the download branch always runs and the
-			// cached-bitmap branch is never reached.
-			obj = null;
-			if (obj == null && 
+			// cachedImage is cleared just before the check, so the download branch always runs and
+			// the cached-bitmap branch is never reached.
+			cachedImage = null;
+			if (cachedImage == null && 
 				image != null) { 
 				image.SetImageDrawable(null);
 				try{
@@ -474,7 +474,7 @@ namespace CMSApp
 			else { 
 				try{
 					if (image != null) {
-						image.SetImageBitmap (obj.Image);
+						image.SetImageBitmap (cachedImage.Image);
 					}
 				}
 				catch(Exception error){

@@ -85,9 +85,9 @@ namespace CMSApp
         {
             AlertDialog.Builder builder = new AlertDialog.Builder(activity);
 
-            ListView sharetoListView = new ListView(activity);
-            builder.SetView(sharetoListView);
-            sharetoListView.Adapter = Adapter;
+            ListView chooserListView = new ListView(activity);
+            builder.SetView(chooserListView);
+            chooserListView.Adapter = Adapter;
 
             // The title is set on the dialog since the builder is already turned into it here.
             AlertDialog dialog = builder.Create();
@@ -96,14 +96,14 @@ namespace CMSApp
 
             // The click handler is attached after the dialog is shown. The dialog is hidden, not
             // dismissed, so it stays attached to the activity.
-            sharetoListView.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
+            chooserListView.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
             {
                 dialog.Hide();
                 // The list position is passed as the "which" value so handlers serve both chooser
                 // variants.
                 DialogClickEventArgs args = new DialogClickEventArgs(e.Position);
 
-                handler(sharetoListView, args);
+                handler(chooserListView, args);
             };
         }
 
@@ -213,7 +213,7 @@ namespace CMSApp
             builder.SetPositiveButton(PositiveBtnText, (sndr, args) =>
             {
                 //Parse het!
-                int k = int.MaxValue;
+                int parsedNumber = int.MaxValue;
 
 
                 bool isNumber = false;
@@ -228,7 +228,7 @@ namespace CMSApp
                 if (isNumber)
                 {
                     //Remove separator of het! anders kan hij niet converteren (was het punt verhelpt)
-                    if (!int.TryParse(Input.Text.Replace(",",string.Empty).Replace(".", string.Empty), out k))
+                    if (!int.TryParse(Input.Text.Replace(",",string.Empty).Replace(".", string.Empty), out parsedNumber))
                     {
                         Toast.MakeText(context, ResourceHelper.GetString(context,Resource.String.FormatNumberWrong), ToastLength.Short).Show();
                     }
