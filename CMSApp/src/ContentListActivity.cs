@@ -49,8 +49,8 @@ namespace CMSApp
 
             // A stored value below 1, including the default 0 when the key was never written,
             // leads to the login check.
-            int function = UserDataHelper.Prefs_GetInt("thirdparty_milato", 0);
-            if (function < 1)
+            int milatoLoginResult = UserDataHelper.Prefs_GetInt("thirdparty_milato", 0);
+            if (milatoLoginResult < 1)
             {
                 ShowLogin();
             }
@@ -714,49 +714,49 @@ namespace CMSApp
                 MobileCMSServiceReference.GetContentItemsRequest.CustomOperation co = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation();
                 co.Id = "ExtendedGymLessonFilter";
 
-                MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
 
                 // A parameter is added only for a concrete filter value; "all" leaves it out so
                 // the service returns every value.
                 if (categorie != "all")
                 {
-                    parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
-                    parameterCategory.ParameterName = "CategoryId";
-                    parameterCategory.Value = categorie;
-                    parameters.Add(parameterCategory);
+                    parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                    parameter.ParameterName = "CategoryId";
+                    parameter.Value = categorie;
+                    parameters.Add(parameter);
                 }
 
 
-                parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
 
                 if (training != "all")
                 {
-                    parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
-                    parameterCategory.ParameterName = "LessonType";
-                    parameterCategory.Value = training;
-                    parameters.Add(parameterCategory);
+                    parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                    parameter.ParameterName = "LessonType";
+                    parameter.Value = training;
+                    parameters.Add(parameter);
                 }
 
-                parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
 
                 if (dayChoice != "all")
                 {
-                    parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
-                    parameterCategory.ParameterName = "DayOfTheWeek";
-                    parameterCategory.Value = dayChoice;
-                    parameters.Add(parameterCategory);
+                    parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                    parameter.ParameterName = "DayOfTheWeek";
+                    parameter.Value = dayChoice;
+                    parameters.Add(parameter);
                 }
 
-                parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
                 // A missing schedule_id extra is null, which is not "all", so a ScheduleId
                 // parameter with a null value is still added.
                 if (ScheduleId != "all")
                 {
-                    parameterCategory = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
-                    parameterCategory.ParameterName = "ScheduleId";
-                    parameterCategory.Value = ScheduleId;
+                    parameter = new MobileCMSServiceReference.GetContentItemsRequest.CustomOperation.Parameter();
+                    parameter.ParameterName = "ScheduleId";
+                    parameter.Value = ScheduleId;
 
-                    parameters.Add(parameterCategory);
+                    parameters.Add(parameter);
                 }
 
                 // Browse mode filters by day locally, so the day and schedule filters are removed

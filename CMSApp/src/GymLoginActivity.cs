@@ -925,11 +925,11 @@ namespace CMSApp
 
         private void DoGenericThirdPartyLogin(string user, string pass)
         {
-            ThirdPartyLoginType loginType = ThirdPartyLoginType.Default;
+            ThirdPartyLoginType thirdPartyLoginType = ThirdPartyLoginType.Default;
 
             if (this.loginType == LoginType.CustomSingleLogin)
             {
-                loginType = ThirdPartyLoginType.SingleLogin;
+                thirdPartyLoginType = ThirdPartyLoginType.SingleLogin;
             }
 
             if (CheckInput(user, pass) == false)
@@ -999,7 +999,7 @@ namespace CMSApp
 
             webservice.LoginUserThirdPartyWithBranchAsync(Helper.PasswordHash(user + pass + Velrivel.CMSApi.Configuration.I.AppConfig.AppId),
                 Velrivel.CMSApi.Configuration.I.AppConfig.AppId,
-                loginType, user, pass, useBranch);
+                thirdPartyLoginType, user, pass, useBranch);
         }
 
         #endregion

@@ -33,11 +33,11 @@ namespace CMSApp
 
 		void InitLoginScreen()
 		{
-			string data = Configuration.I.GetValue("ThirdPartyLoginType");
+			string loginTypeSetting = Configuration.I.GetValue("ThirdPartyLoginType");
 			int clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			// Login is only forced when the login type setting is "1" and there is no stored
 			// numeric client id; GetValue must not return null here.
-			if (data.Equals("1") && clientid == 0)
+			if (loginTypeSetting.Equals("1") && clientid == 0)
 			{
 				Intent i = AccountIntegrationHelper.GetLoginIntent(Base);
 				i.PutExtra("CustomTitle", "1");
@@ -50,11 +50,11 @@ namespace CMSApp
 
 		public override void OnActivityResult(int requestCode, int resultCode, Intent Data)
 		{
-			string data = Configuration.I.GetValue("ThirdPartyLoginType");
+			string loginTypeSetting = Configuration.I.GetValue("ThirdPartyLoginType");
 			int clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			// Returning from login without a client id closes the screen instead of showing an
 			// empty profile.
-			if (data.Equals("1") && clientid == 0)
+			if (loginTypeSetting.Equals("1") && clientid == 0)
 				Finish();
 			else
 				SetView(Resource.Layout.PersonalInfoLayout);
@@ -72,11 +72,11 @@ namespace CMSApp
 
 		void InitProfilePage()
 		{
-			string data = Configuration.I.GetValue("ThirdPartyLoginType");
+			string loginTypeSetting = Configuration.I.GetValue("ThirdPartyLoginType");
 			int clientid = UserDataHelper.Prefs_GetInt("thirdparty_clientid", 0);
 			// While logged out only the login button (500) shows; the block, holiday and logout
 			// buttons (100, 200, 300) are hidden.
-			if (data.Equals("1") && clientid == 0)
+			if (loginTypeSetting.Equals("1") && clientid == 0)
 			{
 				TitleBar.ShowActionButton(this.GetString(Resource.String.PersonalInfoLogin), delegate (IMenuItem m)
 				{

@@ -174,17 +174,17 @@ namespace CMSApp
 					if (e.Error is null)
 					{
 						string Ios = string.Empty;
-						string Android = string.Empty;
+						string PlayStoreUrl = string.Empty;
 						if (!string.IsNullOrEmpty(e.Result.ItunesUrl))
 							Ios = e.Result.ItunesUrl;
 						if (!string.IsNullOrEmpty(e.Result.PlayStoreUrl))
-							Android = e.Result.PlayStoreUrl;
+							PlayStoreUrl = e.Result.PlayStoreUrl;
 
 						// Only a non-empty Play Store link is cached and passed on; on error or an
 						// empty link OnLoaded is never called.
-						if (!string.IsNullOrEmpty(Android))
+						if (!string.IsNullOrEmpty(PlayStoreUrl))
 						{
-							ShareStoreUrl = Android;
+							ShareStoreUrl = PlayStoreUrl;
 							UserDataHelper.Prefs_PutString("AndroidShareStoreUrl", ShareStoreUrl);
 							OnLoaded(ShareStoreUrl);
 						}
@@ -520,10 +520,10 @@ namespace CMSApp
 			else
 			{
 				// Is Not Async
-				var ResultObj = args.GetType().GetProperty("Result");
-				if (ResultObj != null)
+				var ResultProperty = args.GetType().GetProperty("Result");
+				if (ResultProperty != null)
 				{
-					var Result = ResultObj.GetValue(args);
+					var Result = ResultProperty.GetValue(args);
 					if (Result == null)
 					{
 						ErrorText = ResourceHelper.GetString(activity, Resource.String.TimeoutError);

@@ -473,7 +473,7 @@ namespace CMSApp
 
 			ResultCalled = false;
 
-			List<string> c = new List<string>();
+			List<string> pageParts = new List<string>();
 			_ImageUrl = Url;
 
 			// FailedImage64 is reset to null here, so the base64 fallback block below is skipped.
@@ -556,8 +556,8 @@ namespace CMSApp
 			if (string.IsNullOrEmpty(FailedImage64) == false)
 			{
 				shtml += "var pic = document.getElementById('pic'); pic.src=\"data:image/jpeg;base64,";
-				c.Add(shtml);
-				c.Add("{0}");
+				pageParts.Add(shtml);
+				pageParts.Add("{0}");
 				shtml = "\";pic.style.visibility = 'visible';pic.onError = null;";
 			}
 
@@ -583,7 +583,7 @@ namespace CMSApp
 					 "</body>" +
 					 "</html>";
 			
-			c.Add(shtml);
+			pageParts.Add(shtml);
 
 			// Cache and view are cleared before loading so the previous image does not flash up.
 			webview.ClearCache(false);
