@@ -37,14 +37,14 @@ namespace Android.Content
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Instance = new ContentResolver();
-        static readonly string Images = Android.Provider.MediaStore.Images.Media.ExternalContentUri + "/";
         static string PathOf(Android.Net.Uri uri) => uri.Scheme == "file" || uri.Scheme == null ? uri.Path
-            : Android.Provider.MediaStore.Images.Media.Rows().FirstOrDefault(r => Images + r.Id == uri.ToString()).File ?? throw new Java.IO.FileNotFoundException("No content provider: " + uri);
+            : Android.Provider.MediaStore.Images.Media.Rows().FirstOrDefault(r => ContentUris.WithAppendedId(Android.Provider.MediaStore.Images.Media.ExternalContentUri, r.Id).Equals(uri)).File
+                ?? throw new Java.IO.FileNotFoundException("No content provider: " + uri);
         public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(PathOf(uri));
         /// <summary>The media store's images, filtered by a selection "<column> = ?" on _id or title.</summary>
         public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
         {
-            if (uri.ToString() != Images.TrimEnd('/')) throw new Java.Lang.IllegalArgumentException("Unknown URL " + uri);
+            if (!uri.Equals(Android.Provider.MediaStore.Images.Media.ExternalContentUri)) throw new Java.Lang.IllegalArgumentException("Unknown URL " + uri);
             var column = selection?.Split('=')[0].Trim();
             var rows = Android.Provider.MediaStore.Images.Media.Rows().Where(r => column == null || (column == "_id" ? r.Id.ToString() : r.Title) == selectionArgs[0]);
             return new Android.Database.Cursor(rows.Select(r => projection.Select(c => c == "_id" ? (object)r.Id : r.Title).ToArray()).ToList());

@@ -21,8 +21,8 @@ namespace Android.Provider
                 public static readonly Android.Net.Uri ExternalContentUri = Android.Net.Uri.Parse("content://media/external/images/media");
                 /// <summary>The stored images as (_id, title, file).</summary>
                 internal static (long Id, string Title, string File)[] Rows() => Directory.GetFiles(Dir, "*-*.png")
-                    .Select(f => Path.GetFileNameWithoutExtension(f).Split('-', 2)).Where(n => long.TryParse(n[0], out _))
-                    .Select(n => (long.Parse(n[0]), n[1], Path.Combine(Dir, n[0] + "-" + n[1] + ".png"))).OrderBy(r => r.Item1).ToArray();
+                    .Select(f => (Name: Path.GetFileNameWithoutExtension(f).Split('-', 2), File: f)).Where(r => long.TryParse(r.Name[0], out _))
+                    .Select(r => (long.Parse(r.Name[0]), r.Name[1], r.File)).OrderBy(r => r.Item1).ToArray();
                 public static string InsertImage(ContentResolver cr, Bitmap source, string title, string description)
                 {
                     var id = Rows().Select(r => r.Id).DefaultIfEmpty().Max() + 1;
