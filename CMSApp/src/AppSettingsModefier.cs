@@ -16,9 +16,6 @@ namespace CMSApp {
 		/// The changes are NOT peristant. After overwriting all app settings, the SetToDefaultSettings() method should be called in order to restore the original settings
 		/// </summary>
 		public void SetToSectionSettings (Activity context, AppSection section) {
-			// Clearing the saved id first keeps the restore below from resetting the app id set by
-			// an earlier override.
-			OriginalAppId = null;
 			// Restores any previous override first, so the snapshot below is always taken of the
 			// unmodified settings.
 			SetToDefaultSettings ();
@@ -58,8 +55,8 @@ namespace CMSApp {
 		/// </summary>
 		public void SetToSectionSettings (Activity context, AppSection section, int appId) {
 			SetToSectionSettings (context, section);
-			// Saved after the section settings are applied, since that call restores and then
-			// clears OriginalAppId.
+			// Saved after the section settings are applied, since that call restores the original
+			// app id and clears OriginalAppId.
 			OriginalAppId = Configuration.I.AppConfig.AppId;
 			Configuration.I.AppConfig.AppId = appId;
 		}
@@ -78,6 +75,7 @@ namespace CMSApp {
 			}
 			if (OriginalAppId != null) {
 				Configuration.I.AppConfig.AppId = (int)OriginalAppId;
+				OriginalAppId = null;
 			}
 		}
 	}

@@ -592,7 +592,8 @@ namespace CMSApp
             if (Configuration.I.GetValue_Bool("InAppObvivan"))
             {
                 string strbranchid = Velrivel.CMSApi.Configuration.I.GetBranchDataSettingsVal("appid");
-                if (!string.IsNullOrEmpty(strbranchid))
+                // An item with no large image keeps the image path found above.
+                if (!string.IsNullOrEmpty(strbranchid) && ContentObject.ImageLarge != null)
                 {
                     // Convert.ToInt32 throws on any value that is not numeric, and that exception
                     // escapes LoadControls.
@@ -602,8 +603,6 @@ namespace CMSApp
                     {
                         sectType = ContentType.GymTrainingsTimes;
                     }
-                    // ImageLarge is lowercased here without a null check, so an item with no large
-                    // image throws when this branch runs.
                     if (ContentObject.ImageLarge.ToLower().StartsWith("http"))
                     {
                         url = ContentObject.ImageLarge;
@@ -641,15 +640,12 @@ namespace CMSApp
                         RefreshShareButton();
                     }
                     // The placeholders, in order, are: {0} css URL, {1} and {2} colours, {3}
-                    // title, {4} date or line, {5} image URL, {6} body, {7} subtitle. A Scanner
-                    // section matches this block and the next one, so its template is formatted
-                    // twice. After the first pass, any literal braces in the inserted text are
-                    // taken as placeholders.
+                    // title, {4} date or line, {5} image URL, {6} body, {7} subtitle.
                     resultString = String.Format(resultString, serverCss, Helper.HexConverter((Configuration.I.GetValue("AppColor1"))), Helper.HexConverter((Configuration.I.GetValue("AppColor5"))),
                                              ContentObject.Title, DateString, url, ContentObject.Body, ContentObject.SubTitle);
                 }
 
-                if (AppSection.SectionType == ContentType.Scanner || AppSection.SectionType == ContentType.Scanner2)
+                if (AppSection.SectionType == ContentType.Scanner2)
                 {
                     resultString = String.Format(resultString, serverCss, Helper.HexConverter((Configuration.I.GetValue("AppColor1"))), Helper.HexConverter((Configuration.I.GetValue("AppColor5"))),
                                              ContentObject.Title, DateString, url, ContentObject.Body, ContentObject.SubTitle);
@@ -843,10 +839,11 @@ namespace CMSApp
                     string lessonTitle = ContentObject.Title;
                     if (Configuration.I.GetValue_Bool("ShowLessonBranch")) {
                         Velrivel.CMSApi.MobileCMSWebservice.MobileCMSWebservice branchService = Helper.GetWebService();
-                        if (!string.IsNullOrEmpty(ContentObject.Val10)) {
+                        int lessonBranchContribId;
+                        // A Val10 that is no branch id leaves the title as it is.
+                        if (int.TryParse(ContentObject.Val10, out lessonBranchContribId)) {
                             // This is a blocking web service call made while LoadControls runs.
-                            // int.Parse throws if Val10 is not an integer.
-                            Velrivel.CMSApi.MobileCMSWebservice.ContribContent branchContent = branchService.GetContribContentItem(int.Parse(ContentObject.Val10));
+                            Velrivel.CMSApi.MobileCMSWebservice.ContribContent branchContent = branchService.GetContribContentItem(lessonBranchContribId);
                             MobileCMS_DTO.GenericObjects.Branch branch = MobileCMS_DTO.Helpers.ObjectSerializer.DeserializeObject<MobileCMS_DTO.GenericObjects.Branch>(branchContent.ContribContentObject);
                             lessonTitle = string.Format("{0} ({1})", lessonTitle, branch.Name);
                         }
@@ -1127,10 +1124,10 @@ namespace CMSApp
                 // path replaces it once rendering starts.
                 webView.LoadUrl(urlToLoad);
             }
-            else if (!string.IsNullOrEmpty(AppSection.DesignDetailTemplate))
+            else if (AppSection == null || !string.IsNullOrEmpty(AppSection.DesignDetailTemplate))
             {
-                // With no URL, the filled template is shown. AppSection must be non-null here,
-                // because this line reads it.
+                // With no URL, the filled template is shown; without a section, the infodetail1
+                // template read above.
                 webView.LoadDataWithBaseURL(null, resultString, "text/html", "UTF-8", null);
             }
             else

@@ -654,13 +654,13 @@ namespace CMSApp
                 var ScheduleId = ExtrasIntent.GetStringExtra("schedule_id");
 
                 // convert from string to id
-                if (dayChoice.Equals(Base.GetString(Resource.String.all_lessons)) || dayChoice.Equals(Base.GetString(Resource.String.all_days)))
+                if (dayChoice == null || dayChoice == Base.GetString(Resource.String.all_lessons) || dayChoice == Base.GetString(Resource.String.all_days))
                 {
                     dayChoice = "all";
                 }
 
                 // convert from string to id
-                if (categorie.Equals(Base.GetString(Resource.String.all)))
+                if (categorie == null || categorie == Base.GetString(Resource.String.all))
                 {
                     categorie = "all";
                 }
@@ -669,7 +669,7 @@ namespace CMSApp
                     categorie = ExtrasIntent.GetStringExtra("category_id");
                 }
 
-                if (training.Equals(Base.GetString(Resource.String.all_lessons)))
+                if (training == null || training == Base.GetString(Resource.String.all_lessons))
                 {
                     training = "all";
                 }
@@ -1089,12 +1089,12 @@ namespace CMSApp
                 var category = ExtrasIntent.GetStringExtra("category");
                 // month is converted to a number string before the "all" check, so the check runs
                 // on the converted value.
-                if (month.Equals(Base.GetString(Resource.String.all)))
+                if (month == null || month == Base.GetString(Resource.String.all))
                 {
                     month = "all";
                 }
 
-                if (category.Equals(Base.GetString(Resource.String.all)))
+                if (category == null || category == Base.GetString(Resource.String.all))
                 {
                     category = "all";
                 }
@@ -1146,16 +1146,16 @@ namespace CMSApp
                 var category = ExtrasIntent.GetStringExtra("category");
                 var function = ExtrasIntent.GetStringExtra("function");
                 var region = ExtrasIntent.GetStringExtra("region");
-                if (category.Equals(Base.GetString(Resource.String.all)))
+                if (category == null || category == Base.GetString(Resource.String.all))
                 {
                     category = "all";
                 }
-                if (function.Equals(Base.GetString(Resource.String.all)))
+                if (function == null || function == Base.GetString(Resource.String.all))
                 {
                     function = "all";
                 }
 
-                if (region.Equals(Base.GetString(Resource.String.all)))
+                if (region == null || region == Base.GetString(Resource.String.all))
                 {
                     region = "all";
                 }

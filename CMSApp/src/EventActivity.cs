@@ -76,13 +76,13 @@ namespace CMSApp
         #region UI
 
         /// <summary>
-        /// Appends views and never clears vgEvents, so each call adds its groups below any already
-        /// shown.
+        /// Replaces the groups shown in vgEvents with the loaded ones.
         /// </summary>
         private void LoadControls(List<GroupedContent> newItems)
         {
             var eventList = FindViewById<ListView>(Resource.Id.lstEventList);
             var _eventList = FindViewById<ViewGroup>(Resource.Id.vgEvents);
+            _eventList.RemoveAllViews();
 
             foreach (var newDate in newItems)
             {
@@ -110,9 +110,8 @@ namespace CMSApp
                     {
                         imgNa = ResourceHelper.GetAssetImage_NA(BaseAsActivity);
                     }
-                    // The image cache id is row index plus this activity's hash, so rows with the
-                    // same index in different date groups share an id.
-                    LoadImage(BaseAsActivity, this, i + GetHashCode(), image,AppSection, item, delay + 0.1f, (Bitmap bm) =>
+                    // The image cache id is the item's content id plus this activity's hash.
+                    LoadImage(BaseAsActivity, this, item.ContentId + GetHashCode(), image,AppSection, item, delay + 0.1f, (Bitmap bm) =>
 						{
 						});
                     
@@ -325,13 +324,12 @@ namespace CMSApp
 			var category =  ExtrasIntent.GetStringExtra("category");
 			
 			
-			// The localized "All" label is turned into the service value "all"; category is read
-			// without a null check.
-			if(month.Equals(Base.GetString(Resource.String.All_Label))){
+			// The localized "All" label, or a missing extra, is turned into the service value "all".
+			if(month == null || month == Base.GetString(Resource.String.All_Label)){
 				month = "all";
 			}
 			
-			if(category.Equals(Base.GetString(Resource.String.All_Label))){
+			if(category == null || category == Base.GetString(Resource.String.All_Label)){
 				category = "all";
 			}
 			

@@ -609,7 +609,7 @@ namespace CMSApp
                 UserDataHelper.Prefs_StartEdit();
                 UserDataHelper.Prefs_PutString("fitnessvoordeel_data", args.Result);
                 UserDataHelper.Prefs_PutString("fitnessvoordeel_user", user);
-                UserDataHelper.Prefs_PutString("fitnessvoordeel_pass", Helper.EncodePasswordBase64(pass));
+                UserDataHelper.Prefs_PutString("fitnessvoordeel_pass", Helper.PasswordHash(pass));
                 UserDataHelper.Prefs_PutString("thirdparty_clientid_string", user);
 
                 UserDataHelper.Prefs_EndEdit();

@@ -581,8 +581,13 @@ namespace CMSApp
 
             // With no saved tab the host already sits on tab 0, so setting tab 0 alone raises no
             // TabChanged; switching to tab 1 silently with the handler muted and then back to 0
-            // forces the first section to load.
-            if (SelectedTab == 0)
+            // forces the first section to load. A single tab has no tab 1, so its section is
+            // shown directly.
+            if (SelectedTab == 0 && amount == 1)
+            {
+                ShowAppSection(firstApp);
+            }
+            else if (SelectedTab == 0)
             {
                 HackActivated = true;
                 tabHost.CurrentTab = 1;

@@ -12,6 +12,16 @@ namespace CMSApp.Tests
         public void NewsListShowsTheItemsAndATapOpensTheDetail()
         {
             using var server = App.Home();
+            // A scanner section's page is filled in once, so braces in its item's text stay as they are.
+            AndroidHost.Device.Run(() =>
+            {
+                Configuration.I.CurrentContentObject = new ContentObject { Title = "Prijsvraag {win}", Body = "Scan en win." };
+                var scanner = new MobileCMS_DTO.Objects.AppSection { Id = "901", Name = "Scan", SectionType = ContentType.Scanner, DesignDetailTemplate = "detail1" };
+                AndroidHost.Device.Top.StartActivity(new Android.Content.Intent(AndroidHost.Device.Top, typeof(ContentDetailActivity))
+                    .PutExtra("AppSection", MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject(scanner)));
+            });
+            Assert.Contains("<h1>Prijsvraag {win}</h1>", Html());
+            AndroidHost.Device.Back();
             App.Tap("Nieuws");
             App.WaitFor("Kerstconcert");
             App.Row(0);
@@ -30,12 +40,30 @@ namespace CMSApp.Tests
             App.WaitFor("Contactformulier");
             App.Tap("Contactformulier");
             App.WaitFor("Stel je vraag");
+            AndroidHost.Device.Back();
+            AndroidHost.Device.Back();
+            // A detail page without a known section shows the infodetail1 template.
+            AndroidHost.Device.Run(() => AndroidHost.Device.Top.StartActivity(
+                new Android.Content.Intent(AndroidHost.Device.Top, typeof(ContentDetailActivity)).PutExtra("SectionId", "999")));
+            Assert.Contains("<h1>", Html());
+            AndroidHost.Device.Back();
+            // With the sections of another app (InAppObvivan), an item without a large image still shows.
+            App.Setting("InAppObvivan", "1");
+            AndroidHost.Device.Run(() => Configuration.I.SelectedBranch.DataSettings =
+                new System.Collections.Generic.List<MobileCMS_DTO.Objects.KeyValue> { new("appid", "1"), new("102", "102") });
+            App.Tap("Over ons");
+            Assert.Contains("<h1>Over ons</h1>", Html());
         }
 
         [Fact]
         public void AgendaGroupsTheEventsByDateAndATapShowsTheEvent()
         {
             using var server = App.Home();
+            // Without month and category extras every event is listed.
+            AndroidHost.Device.Run(() => AndroidHost.Device.Top.StartActivity(new Android.Content.Intent(AndroidHost.Device.Top, typeof(EventActivity))
+                .PutExtra("AppSection", MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject(Configuration.I.GetAppSection("103")))));
+            App.WaitFor("Open podium");
+            AndroidHost.Device.Back();
             OpenEventsByDate();
             var screen = App.WaitFor("Open podium");
             Assert.True(screen.IndexOf("16 January") < screen.IndexOf("Wintertoernooi") && screen.IndexOf("Wintertoernooi") < screen.IndexOf("6 February"));
@@ -44,6 +72,13 @@ namespace CMSApp.Tests
             Assert.Contains("<h1>Open podium</h1>", html);
             Assert.Contains("06 Feb 2027", html);
             Assert.Contains("Theaterzaal", html);
+            // After a change of branch the list is loaded again in place of the old one.
+            AndroidHost.Device.Run(() => Configuration.I.SelectedBranch = MobileCMS_DTO.Helpers.ObjectSerializer.DeserializeObject<MobileCMS_DTO.GenericObjects.Branch>(
+                MobileCMS_DTO.Helpers.ObjectSerializer.SerializeObject(Configuration.I.SelectedBranch)));
+            AndroidHost.Device.Back();
+            App.WaitFor("Open podium");
+            AndroidHost.Device.WaitIdle();
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(App.Screen, "Open podium"));
         }
 
         [Fact]

@@ -40,6 +40,17 @@ namespace CMSApp.Tests
             App.OpenNew(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
             var screen = App.WaitFor("Geldig tot 31-12-2027");
             Assert.Contains("FV-123", screen);
+            // Without card data the login opens; it keeps the user, the card data and no readable password.
+            Pref("fitnessvoordeel_data", "");
+            Device.Back();
+            App.OpenNew(ContentType.GymFitnessVoordeelpas, "Voordeelpas");
+            App.WaitFor("edittext_email");
+            App.Type("edittext_email", "pashouder");
+            App.Type("edittext_password", "pas123");
+            App.Tap("login_btn");
+            App.Until(() => UserDataHelper.Prefs_GetString("fitnessvoordeel_user", "") == "pashouder", 10000);
+            Assert.Contains("FV-123456", UserDataHelper.Prefs_GetString("fitnessvoordeel_data", ""));
+            Assert.NotEqual(System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("pas123")), UserDataHelper.Prefs_GetString("fitnessvoordeel_pass", ""));
         }
 
         [Fact]

@@ -99,6 +99,10 @@ namespace CMSApp.Tests
             }
             finally { System.Console.SetOut(console); }
             Assert.Contains("Entered a region!", written.ToString());
+            // A single section gets a single tab, and its section shows at once.
+            Device.Run(() => Configuration.I.AppConfig.AppSections.RemoveAll(s => s.Id != "101"));
+            LaunchFromSplash();
+            App.WaitFor("Kerstconcert");
         }
 
         [Fact]
